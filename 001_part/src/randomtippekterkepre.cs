@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one randomly chosen loading tip and swaps it every 15 seconds, avoiding the tip stored
+/// under "tippvolt" in PlayerPrefs.
+/// </summary>
+public class randomtippekterkepre : MonoBehaviour {
+	
+public GameObject[] tippek;//TANIT√ÅSOK T√ÅROL√ÅSA
+public int utolsotippvolt;//UTOLS√ì TIPP VISSZAOLVASVA
+public int veletlen;
+public float idozito;
+
+public void Awake ()
+{
+	veletlen = Random.Range(0, tippek.Length);//RANDOMHOZ EL≈êKERES√úNK EGY SZ√ÅMOT
+		utolsotippvolt = PlayerPrefs.GetInt("tippvolt");
+		if (veletlen==utolsotippvolt) {//NE LEGYEN EGYM√ÅS UT√ÅN UGYANAZ
+			// Only index 0 is moved, so a repeat of any other index stays; the Length check can
+			// never match because Range excludes the upper bound.
+			if (veletlen==0) veletlen = 1;
+			if (veletlen==tippek.Length) veletlen=1;
+		}
+		tippek[veletlen].SetActive(true);
+		PlayerPrefs.SetInt("tippvolt", veletlen);//EZT EL IS MENTJ√úK
+}
+void Update ()
+{
+	idozito += Time.deltaTime;
+	if (idozito > 15) {//15 MP UTAN REFRESH
+		tippek[veletlen].SetActive(false);
+		utolsotippvolt = PlayerPrefs.GetInt("tippvolt");
+		// On a repeat the tip stays hidden and the timer is not reset, so a new index is rolled
+		// next frame until it differs.
+		if (veletlen==utolsotippvolt) veletlen = Random.Range(0, tippek.Length);
+		else {
+			tippek[veletlen].SetActive(true);
+			PlayerPrefs.SetInt("tippvolt", veletlen);
+			idozito=0;
+			}
+	}
+}
+}

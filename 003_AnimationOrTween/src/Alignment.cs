@@ -1,0 +1,13 @@
+/// <summary>
+/// Screen anchor positions. None means no anchoring.
+/// </summary>
+public enum Alignment
+{
+	None,
+	LeftTop,
+	RightTop,
+	LeftBot,
+	RightBot,
+	MiddleTop,
+	MiddleBot,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Visual states of a button.
+/// </summary>
+public enum ButtonState
+{
+	normal,
+	hover,
+	armed,
+}
