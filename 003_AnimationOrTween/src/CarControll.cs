@@ -93,7 +93,7 @@ public class CarControll : MonoBehaviour {
 		gMain = GameObject.Find("Player").GetComponent<GameMain>();
 		// Needs a "Player" object with GameMain when Start runs. With a kernel width of 1, the
 		// factor is (1/60)/1 ≈ 0.0167.
-		LowPassFilterFactor = AccelerometerUpdateInterval / gMain.LowPassKernelWidthInSeconds;
+		LowPassFilterFactor = AccelerometerUpdateInterval / (float)gMain.LowPassKernelWidthInSeconds;
 		// Seeds the filter with the current reading so tilt steering does not ramp up from zero.
 		lowPassValue = Input.acceleration;
 	}
@@ -152,7 +152,7 @@ public class CarControll : MonoBehaviour {
 			}
 		} else {
 			// ジャイロアクセルモード
-			LowPassFilterFactor = AccelerometerUpdateInterval / (1.0f - gMain.LowPassKernelWidthInSeconds);
+			LowPassFilterFactor = AccelerometerUpdateInterval / (1.0f - (float)gMain.LowPassKernelWidthInSeconds);
 			Vector3 scAccel = LowPassFilterAccelerometer();
 			steerButtons = -gMain.dDeviceOrientetion * scAccel.x;
 			gMain.AcceleratorValue = steerButtons;

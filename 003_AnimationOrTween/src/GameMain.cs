@@ -2657,6 +2657,8 @@ public void UnJoinCargo()
 		AdMobAndroidManager.interstitialReceivedAdEvent += interstitialReceivedAdEvent;
 		
 		// Listen to all impression-related events
+		TapjoyPlugin.connectCallSucceeded += HandleTapjoyConnectSuccess;
+		TapjoyPlugin.connectCallFailed += HandleTapjoyConnectFailed;
 		TapjoyPlugin.getTapPointsSucceeded += HandleGetTapPointsSucceeded;
 		TapjoyPlugin.getTapPointsFailed += HandleGetTapPointsFailed;
 		TapjoyPlugin.spendTapPointsSucceeded += HandleSpendTapPointsSucceeded;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Menu.EventParams;
 
 
 public class LevelDescriptor
@@ -514,9 +513,9 @@ public class LevelDescriptor
         return bSelected;
     }
 
-    public void SetSelectionState(bool Selected)
+    public void SetSelectionState(bool newState)
     {
-      bSelected = Selected;
+      bSelected = newState;
     }
 
     public int GetLevelNum()
@@ -529,9 +528,9 @@ public class LevelDescriptor
         return bUnlocked;
     }
 
-    public void SetUnlockState(bool unlock)
+    public void SetUnlockState(bool newState)
     {
-        bUnlocked = unlock;
+        bUnlocked = newState;
     }
 
     public int GetLevelNeedTractor()

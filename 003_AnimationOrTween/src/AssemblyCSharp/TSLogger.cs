@@ -16,6 +16,7 @@ namespace AssemblyCSharp
 
         private static void InitTSLogger()
         {
+            mLogFile = GetTSLogFileInfo().AppendText();
         }
 
         private static FileInfo GetTSLogFileInfo()
