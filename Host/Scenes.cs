@@ -9,7 +9,12 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("MainMenu", MainMenu);
 		Engine.BuildPrefab(MainMenuPrefabs);
+		RegisterLevel();
 	}
+
+	// The menu screens' contents (MenuScenes.cs) and the level's scenes and prefabs (LevelScenes.cs).
+	static partial void MenuScreens(GameObject player, MainMenuHelper mh);
+	static partial void RegisterLevel();
 
 	// An object under parent (or at the root) with the given components.
 	public static GameObject Obj(string name, Transform parent, params Type[] components)
@@ -66,6 +71,7 @@ public static partial class Scenes
 		mh.Garage = Obj("Garage", null);
 		mh.Loading.SetActive(false);
 		Obj("MainMusic", null, typeof(AudioSource));
+		MenuScreens(player, mh);
 	}
 
 	static void MainMenuPrefabs()

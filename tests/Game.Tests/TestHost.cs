@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Boots the host with its own empty data folder (the save, PlayerPrefs and the log land there).
+public static class TestHost
+{
+	public static GameHost Boot() { return Boot(NewDataFolder()); }
+
+	public static GameHost Boot(string dataFolder)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataFolder);
+		Debug.printLog = false;
+		return GameHost.Boot();
+	}
+
+	public static string NewDataFolder()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "farmgame-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+}
