@@ -29,6 +29,7 @@ namespace UnityEngine
 		// Empties the scene, the timers and the registries (a fresh start for each test).
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); loads.Clear(); scenes.Clear();
 			exceptions.Clear(); Resources.assets.Clear(); PlayerPrefs.Reset(); Input.Reset(); GUI.Reset();
 			Application.urls.Clear(); Application.quitRequested = false; Application.loadedLevelName = "";

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 // Boots the host with its own empty data folder (the save, PlayerPrefs and the log land there).
@@ -11,6 +12,8 @@ public static class TestHost
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataFolder);
 		Debug.printLog = false;
+		// A boot stands for a new start of the program: the logger opens its file anew, in this folder.
+		typeof(AssemblyCSharp.TSLogger).GetField("mLogFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		return GameHost.Boot();
 	}
 
