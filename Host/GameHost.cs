@@ -133,6 +133,12 @@ public class GameHost
 				GameObject[] panels = { mh.MainMenu, mh.Credits, mh.Coinshop, mh.GarageMenu, mh.Options, mh.ModeSelector, mh.LevelSelector, mh.Loading };
 				sb.AppendLine("panels: " + string.Join(", ", panels.Where(p => p && p.activeInHierarchy).Select(p => p.name)));
 			}
+			LevelPanelHelper lp = (LevelPanelHelper)UnityEngine.Object.FindObjectsOfType(typeof(LevelPanelHelper)).FirstOrDefault();
+			if (lp)
+			{
+				GameObject[] windows = { lp.PauseWindow, lp.RestartWindow, lp.AssigmentWindow, lp.TutorialWindow, lp.FuelNeedWindow, lp.FuelBuyWindow, lp.FinishWindow, lp.RestartLevelCargoLost };
+				sb.AppendLine("windows: " + string.Join(", ", windows.Where(w => w && w.activeInHierarchy).Select(w => w.name)));
+			}
 		}
 		List<string> labels = new List<string>();
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))

@@ -378,7 +378,7 @@ public class CarControll : MonoBehaviour {
 	public void OnTriggerStay(Collider other) {
 		// Walls and the plane are forwarded to Player. Any other collider is tested as a hitch
 		// candidate.
-		if(other.name == "wall01" || other.name == "wall02" || other.name == "wall03" || other.name == "wall04" || other.name == "Plane") {
+		if(other.name == "Wall01" || other.name == "Wall02" || other.name == "Wall03" || other.name == "Wall04" || other.name == "Plane") {
 			MessageReceiver.SendMessage("TriggerStayCar",other ,SendMessageOptions.DontRequireReceiver);
 			return;
 		}
@@ -397,7 +397,7 @@ public class CarControll : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter(Collider other) {
-		if(other.name == "wall01" || other.name == "wall02" || other.name == "wall03" || other.name == "wall04" || other.name == "Plane") {
+		if(other.name == "Wall01" || other.name == "Wall02" || other.name == "Wall03" || other.name == "Wall04" || other.name == "Plane") {
 			MessageReceiver.SendMessage("TriggerEnterCar",other ,SendMessageOptions.DontRequireReceiver);
 			return;
 		}
@@ -415,7 +415,7 @@ public class CarControll : MonoBehaviour {
 
 	void OnTriggerExit(Collider other)
 	{
-		if(other.name == "wall01" || other.name == "wall02" || other.name == "wall03" || other.name == "wall04" || other.name == "Plane") {
+		if(other.name == "Wall01" || other.name == "Wall02" || other.name == "Wall03" || other.name == "Wall04" || other.name == "Plane") {
 			MessageReceiver.SendMessage("TriggerExitCar",other ,SendMessageOptions.DontRequireReceiver);
 			return;
 		}

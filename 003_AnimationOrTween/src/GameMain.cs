@@ -2492,6 +2492,7 @@ public void UnJoinCargo()
 			checkerTraki = new ColliderFlag();
 			checkerUt = new ColliderFlag();
 		}
+		isInitPlayerCar = false;
 		Chechker = GameObject.Find("checker");
 		mainCam = GameObject.Find("Main Camera");
 		
@@ -2636,6 +2637,12 @@ public void UnJoinCargo()
 	
 	public void SubmitHiScore( int level, long score )
 	{
+		string[] boards = { LEADERBOARD_ID_LEVEL_1, LEADERBOARD_ID_LEVEL_2, LEADERBOARD_ID_LEVEL_3, LEADERBOARD_ID_LEVEL_4, LEADERBOARD_ID_LEVEL_5, LEADERBOARD_ID_LEVEL_6, LEADERBOARD_ID_LEVEL_7, LEADERBOARD_ID_LEVEL_8, LEADERBOARD_ID_LEVEL_9, LEADERBOARD_ID_LEVEL_10, LEADERBOARD_ID_LEVEL_11, LEADERBOARD_ID_LEVEL_12, LEADERBOARD_ID_LEVEL_13, LEADERBOARD_ID_LEVEL_14, LEADERBOARD_ID_LEVEL_15 };
+		// Only the first 15 levels have a board.
+		if(level < boards.Length)
+		{
+			Social.ReportScore(score, boards[level], success => Debug.Log("SubmitHiScore: " + success));
+		}
 	}
 	
 	public bool bFlurryInitialised=false;
@@ -2816,6 +2823,7 @@ public void UnJoinCargo()
 			TSLogger.DEBUG(TAG, "init Admob failed: " + ex.Message);
 		}
 		Chartboost.CBBinding.init("YOUR_CHARTBOOST_APP_ID","YOUR_CHARTBOOST_APP_SIGNATURE");
+		Social.localUser.Authenticate(ProcessAuthentication);
 
 	}
 	

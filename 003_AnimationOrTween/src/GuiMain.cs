@@ -333,9 +333,11 @@ public class GuiMain : MonoBehaviour
 					}
 					gMain.ShowAdmobIntersitial("LostCargoScreenReq");
 				}
-				if (gMain.levelStart)
+				// A finished turn shows the next assignment, as the level start does.
+				if (gMain.levelStart || gMain.bShowTurnFinishedWindow)
 				{
 					gMain.levelStart = false;
+					gMain.bShowTurnFinishedWindow = false;
 					showHelp();
 				}
 				if (gMain.bLevelFinished)

@@ -29,6 +29,8 @@ namespace UnityEngine
 		// Empties the scene, the timers and the registries (a fresh start for each test).
 		public static void Reset()
 		{
+			// The old scene's objects are gone: they equal null (a static reference to one, too).
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); loads.Clear(); scenes.Clear();
 			exceptions.Clear(); Resources.assets.Clear(); PlayerPrefs.Reset(); Input.Reset(); GUI.Reset();
 			Application.urls.Clear(); Application.quitRequested = false; Application.loadedLevelName = "";
@@ -185,14 +187,15 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live().ToArray()) Call(mb, "LateUpdate", null);
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Live().ToArray()) Call(mb, "OnGUI", null);
-			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
 			while (loads.Count > 0)
 			{
 				KeyValuePair<string, bool> l = loads[0];
 				loads.RemoveAt(0);
 				LoadScene(l.Key, l.Value);
 			}
+			// After the loads, so an object a load's Awake destroys never starts.
+			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
+				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
 		}
 
@@ -233,6 +236,8 @@ namespace UnityEngine
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				bool wasActive = go.activeInHierarchy;
 				foreach (Component c in go.components.ToArray()) Gone(c, wasActive);
+				// Marked gone only after every OnDestroy: a script may still read its siblings there.
+				foreach (Component c in go.components) c.destroyed = true;
 				go.destroyed = true;
 				objects.Remove(go);
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
@@ -241,6 +246,7 @@ namespace UnityEngine
 			Component comp = (Component)obj;
 			if (comp is Transform) { DestroyNow(comp.gameObject); return; }
 			Gone(comp, comp.gameObject.activeInHierarchy);
+			comp.destroyed = true;
 			comp.gameObject.components.Remove(comp);
 		}
 
@@ -249,7 +255,6 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (wasActive && mb != null && mb.enabled) Call(mb, "OnDisable", null);
 			if (mb != null && mb.awoken) Call(mb, "OnDestroy", null);
-			c.destroyed = true;
 			invokes.RemoveAll(i => i.owner == c);
 			coroutines.RemoveAll(co => co.owner == c);
 		}
