@@ -32,7 +32,7 @@ public static partial class Scenes
 
 	static GameObject Trailer(string name, string join, Transform parent)
 	{
-		GameObject ut = Obj(name, parent, typeof(Rigidbody), typeof(BoxCollider), typeof(UtProperties), typeof(UtColliderHelper));
+		GameObject ut = Obj(name, parent, typeof(Rigidbody), typeof(UtProperties), typeof(UtColliderHelper));
 		Obj(join, ut.transform, typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0.5f, 2.5f);
 		return ut;
 	}

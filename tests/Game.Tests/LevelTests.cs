@@ -25,8 +25,9 @@ public class LevelTests
 		M.GameMode = mode;
 		M.LevelHaulage[0].bSelected = level == 0;
 		M.LevelHaulage[level].bSelected = M.LevelHaulage[level].bUnlocked = true;
+		// Practice goes from the mode selector straight to the garage.
 		string[] steps = { "Button_OnPlay", "ModeSelectorNextButton", "LevelSelectorNextButton", "Button_GarageNext" };
-		foreach (string s in steps.Where(s => mode == 1 || s[0] != 'L')) Go("Player").SendMessage(s);
+		foreach (string s in steps.Where(s => mode == 1 || s != "LevelSelectorNextButton")) Go("Player").SendMessage(s);
 		h.Frames(3);
 	}
 
