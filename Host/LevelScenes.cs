@@ -41,14 +41,7 @@ public static partial class Scenes
 	static GameObject Checker()
 	{
 		GameObject c = Obj("checker", null);
-		string[] parts = { "Plane", "Wall01", "Wall02", "Wall03", "Wall04" };
-		for (int i = 0; i < parts.Length; i++)
-		{
-			BoxCollider b = Obj(parts[i], c.transform).AddComponent<BoxCollider>();
-			b.isTrigger = true;
-			b.size = i == 0 ? new Vector3(8, 1, 8) : i < 3 ? new Vector3(8, 2, 0.2f) : new Vector3(0.2f, 2, 8);
-			b.center = i == 0 ? Vector3.zero : i < 3 ? new Vector3(0, 1, i == 1 ? 4 : -4) : new Vector3(i == 3 ? 4 : -4, 1, 0);
-		}
+		foreach (string n in new[] { "Plane", "Wall01", "Wall02", "Wall03", "Wall04" }) Obj(n, c.transform).AddComponent<BoxCollider>().isTrigger = true;
 		return c;
 	}
 
