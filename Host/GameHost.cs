@@ -65,6 +65,14 @@ public class GameHost
 		case "tilt":
 			Input.acceleration = new Vector3(Num(w[1]), Num(w[2]), Num(w[3]));
 			return "";
+		case "slide":
+		{
+			GameObject go = Active(w[1]);
+			UISlider slider = go ? go.GetComponent<UISlider>() : null;
+			if (!slider) return "no active slider " + w[1];
+			slider.sliderValue = Num(w[2]);
+			return "";
+		}
 		case "gui":
 			GUI.Click(rest);
 			return "";
@@ -116,6 +124,23 @@ public class GameHost
 		return "";
 	}
 
+	// What the menu screens show besides labels: the options' settings and the volumes they give, the credits' scroll,
+	// the background each level button shows (BgLocked, Bg0, Bg01..Bg03 by stars; Sel when selected).
+	static void MenuState(StringBuilder sb, GameMain gm, MainMenuHelper mh)
+	{
+		CultureInfo c = CultureInfo.InvariantCulture;
+		GameObject music = GameObject.Find("MainMusic");
+		if (mh.Options && mh.Options.activeInHierarchy && music)
+			sb.AppendLine(string.Format(c, "options: music {0:0.#}, effects {1:0.#}, HQ terrain {2}, tilt steering {3}, sensitivity {4:0.##}; volumes: music {5:0.##}, effects {6:0.##}",
+				gm.MusicValue, gm.SoundFxValue, gm.HqTerrain, gm.bEnableAccelerator, gm.LowPassKernelWidthInSeconds, music.audio.volume, mh.GetComponent<AudioSource>().volume));
+		CreditListHelper credits = mh.Credits ? mh.Credits.GetComponent<CreditListHelper>() : null;
+		if (credits && credits.gameObject.activeInHierarchy) sb.AppendLine("credits: grid at y " + credits.grid.transform.localPosition.y.ToString("0.#", c));
+		GameObject[] levels = GameObject.FindGameObjectsWithTag("levelbutton");
+		if (levels.Length > 0)
+			sb.AppendLine("levels: " + string.Join(", ", levels.Select(b => b.name + " " + string.Join(" ", b.transform.Cast<Transform>()
+				.Where(t => t.name.StartsWith("Bg") && t.gameObject.activeSelf).Select(t => t.name)))));
+	}
+
 	public void Quit() { Engine.SendToAll("OnApplicationQuit", null); }
 
 	public string State()
@@ -126,12 +151,14 @@ public class GameHost
 		{
 			sb.AppendLine("GameState " + gm.GameState + ", GameMode " + gm.GameMode + ", coins " + gm.CoinNum + ", car " + gm.SelectedCar
 				+ ", level " + (gm.CurrentHaulageLevel + 1)
-				+ (gm.Traktors.Count > gm.SelectedCar ? ", fuel " + gm.Traktors[gm.SelectedCar].iCurrentFuel.ToString("0.#", CultureInfo.InvariantCulture) : ""));
+				+ (gm.Traktors.Count > gm.SelectedCar ? ", fuel " + gm.Traktors[gm.SelectedCar].iCurrentFuel.ToString("0.#", CultureInfo.InvariantCulture) : "")
+				+ (gm.bUnlimitedFuel ? ", unlimited fuel" : ""));
 			if (gm.MH)
 			{
 				MainMenuHelper mh = gm.MH;
 				GameObject[] panels = { mh.MainMenu, mh.Credits, mh.Coinshop, mh.GarageMenu, mh.Options, mh.ModeSelector, mh.LevelSelector, mh.Loading };
 				sb.AppendLine("panels: " + string.Join(", ", panels.Where(p => p && p.activeInHierarchy).Select(p => p.name)));
+				MenuState(sb, gm, mh);
 			}
 		}
 		List<string> labels = new List<string>();
