@@ -90,7 +90,7 @@ public class GameHost
 			return "";
 		}
 		case "state":
-			return State();
+			return rest.Length > 0 ? Scenes.Describe(rest) : State();
 		case "quit":
 			Quit();
 			return "";

@@ -14,7 +14,7 @@ public class bokor : MonoBehaviour
 	/// <summary>
 	/// Spawns mit at eltolas above this object when a collider tagged triggerTag enters.
 	/// </summary>
-	public void OnTrggerEnter(Collider other)
+	public void OnTriggerEnter(Collider other)
 	{
 		if (((Component)other).gameObject.tag == triggerTag)
 			Instantiate(mit, transform.position + eltolas, transform.rotation);

@@ -33,6 +33,44 @@ public class fa : MonoBehaviour
 		hova = transform;
 	}
 
+	public void Update()
+	{
+		// A hidden tree counts timer up to respawnTime, then it is shown again.
+		if (respawnTimerStarted)
+		{
+			timer += Time.deltaTime;
+			if (!(timer <= respawnTime))
+			{
+				respawnTimerStarted = false;
+				renderer.enabled = true;
+				collider.enabled = true;
+			}
+		}
+	}
+
+	public void OnCollisionEnter(Collision collision)
+	{
+		// A vehicle's hit spawns mit at hova shifted by eltolas; the tree goes, or hides until it
+		// respawns.
+		if (!respawnTimerStarted && (collision.gameObject.CompareTag("traktor") || collision.gameObject.CompareTag("carparts") || collision.gameObject.CompareTag("ufotraki")))
+		{
+			Transform trn = (Transform)Instantiate(mit, hova.position + eltolas, hova.rotation);
+			if (meretcorrekcio)
+				trn.localScale = hova.localScale;
+			if (addcoin && collision.transform.root.GetComponent<CarControll>())
+				collision.transform.root.GetComponent<CarControll>().AddCoin(coinNum);
+			if (Respawn)
+			{
+				timer = 0f;
+				respawnTimerStarted = true;
+				renderer.enabled = false;
+				collider.enabled = false;
+			}
+			else
+				DestroyObject(gameObject);
+		}
+	}
+
 	public void Main()
 	{
 	}

@@ -709,7 +709,8 @@ public class ufo : MonoBehaviour {
 			hova = rejtekhely + new Vector3(0, 16, 0);
 		}
 		
-		
+		// The mission blocks after this call in the same frame compare against the new target.
+		distance3 = (hova - f.position).magnitude;
 		
 	}
 	

@@ -16,7 +16,7 @@ public class hideDisplay : MonoBehaviour
 	
 	}
 	
-	void OnDisabled()
+	void OnDisable()
 	{
 		moveDisplay.isGui = false;
 		

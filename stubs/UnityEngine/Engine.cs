@@ -26,9 +26,10 @@ namespace UnityEngine
 		// Exceptions a script threw; the loop logs them and goes on, as Unity does.
 		public static readonly List<Exception> exceptions = new List<Exception>();
 
-		// Empties the scene, the timers and the registries (a fresh start for each test).
+		// Empties the scene (its objects count as destroyed), the timers and the registries (a fresh start for each test).
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); loads.Clear(); scenes.Clear();
 			exceptions.Clear(); Resources.assets.Clear(); PlayerPrefs.Reset(); Input.Reset(); GUI.Reset();
 			Application.urls.Clear(); Application.quitRequested = false; Application.loadedLevelName = "";

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics (UnityEngine): plain holders of what the code sets, no simulation.
-// Physics.Raycast hits the nearest enabled BoxCollider on the ray.
+// Physics.Raycast hits the nearest enabled BoxCollider on the ray, not one it starts inside (as in Unity).
 using System;
 
 namespace UnityEngine
@@ -111,7 +111,7 @@ namespace UnityEngine
 					tmax = Math.Min(tmax, Math.Max(t1, t2));
 					if (tmin > tmax) miss = true;
 				}
-				if (miss || tmin > best) continue;
+				if (miss || tmin <= 0 || tmin > best) continue;
 				best = tmin; found = true;
 				hit.point = origin + direction.normalized * tmin;
 				hit.distance = tmin;

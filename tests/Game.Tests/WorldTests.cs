@@ -1,0 +1,297 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The farm world (J24-J28) on the host's world objects around a tractor, driven by the host's commands.
+[Collection("engine")]
+public class WorldTests
+{
+	const string T = "Traktor01_join(Clone)";
+	GameHost host;
+	GameObject tractor;
+
+	// The world and the menu helpers around a tractor tagged traktor with a car part; boot first for scripts that need the Player.
+	void World(bool boot)
+	{
+		if (boot) host = TestHost.Boot();
+		else { Engine.Reset(); PluginStandIns.Reset(); Debug.printLog = false; host = new GameHost(); }
+		Engine.Build(() =>
+		{
+			tractor = Scenes.Obj(T, null, typeof(Rigidbody), typeof(BoxCollider));
+			tractor.tag = "traktor";
+			Scenes.Obj("carpart", tractor.transform, typeof(BoxCollider)).tag = "carparts";
+			Scenes.FarmWorldObjects();
+			Scenes.MenuWorldObjects();
+		});
+	}
+
+	string Do(string line) { return host.Do(line.Replace(" T", " " + T)); }
+	bool Until(Func<bool> c, int max) { for (int i = 0; i < max && !c(); i++) host.Frames(1); return c(); }
+	static GameObject F(string name) { return GameObject.Find(name); }
+	static int Count(string name) { return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	[Fact]
+	public void AnimalsFleeHaveABodyOnlyNearTheTractorAndAHitOneIsReplaced()
+	{
+		World(false);
+		Do("move T 0 0 295");
+		host.Frames(60);
+		Assert.Contains("model plays setal", Do("state birka"));
+		Assert.True((F("birka").transform.position - tractor.transform.position).magnitude > 7);
+		Do("move T 200 0 285");
+		host.Frames(1);
+		Assert.Contains("rigidbody", Do("state csirke"));
+		Do("move T 200 0 250");
+		host.Frames(2);
+		Assert.DoesNotContain("rigidbody", Do("state csirke"));
+		Do("hit csirke T");
+		host.Frames(1);
+		Assert.Equal("no active object csirke", Do("state csirke"));
+		Assert.StartsWith("csirke_halott(Clone) at (200.0, 0.1, 300.0)", Do("state csirke_halott(Clone)"));
+	}
+
+	[Fact]
+	public void FleeingStartsNearerThanKozelAndStopsOnlyPastTavol()
+	{
+		World(false);
+		birka b = F("birka").GetComponent<birka>();
+		Func<float, bool> at = d => { tractor.transform.position = b.transform.position - new Vector3(0, 0, d); host.Frames(1); return b.b.animation.IsPlaying("setal"); };
+		Assert.False(at(15));
+		Assert.True(at(9.9f));
+		Assert.True(at(19.9f));
+		Assert.False(at(20.1f));
+		Assert.False(at(10.1f));
+	}
+
+	[Fact]
+	public void CarTakesARouteForkSlowsWhenHitAndSwapsMeshesByDistance()
+	{
+		World(false);
+		UnityEngine.Random.InitState(1);
+		auto a = F("auto").GetComponent<auto>();
+		host.Frames(10);
+		Assert.Equal(0.3f, a.speed, 3);
+		Do("enter utvonal1 auto");
+		Assert.Contains("hova=utvonal2, ittvoltam=utvonal1", Do("state auto"));
+		Do("enter utvonal2 auto");
+		Assert.Contains(a.hova.name, new[] { "utvonal3", "utvonal4" });
+		float v = a.speed;
+		Do("hit auto T");
+		Assert.Equal(v * 0.975f, a.speed);
+		Assert.Same(a.textureroncs, a.renderer.material.mainTexture);
+		Assert.True(a.utkozeshang.audio.isPlaying);
+		tractor.transform.position = a.transform.position + new Vector3(30, 0, 0);
+		host.Frames(1);
+		Assert.Equal("kozel", a.alaptest.GetComponent<MeshFilter>().mesh.name);
+		tractor.transform.position = a.transform.position + new Vector3(60, 0, 0);
+		host.Frames(1);
+		Assert.Equal("tavol", a.alaptest.GetComponent<MeshFilter>().mesh.name);
+		Assert.True(a.cipel.activeSelf);
+	}
+
+	[Fact]
+	public void UfoTakesOffAsTheTractorNearsBeamsUpTheCowThenDropsIt()
+	{
+		World(false);
+		UnityEngine.Random.InitState(35);
+		ufo u = F("ufo").GetComponent<ufo>();
+		Do("move T -600 0 10");
+		Assert.True(Until(() => u.missionbocitfelvesz, 300));
+		Assert.True(Until(() => u.nalamaboci, 900));
+		host.Frames(1);
+		Assert.Equal("no active object ufostehenfekszik", Do("state ufostehenfekszik"));
+		Assert.True(Until(() => u.missionbocitpottyant, 100));
+		Assert.True(Until(() => !u.nalamaboci, 900));
+		Assert.Equal(2, u.missioncounter);
+		Vector3 cow = F("ufostehenfekszik").transform.position;
+		Assert.Contains(u.waypints, w => new Vector2(w.position.x - cow.x, w.position.z - cow.z).magnitude < 1.5f);
+	}
+
+	[Fact]
+	public void UfoHidesAfterMoreThanThreeJobsAndRisesAgainForTheTractor()
+	{
+		World(false);
+		UnityEngine.Random.InitState(35);
+		ufo u = F("ufo").GetComponent<ufo>();
+		Do("move T -600 0 10");
+		Assert.True(Until(() => u.missionbocitfelvesz, 300));
+		Do("move T 0 0 0");
+		u.missioncounter = 3;
+		Assert.True(Until(() => u.elbujik, 900));
+		Assert.Equal(0, u.missioncounter);
+		Assert.True(Until(() => u.figyel, 900));
+		Assert.Equal(new Vector3(-700, 0, 0), u.transform.position);
+		Do("move T -700 0 15");
+		Assert.True(Until(() => u.szall, 120));
+		Assert.False(u.figyel || u.all);
+	}
+
+	[Fact]
+	public void UfoLandsItsGreysWhoReturnOnBoardAndLeaveWithIt()
+	{
+		World(false);
+		ufo u = F("ufo").GetComponent<ufo>();
+		u.figyel = false;
+		u.missiontester = true;
+		Assert.True(Until(() => F("grey3(Clone)"), 900));
+		Do("move T -590 0 -70");
+		host.Frames(30);
+		greys g = F("grey1(Clone)").GetComponent<greys>();
+		Assert.Equal("ajto", g.hova.name);
+		Assert.True(g.grey.animation.IsPlaying("fut"));
+		for (int i = 1; i <= 3; i++) Do("enter ufo grey" + i + "(Clone)");
+		host.Frames(1);
+		Assert.Same(u.grey1pos, g.transform.parent);
+		Assert.True(u.varakozik);
+		Assert.True(Until(() => u.szall, 200));
+		Assert.Null(F("grey1(Clone)"));
+	}
+
+	[Fact]
+	public void MotherShipSetsDownTheUfoTractorThatRoutesAndPacesItself()
+	{
+		World(false);
+		host.Frames(30);
+		Do("enter ufotrakimothership ufocel");
+		Assert.True(Until(() => F("ufotraki(Clone)"), 300));
+		Assert.Equal(new Vector3(600, 0, 300), F("ufotraki(Clone)").transform.position);
+		Assert.True(Until(() => !F("ufotrakimothership"), 900));
+		ufotraki ut = F("ufotraki").GetComponent<ufotraki>();
+		Do("enter ufotrakicel ufotraki");
+		Assert.Contains(ut.hova.name, new[] { "ufotrakiut1", "ufotrakiut2" });
+		Assert.Equal(0f, ut.speed);
+		Func<float, int, float> at = (d, n) => { for (int i = 0; i < n; i++) { tractor.transform.position = ut.transform.position + new Vector3(d, 0, 0); host.Frames(1); } return ut.speed; };
+		Assert.Equal(10.5f, at(20, 30));
+		Assert.Equal(9f, at(60, 5));
+		Assert.Equal(0f, at(100, 30));
+	}
+
+	[Fact]
+	public void BreakablesSpawnTheirPiecesOnceAndThePiecesGoWhenTheTractorIsFar()
+	{
+		World(false);
+		Do("move T 26 0 600");
+		host.Frames(601);
+		Assert.False(F("toregeneralodik").GetComponent<toregeneralodik>().regeneral);
+		foreach (string n in new[] { "crate", "fa", "tok", "madarijeszto", "oszlop1", "oszlop2", "oszlop3", "toitoi", "toitoi", "faronkok", "faronkok", "kereszt", "sfx_hitfence", "simpleinstantiate" })
+			Do("hit " + n + " T");
+		Do("enter bokor carpart");
+		host.Frames(2);
+		Do("hit fadestroyed(Clone) T");
+		host.Frames(1);
+		foreach (string n in new[] { "crate", "fa", "tok", "madarijeszto", "oszlop1", "teto" }) Assert.Null(F(n));
+		Assert.Equal(4, Count("crate_breaked(Clone)"));
+		foreach (string n in new[] { "fadestroyed(Clone)", "tok_darabok(Clone)", "madarijeszto_torott(Clone)", "teto_leesett(Clone)", "toitoi_kifolyt(Clone)", "faronkok_gurul(Clone)", "csapas(Clone)", "bokor_levelek(Clone)" })
+			Assert.Equal(1, Count(n));
+		Assert.Contains("rigidbody", Do("state fadestroyed(Clone)"));
+		Assert.Same(tractor.transform, F("sar(Clone)").transform.parent);
+		Assert.True(F("sfx_hitfence").audio.isPlaying);
+		Do("move T 0 0 0");
+		host.Frames(2);
+		foreach (string n in new[] { "crate_breaked(Clone)", "fadestroyed(Clone)", "tok_darabok(Clone)", "madarijeszto_torott(Clone)", "faronkok_gurul(Clone)", "csapas(Clone)" })
+			Assert.Null(F(n));
+		Assert.NotNull(F("toitoi_kifolyt(Clone)"));
+	}
+
+	[Fact]
+	public void TreeWithRespawnPaysTheTractorHidesAndComesBack()
+	{
+		World(true);
+		CarControll cc = tractor.AddComponent<CarControll>();
+		cc.FrontLeftWheel = cc.FrontRightWheel = cc.BackLeftWheel = cc.BackRightWheel = tractor.AddComponent<WheelCollider>();
+		cc.GearRatio = new[] { 1f };
+		tractor.AddComponent<AudioSource>();
+		fa t = F("fa").GetComponent<fa>();
+		t.Respawn = t.addcoin = true;
+		t.eltolas = new Vector3(0, 1, 0);
+		t.transform.localScale = new Vector3(2, 2, 2);
+		host.Frames(1);
+		int coins = host.Main.CoinNum;
+		Do("hit fa T");
+		Do("hit fa T");
+		Assert.Equal(coins + 20, host.Main.CoinNum);
+		Assert.Equal(1, Count("fadestroyed(Clone)"));
+		Assert.StartsWith("fadestroyed(Clone) at (4.0, 1.0, 600.0)", Do("state fadestroyed(Clone)"));
+		Assert.Equal(new Vector3(2, 2, 2), F("fadestroyed(Clone)").transform.localScale);
+		host.Frames(595);
+		Assert.Contains("hidden", Do("state fa"));
+		host.Frames(10);
+		Assert.DoesNotContain("hidden", Do("state fa"));
+		Assert.True(t.collider.enabled);
+	}
+
+	[Fact]
+	public void StormZoneAfterHundredSecondsBringsACloudThatFollowsTheTractorAndStrikes()
+	{
+		World(false);
+		Do("enter felho_zona carpart");
+		host.Frames(1);
+		Assert.Null(F("felho(Clone)"));
+		host.Frames(6000);
+		Do("enter felho_zona carpart");
+		Transform cloud = F("felho(Clone)").transform;
+		Do("move T 0 0 -100");
+		host.Frames(120);
+		Assert.True((cloud.position - tractor.transform.position).magnitude < 1);
+		Assert.True(Until(() => F("villam(Clone)"), 1200));
+		host.Frames(30);
+		Assert.Equal(0.5f, F("villam(Clone)").GetComponent<LensFlare>().brightness, 1);
+		Do("move T -600 0 270");
+		host.Frames(300);
+		Assert.Equal(new Vector3(-600, 7, 300), cloud.position);
+	}
+
+	[Fact]
+	public void AmbientAndScreenHelpersMoveFadeAndScaleByTheirRules()
+	{
+		World(true);
+		GameObject bunny = F("nyuszi"), wheel = F("WheelAlignment_Script");
+		bunny.transform.position = new Vector3(400, 0.8f, 300);
+		Do("hit csirke T");
+		Do("rpm kerek 60");
+		host.Frames(16);
+		Assert.Equal(0, bunny.transform.position.y);
+		Assert.True(wheel.transform.forward.y < -0.99f);
+		Material blood = F("blood").renderer.material;
+		Assert.Equal(1 - 0.08f * 16 / 60, blood.color.a, 3);
+		Assert.True(F("blood").transform.localScale.x > 1);
+		Assert.True(F("galambok").transform.position.y > 0 && F("galambok").renderer.material.mainTextureOffset.y > 0);
+		Assert.NotEqual(0, F("rongy").GetComponent<MeshFilter>().mesh.vertices[1].z);
+		Assert.True(F("flashbutton").GetComponent<UIImageButton>().target.alpha < 1);
+		Assert.Same(F("Player"), F("ReInitTarget").GetComponent<UIButtonMessage>().target);
+		Assert.Equal(new Vector3(0, -0.5f, 0), F("CgOffset").rigidbody.centerOfMass);
+		Assert.Equal(-92, F("felso_sor").transform.localPosition.y);
+		host.Main.enableBanner = false;
+		host.Frames(44);
+		Assert.Equal(0, F("felso_sor").transform.localPosition.y);
+		Assert.Contains("fps=[000000]60.00 FPS[-]", Do("state"));
+		Assert.Equal(40, F("WindTurbine").transform.eulerAngles.z, 1);
+		Assert.Equal(300, F("rotate_around").transform.eulerAngles.y, 1);
+		Assert.Equal(25, F("garage_car").transform.eulerAngles.y, 0);
+		Assert.Equal(1f, F("CameraScaleHelper").camera.orthographicSize);
+		Assert.Equal(480 / 1080f / 1.42222226f, F("GuiHelper").transform.localScale.x, 4);
+		moveDisplay.isGui = true;
+		F("hideDisplay").SetActive(false);
+		Assert.False(moveDisplay.isGui);
+	}
+
+	[Fact]
+	public void LoadingTipNeverRepeatsTheLastOne()
+	{
+		host = TestHost.Boot();
+		PlayerPrefs.SetInt("tippvolt", 0);
+		Engine.Build(Scenes.MenuWorldObjects);
+		randomtippek r = F("randomtippek").GetComponent<randomtippek>();
+		Assert.NotEqual(0, r.veletlen);
+		for (int i = 0; i < 10; i++)
+		{
+			int last = r.veletlen;
+			host.Frames(481);
+			Until(() => r.idozito < 8, 100);
+			Assert.NotEqual(last, r.veletlen);
+			Assert.Single(r.tippek, t => t.activeSelf);
+			Assert.True(r.tippek[r.veletlen].activeSelf);
+		}
+	}
+}
