@@ -91,8 +91,8 @@ public static partial class Scenes
 			cloud = f.transform;
 			trakiPrefab = Car<ufotraki>("ufotraki", "ufotraki", 0, 0).transform;
 		});
-		At("terrain", 0, 0, 0, typeof(BoxCollider)).tag = "terrain";
-		BoxCollider ground = GameObject.Find("terrain").GetComponent<BoxCollider>();
+		BoxCollider ground = Add<BoxCollider>("terrain", 0, 0);
+		ground.tag = "terrain";
 		ground.size = new Vector3(4000, 1, 4000);
 		ground.center = new Vector3(0, -0.5f, 0);
 
@@ -137,7 +137,7 @@ public static partial class Scenes
 		At("ufowaypoints5to", -600, 0, 300);
 		u.buvohelyek = new[] { At("ufobuvohely", -700, 0, 0).transform };
 		u.figyel = true;
-		ufotraki ut = Car<ufotraki>("ufotraki", "ufotraki", 600, -300);
+		Car<ufotraki>("ufotraki", "ufotraki", 600, -300);
 		utvonal_ufotrakinak route = Add<utvonal_ufotrakinak>("ufotrakicel", 600, -200, typeof(BoxCollider));
 		route.tag = "ufotrakicel";
 		route.hova = new Transform[2];
@@ -170,9 +170,9 @@ public static partial class Scenes
 		fr.helyere = Obj("helyere", fr.transform);
 		fr.hova = Child(fr, "hova", 0, 3, 0);
 		fr.mit = logs;
-		Add<madarijeszto_hit>("madarijeszto", 12, 600, typeof(BoxCollider)).helyettes = scarecrow;
-		Obj("rongy", GameObject.Find("madarijeszto").transform, typeof(MeshFilter), typeof(rongy)).GetComponent<MeshFilter>().mesh =
-			new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.one } };
+		madarijeszto_hit sc = Add<madarijeszto_hit>("madarijeszto", 12, 600, typeof(BoxCollider));
+		sc.helyettes = scarecrow;
+		Child(sc, "rongy", 0, 2, 0, typeof(MeshFilter), typeof(rongy)).GetComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, Vector3.one } };
 		tok pk = Add<tok>("tok", 16, 600, typeof(BoxCollider));
 		pk.torott = pumpkin;
 		pk.foldonvan = true;
@@ -204,8 +204,10 @@ public static partial class Scenes
 		Add<galambok>("galambok", 20, -600, typeof(MeshRenderer));
 		Add<rotate_around>("rotate_around", 40, -600);
 		Add<WindTurbine>("WindTurbine", 60, -600);
-		Add<FPSHUD>("FPSHUD", 80, -600).fpsLabel = Label("fps", GameObject.Find("FPSHUD").transform);
-		Add<IngameBannerHelper>("IngameBannerHelper", 100, -600).felso_sor = Obj("felso_sor", GameObject.Find("IngameBannerHelper").transform);
+		FPSHUD fps = Add<FPSHUD>("FPSHUD", 80, -600);
+		fps.fpsLabel = Label("fps", fps.transform);
+		IngameBannerHelper bh = Add<IngameBannerHelper>("IngameBannerHelper", 100, -600);
+		bh.felso_sor = Obj("felso_sor", bh.transform);
 		Add<CgOffset>("CgOffset", 120, -600, typeof(Rigidbody));
 		UtProperties tr = Add<UtProperties>("UtProperties", 140, -600, typeof(Rigidbody));
 		tr.Wheel01 = Child(tr, "Wheel01", -1, 0, 0);
@@ -214,12 +216,12 @@ public static partial class Scenes
 		tr.mainTransform = tr.transform;
 		tr.w1coll = tr.Wheel01.gameObject.AddComponent<WheelCollider>();
 		tr.w2coll = tr.Wheel02.gameObject.AddComponent<WheelCollider>();
-		Add<WheelCollider>("kerek", 160, -600);
-		Obj("WheelAlignment_Script", GameObject.Find("kerek").transform, typeof(WheelAlignment_Script)).GetComponent<WheelAlignment_Script>().CorrespondingCollider = GameObject.Find("kerek").GetComponent<WheelCollider>();
+		WheelCollider wc = Add<WheelCollider>("kerek", 160, -600);
+		Child(wc, "WheelAlignment_Script", 0, 0, 0, typeof(WheelAlignment_Script)).GetComponent<WheelAlignment_Script>().CorrespondingCollider = wc;
 		flashbutton fb = Add<flashbutton>("flashbutton", 180, -600, typeof(UIImageButton));
 		fb.fuelButton = fb.gameObject;
 		fb.GetComponent<UIImageButton>().target = Obj("sprite", fb.transform, typeof(UISprite)).GetComponent<UISprite>();
-		Button("ReInitTarget", null, null, "").AddComponent<ReInitTarget>();
+		Button("ReInitTarget", null, null, "").AddComponent<ReInitTarget>().transform.position = new Vector3(260, 0, -600);
 		Add<UtColliderHelper>("UtColliderHelper", 200, -600, typeof(BoxCollider));
 		Add<UtColliderMessage>("UtColliderMessage", 220, -600);
 		Add<hideDisplay>("hideDisplay", 240, -600);
@@ -227,7 +229,8 @@ public static partial class Scenes
 
 	public static void MenuWorldObjects()
 	{
-		Add<GarageCarRotate>("GarageCarRotate", 0, 0).mainTransform = Child(GameObject.Find("GarageCarRotate").transform, "garage_car", 0, 0, 0);
+		GarageCarRotate gr = Add<GarageCarRotate>("GarageCarRotate", 0, 0);
+		gr.mainTransform = Child(gr, "garage_car", 0, 0, 0);
 		Add<CameraScaleHelper>("CameraScaleHelper", 0, 0, typeof(Camera));
 		Add<GuiHelper>("GuiHelper", 0, 0);
 		Add<GuiHelperBoxtransform>("GuiHelperBoxtransform", 0, 0);

@@ -49,6 +49,11 @@ public class WorldTests
 		host.Frames(1);
 		Assert.Equal("no active object csirke", Do("state csirke"));
 		Assert.StartsWith("csirke_halott(Clone) at (200.0, 0.1, 300.0)", Do("state csirke_halott(Clone)"));
+		Do("move T 800 0 290");
+		host.Frames(30);
+		Assert.True(F("greys").transform.position.z > 305);
+		Do("enter greys_waypoint2 greys");
+		Assert.Contains("hova=greys_waypoint1", Do("state greys"));
 	}
 
 	[Fact]
