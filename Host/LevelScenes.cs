@@ -12,8 +12,7 @@ public static partial class Scenes
 	static readonly string[] Spots = { "Loc_Barn", "Loc_Field", "Loc_Silo", "Loc_Farm", "Loc_Market" };
 	static readonly Vector3[] SpotPos = { new Vector3(0, 0, 20), new Vector3(60, 0, 60), new Vector3(-60, 0, 60), new Vector3(0, 0, -60), new Vector3(60, 0, -60) };
 
-	// The farm world's animals and props, and the power-ups and coins (filled by other parts).
-	static partial void FarmWorld();
+	// The power-ups and coins (filled by another part); the farm world is WorldScene.cs's FarmWorldObjects.
 	static partial void PlayObjects();
 
 	static partial void RegisterLevel()
@@ -111,7 +110,7 @@ public static partial class Scenes
 		gui.LevelOverSound = Sound("LevelOverSound");
 		gui.LevelOverCoin = Sound("CoinSound");
 		Sound("buttonSound");
-		FarmWorld();
+		FarmWorldObjects();
 		PlayObjects();
 	}
 

@@ -72,6 +72,7 @@ public static partial class Scenes
 		mh.Loading.SetActive(false);
 		Obj("MainMusic", null, typeof(AudioSource));
 		MenuScreens(player, mh);
+		MenuWorldObjects();
 	}
 
 	static void MainMenuPrefabs()

@@ -26,7 +26,7 @@ namespace UnityEngine
 		// Exceptions a script threw; the loop logs them and goes on, as Unity does.
 		public static readonly List<Exception> exceptions = new List<Exception>();
 
-		// Empties the scene, the timers and the registries (a fresh start for each test).
+		// Empties the scene (its objects count as destroyed), the timers and the registries (a fresh start for each test).
 		public static void Reset()
 		{
 			// The old scene's objects are gone: they equal null (a static reference to one, too).
