@@ -94,6 +94,11 @@ public class GameHost
 		case "quit":
 			Quit();
 			return "";
+		case "pause":
+		case "resume":
+			Engine.SendToAll("OnApplicationFocus", w[0] == "resume");
+			Engine.SendToAll("OnApplicationPause", w[0] == "pause");
+			return "";
 		}
 		return "unknown command " + w[0];
 	}
@@ -137,7 +142,9 @@ public class GameHost
 			if (lp)
 			{
 				GameObject[] windows = { lp.PauseWindow, lp.RestartWindow, lp.AssigmentWindow, lp.TutorialWindow, lp.FuelNeedWindow, lp.FuelBuyWindow, lp.FinishWindow, lp.RestartLevelCargoLost };
-				sb.AppendLine("windows: " + string.Join(", ", windows.Where(w => w && w.activeInHierarchy).Select(w => w.name)));
+				// and the milestone windows GuiMain opens.
+				sb.AppendLine("windows: " + string.Join(", ", windows.Where(w => w && w.activeInHierarchy).Select(w => w.name)
+					.Concat(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Select(o => o.name).Where(n => n.StartsWith("Milestone_")))));
 			}
 		}
 		List<string> labels = new List<string>();

@@ -22,6 +22,7 @@ public static partial class Scenes
 		Engine.RegisterScene("ingame_gui_haulage_with_banner", IngameGui);
 		Engine.RegisterScene("ingame_gui_practice_with_banner", IngameGui);
 		Engine.BuildPrefab(LevelPrefabs);
+		Engine.BuildPrefab(PlayPrefabs);
 	}
 
 	// A trailer's join collider: Ut01 -> vontato_utanfuto_01, Ut06_milk -> vontato_utanfuto_06Milk.

@@ -6,7 +6,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		GameHost host = GameHost.Boot();
-		Console.WriteLine("MainMenu loaded; commands: frames N, click/press/release NAME, key KEY, axis NAME V, tilt X Y Z, gui CAPTION, enter/stay/exit/hit A B, move NAME X Y Z, rpm NAME V, state, quit");
+		Console.WriteLine("MainMenu loaded; commands: frames N, click/press/release NAME, key KEY, axis NAME V, tilt X Y Z, gui CAPTION, enter/stay/exit/hit A B, move NAME X Y Z, rpm NAME V, pause, resume, state, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -18,9 +18,8 @@ public class disableadstester : MonoBehaviour
 			if (GUI.Button(new Rect((float)(Screen.width - 100), (float)(Screen.height - 100), 100f, 100f), "ENABLED"))
 			{
 				PlayerPrefs.SetInt("alladsdisabled", 1);
-				// Needs an object named "Player" that handles DisableBannerChartboost, or Unity
-				// logs an error.
-				GameObject.Find("Player").SendMessage("DisableBannerChartboost");
+				// Needs an object named "Player"; its GameMain takes the banner down.
+				GameObject.Find("Player").SendMessage("RemoveBannerAd");
 			}
 		}
 	}

@@ -73,7 +73,7 @@ public float kerdojeleredetimagassaga;
 void Start(){
 		kerdojeleredetimagassaga = kerdojel.position.y;
 		
-	 	// Weights sum to 117 with defaults; veletlen is 0 to 116.
+	 	// Weights sum to 115 with defaults; veletlen is 0 to 114.
 	 	maxaranyszam = morepower10aranyszam + 
 		morepower25aranyszam + 
 		morepower50aranyszam + 
@@ -149,7 +149,7 @@ if (veletlen > morepower10aranyszam +
 		farmingtime10 = false;
 		farmingtime25 = true;	}
 
-// With defaults rolls 106 to 116 give instant refuel.
+// With defaults rolls 96 to 114 give instant refuel.
 if (veletlen > morepower10aranyszam + 
 		morepower25aranyszam + 
 		morepower50aranyszam  +
@@ -256,19 +256,19 @@ void Update () {
          }
 
          if (distance2x) { 
-         if (playerObj) playerObj.SendMessage ("extraDistance2x",  SendMessageOptions.DontRequireReceiver );
+         other.transform.root.SendMessage ("extraDistance2x",  SendMessageOptions.DontRequireReceiver );
          if (playerObj) playerObj.SendMessage ("powerupReklam",  SendMessageOptions.DontRequireReceiver );
               Instantiate(powerupprefabdistance2x);
               Destroy (gameObject);
          }
          if (distance3x) { 
-         if (playerObj) playerObj.SendMessage ("extraDistance3x",  SendMessageOptions.DontRequireReceiver );
+         other.transform.root.SendMessage ("extraDistance3x",  SendMessageOptions.DontRequireReceiver );
          if (playerObj) playerObj.SendMessage ("powerupReklam",  SendMessageOptions.DontRequireReceiver );
               Instantiate(powerupprefabdistance3x);
               Destroy (gameObject);
          }
          if (distance5x) { 
-         if (playerObj) playerObj.SendMessage ("extraDistance5x",  SendMessageOptions.DontRequireReceiver );
+         other.transform.root.SendMessage ("extraDistance5x",  SendMessageOptions.DontRequireReceiver );
          if (playerObj) playerObj.SendMessage ("powerupReklam",  SendMessageOptions.DontRequireReceiver );
               Instantiate(powerupprefabdistance5x);
               Destroy (gameObject);
@@ -276,7 +276,7 @@ void Update () {
 
 
          if (farmingtime5) { 
-         // Farming time goes to the Moduls object; the rest go to Player.
+         // Farming time goes to the Moduls object, distance to the tractor (its moveDisplay); the rest go to Player.
          if (modulObj) modulObj.SendMessage ("farmingTime5",  SendMessageOptions.DontRequireReceiver );
          if (playerObj) playerObj.SendMessage ("powerupReklam",  SendMessageOptions.DontRequireReceiver );
               Instantiate(powerupprefabfarmingtime5);

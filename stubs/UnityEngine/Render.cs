@@ -156,7 +156,9 @@ namespace UnityEngine
 	{
 		static readonly List<string> drawing = new List<string>();
 		static readonly List<string> queued = new List<string>();
-		public static GUISkin skin = new GUISkin();
+		// Set to null, it is the default skin again, as in Unity.
+		static GUISkin mSkin = new GUISkin();
+		public static GUISkin skin { get { return mSkin; } set { mSkin = value ?? new GUISkin(); } }
 		public static Color contentColor = Color.white, color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 

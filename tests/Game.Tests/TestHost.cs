@@ -14,6 +14,10 @@ public static class TestHost
 		Debug.printLog = false;
 		// A boot stands for a new start of the program: the logger opens its file anew, in this folder.
 		typeof(AssemblyCSharp.TSLogger).GetField("mLogFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		// and the HUD scripts' shared flags start as at a program start.
+		activeTime._10p = activeTime._1h = false;
+		activeTime.isAktiveTime = moveDisplay.isGui = true;
+		testGui.toolbarInt = 0;
 		return GameHost.Boot();
 	}
 
