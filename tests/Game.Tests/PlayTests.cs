@@ -86,6 +86,7 @@ public class PlayTests
 	[Fact]
 	public void J20_EachBonusKindAppliesOnTouchAndItsPanelFades()
 	{
+		// Rolls: 31 engine rpm x1.7 for 30 s, 33 distance x2, 65 farming time +5 min, 96 refuel.
 		Start();
 		Touch(31);
 		Assert.Null(Go("powerup(Clone)"));
@@ -95,7 +96,7 @@ public class PlayTests
 		h.Frames(30 * 60);
 		Assert.Null(Go("powerup_speed50(Clone)"));
 		Assert.Equal(1750f, Car.MaxEngineRPM);
-		// Twice the distance on the next sample: 200 units, 0.2 km.
+		// 100 units counted twice on the next sample: 0.2 km.
 		Touch(33);
 		Do("move " + T + " 0 0 100");
 		h.Frames(60);
