@@ -223,7 +223,8 @@ public static partial class Scenes
 		Button("ReInitTarget", null, null, "").AddComponent<ReInitTarget>().transform.position = new Vector3(260, 0, -600);
 		Add<UtColliderHelper>("UtColliderHelper", 200, -600, typeof(BoxCollider));
 		Add<UtColliderMessage>("UtColliderMessage", 220, -600);
-		Add<hideDisplay>("hideDisplay", 240, -600);
+		// A screen that hides the HUD labels while it shows; it starts hidden.
+		Obj("hideDisplay", At("overlay", 240, 0, -600, typeof(UIPanel)).transform, typeof(hideDisplay)).SetActive(false);
 	}
 
 	public static void MenuWorldObjects()

@@ -187,6 +187,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live().ToArray()) Call(mb, "LateUpdate", null);
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Live().ToArray()) Call(mb, "OnGUI", null);
+			GUI.EndFrame();
 			while (loads.Count > 0)
 			{
 				KeyValuePair<string, bool> l = loads[0];

@@ -156,7 +156,9 @@ namespace UnityEngine
 	{
 		static readonly List<string> drawing = new List<string>();
 		static readonly List<string> queued = new List<string>();
-		public static GUISkin skin = new GUISkin();
+		// Set to null, it is the default skin again, as in Unity.
+		static GUISkin mSkin = new GUISkin();
+		public static GUISkin skin { get { return mSkin; } set { mSkin = value ?? new GUISkin(); } }
 		public static Color contentColor = Color.white, color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
@@ -164,7 +166,8 @@ namespace UnityEngine
 		public static List<string> Labels = new List<string>();
 		public static void Click(string caption) { queued.Add(caption); }
 
-		internal static void BeginFrame() { Labels = new List<string>(drawing); drawing.Clear(); }
+		internal static void BeginFrame() { drawing.Clear(); }
+		internal static void EndFrame() { Labels = new List<string>(drawing); }
 		internal static void Reset() { drawing.Clear(); queued.Clear(); Labels.Clear(); skin = new GUISkin(); }
 
 		public static void Label(Rect position, string text) { drawing.Add(text); }

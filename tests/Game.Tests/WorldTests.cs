@@ -279,8 +279,10 @@ public class WorldTests
 		Assert.Equal(25, F("garage_car").transform.eulerAngles.y - garage, 0);
 		Assert.Equal(1f, F("CameraScaleHelper").camera.orthographicSize);
 		Assert.Equal(480 / 1080f / 1.42222226f, F("GuiHelper").transform.localScale.x, 4);
+		GameObject hide = F("overlay").transform.Find("hideDisplay").gameObject;
+		hide.SetActive(true);
 		moveDisplay.isGui = true;
-		F("hideDisplay").SetActive(false);
+		hide.SetActive(false);
 		Assert.False(moveDisplay.isGui);
 	}
 
