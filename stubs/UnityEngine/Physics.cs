@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true, freezeRotation;
+		public bool isKinematic, freezeRotation;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public void WakeUp() { }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -39,7 +39,7 @@ namespace UnityEngine
 	public struct WheelHit
 	{
 		public Vector3 point, normal;
-		public float forwardSlip, sidewaysSlip;
+		public float sidewaysSlip;
 	}
 
 	public class WheelCollider : Collider
@@ -51,28 +51,24 @@ namespace UnityEngine
 		public bool GetGroundHit(out WheelHit hit) { hit = new WheelHit { point = transform.position - new Vector3(0, radius, 0), normal = Vector3.up }; return false; }
 	}
 
-	public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
+	public struct SoftJointLimit { public float limit; }
 
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
 		public Vector3 anchor, axis = Vector3.right;
-		public float breakForce = float.PositiveInfinity;
 	}
 	public class HingeJoint : Joint { }
 	public class CharacterJoint : Joint
 	{
 		public Vector3 swingAxis;
-		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit;
+		public SoftJointLimit lowTwistLimit, highTwistLimit;
 	}
-
-	public struct ContactPoint { public Vector3 point, normal; }
 
 	public class Collision
 	{
 		public Collider collider;
 		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts = new ContactPoint[0];
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }

@@ -40,8 +40,6 @@ namespace UnityEngine
 			textures = new Dictionary<string, Texture>(source.textures);
 		}
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; if (propertyName == "_MainTex") mainTexture = texture; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
 	}
 
@@ -49,18 +47,17 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh, sharedMesh;
+		public Mesh mesh;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, farClipPlane = 1000, nearClipPlane = 0.3f, orthographicSize = 5;
+		public float fieldOfView = 60, orthographicSize = 5;
 		// Perspective projection to pixels (origin bottom left), z the distance in front of the camera.
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
@@ -69,7 +66,6 @@ namespace UnityEngine
 			if (p.z == 0) return new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 			return new Vector3(Screen.width / 2f + p.x * f / p.z, Screen.height / 2f + p.y * f / p.z, p.z);
 		}
-		public float[] layerCullDistances = new float[32];
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go ? go.camera : null; } }
 	}
 
@@ -77,7 +73,7 @@ namespace UnityEngine
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color = Color.gray;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 	}
 	public class GUIText : GUIElement
@@ -122,7 +118,7 @@ namespace UnityEngine
 	{
 		public float volume = 1, pitch = 1;
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, mute;
 		bool m_Playing;
 		public bool isPlaying { get { return m_Playing; } }
 		public void Play() { m_Playing = true; }
@@ -134,7 +130,6 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		static int level = 3;
-		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = index; }
 		public static void IncreaseLevel() { if (level < 5) level++; }
 		public static void DecreaseLevel() { if (level > 0) level--; }
@@ -172,7 +167,6 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { drawing.Add(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { drawing.Add(text); }
-		public static void Box(Rect position, string text) { drawing.Add(text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static bool Button(Rect position, string text) { return Button(position, text, null); }
 		public static bool Button(Rect position, string text, GUIStyle style)
