@@ -69,8 +69,9 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 relativeVelocity;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		// As in Unity: the body's object when the collider belongs to a rigidbody.
+		public GameObject gameObject { get { return transform.gameObject; } }
+		public Transform transform { get { return rigidbody ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 

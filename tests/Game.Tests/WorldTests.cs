@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The farm world (J24-J28) on the host's world objects around a tractor, driven by the host's commands.
+// The farm world (J24-J28) in a practice level started with the menu's taps, driven by the host's commands on the real
+// tractor (TrBody is its part tagged carparts); the menu helpers in the booted MainMenu; then the rules they rest on.
 [Collection("engine")]
 public class WorldTests
 {
@@ -11,32 +12,30 @@ public class WorldTests
 	GameHost host;
 	GameObject tractor;
 
-	// The world and the menu helpers around a tractor tagged traktor with a car part; boot first for scripts that need the Player.
-	void World(bool boot)
+	// Taps Play, Practice, Next (to the garage) and Next (the level) but runs not the frame that loads it.
+	void Menu()
 	{
-		if (boot) host = TestHost.Boot();
-		else { Engine.Reset(); PluginStandIns.Reset(); Debug.printLog = false; host = new GameHost(); }
-		Engine.Build(() =>
-		{
-			tractor = Scenes.Obj(T, null, typeof(Rigidbody), typeof(BoxCollider));
-			tractor.tag = "traktor";
-			Scenes.Obj("carpart", tractor.transform, typeof(BoxCollider)).tag = "carparts";
-			Scenes.FarmWorldObjects();
-			if (!boot) Scenes.MenuWorldObjects();
-		});
-		// The UFO waits on the ground for the tractor, as after hiding.
-		F("ufo").GetComponent<ufo>().figyel = true;
+		foreach (string b in new[] { "PlayButton", "PracticeButton", "NextButton" }) { host.Do("click " + b); host.Frames(2); }
+		host.Do("click NextButton");
 	}
 
-	string Do(string line) { return host.Do(line.Replace(" T", " " + T)); }
+	// The level as the menu starts it, and a frame for the tractor's and the world's scripts to start.
+	void Level(bool boot = true)
+	{
+		if (boot) { host = TestHost.Boot(); Menu(); }
+		Until(() => tractor = F(T), 9);
+		host.Frames(1);
+	}
+
+	string Do(string line) { return host.Do(line.Replace("move T", "move " + T)); }
 	bool Until(Func<bool> c, int max) { for (int i = 0; i < max && !c(); i++) host.Frames(1); return c(); }
 	static GameObject F(string name) { return GameObject.Find(name); }
 	static int Count(string name) { return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
 
 	[Fact]
-	public void AnimalsFleeHaveABodyOnlyNearTheTractorAndAHitOneIsReplaced()
+	public void J24_AnimalsFleeHaveABodyOnlyNearTheTractorAndAHitOneIsReplaced()
 	{
-		World(false);
+		Level();
 		Do("move T 0 0 295");
 		host.Frames(60);
 		Assert.Contains("model plays setal", Do("state birka"));
@@ -47,7 +46,7 @@ public class WorldTests
 		Do("move T 200 0 250");
 		host.Frames(2);
 		Assert.DoesNotContain("rigidbody", Do("state csirke"));
-		Do("hit csirke T");
+		Do("hit csirke TrBody");
 		host.Frames(1);
 		Assert.Equal("no active object csirke", Do("state csirke"));
 		Assert.StartsWith("csirke_halott(Clone) at (200.0, 0.1, 300.0)", Do("state csirke_halott(Clone)"));
@@ -61,7 +60,7 @@ public class WorldTests
 	[Fact]
 	public void FleeingStartsNearerThanKozelAndStopsOnlyPastTavol()
 	{
-		World(false);
+		Level();
 		birka b = F("birka").GetComponent<birka>();
 		Func<float, bool> at = d => { tractor.transform.position = b.transform.position - new Vector3(0, 0, d); host.Frames(1); return b.b.animation.IsPlaying("setal"); };
 		Assert.False(at(15));
@@ -72,19 +71,20 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void CarTakesARouteForkSlowsWhenHitAndSwapsMeshesByDistance()
+	public void J25_CarSpeedsUpTakesARouteForkSlowsWhenHitAndSwapsMeshesByDistance()
 	{
-		World(false);
-		UnityEngine.Random.InitState(1);
+		Level();
 		auto a = F("auto").GetComponent<auto>();
+		float v = a.speed;
 		host.Frames(10);
-		Assert.Equal(0.3f, a.speed, 3);
+		Assert.Equal(v + 0.2f, a.speed, 3);
 		Do("enter utvonal1 auto");
 		Assert.Contains("hova=utvonal2, ittvoltam=utvonal1", Do("state auto"));
+		UnityEngine.Random.InitState(1);
 		Do("enter utvonal2 auto");
-		Assert.Contains(a.hova.name, new[] { "utvonal3", "utvonal4" });
-		float v = a.speed;
-		Do("hit auto T");
+		Assert.Equal("utvonal4", a.hova.name);
+		v = a.speed;
+		Do("hit auto TrBody");
 		Assert.Equal(v * 0.975f, a.speed);
 		Assert.Same(a.textureroncs, a.renderer.material.mainTexture);
 		Assert.True(a.utkozeshang.audio.isPlaying);
@@ -97,12 +97,20 @@ public class WorldTests
 		Assert.True(a.cipel.activeSelf);
 	}
 
-	[Fact]
-	public void UfoTakesOffAsTheTractorNearsBeamsUpTheCowThenDropsIt()
+	// The scene leaves the UFO idle (the tractor comes frames after the scene); as after hiding, it waits for the tractor.
+	ufo Ufo()
 	{
-		World(false);
-		UnityEngine.Random.InitState(35);
 		ufo u = F("ufo").GetComponent<ufo>();
+		u.figyel = true;
+		return u;
+	}
+
+	[Fact]
+	public void J26_UfoTakesOffAsTheTractorNearsBeamsUpTheCowThenDropsIt()
+	{
+		Level();
+		ufo u = Ufo();
+		UnityEngine.Random.InitState(39);
 		Do("move T -600 0 10");
 		Assert.True(Until(() => u.missionbocitfelvesz, 300));
 		Assert.True(Until(() => u.nalamaboci, 900));
@@ -118,14 +126,11 @@ public class WorldTests
 	[Fact]
 	public void UfoHidesAfterMoreThanThreeJobsAndRisesAgainForTheTractor()
 	{
-		World(false);
-		UnityEngine.Random.InitState(35);
-		ufo u = F("ufo").GetComponent<ufo>();
+		Level();
+		ufo u = Ufo();
+		u.missioncounter = 4;
 		Do("move T -600 0 10");
-		Assert.True(Until(() => u.missionbocitfelvesz, 300));
-		Do("move T 0 0 0");
-		u.missioncounter = 3;
-		Assert.True(Until(() => u.elbujik, 900));
+		Assert.True(Until(() => u.elbujik, 300));
 		Assert.Equal(0, u.missioncounter);
 		Assert.True(Until(() => u.figyel, 900));
 		Assert.Equal(new Vector3(-700, 0, 0), u.transform.position);
@@ -137,9 +142,8 @@ public class WorldTests
 	[Fact]
 	public void UfoLandsItsGreysWhoReturnOnBoardAndLeaveWithIt()
 	{
-		World(false);
+		Level();
 		ufo u = F("ufo").GetComponent<ufo>();
-		u.figyel = false;
 		u.missiontester = true;
 		Assert.True(Until(() => F("grey3(Clone)"), 900));
 		Do("move T -590 0 -70");
@@ -158,7 +162,7 @@ public class WorldTests
 	[Fact]
 	public void MotherShipSetsDownTheUfoTractorThatRoutesAndPacesItself()
 	{
-		World(false);
+		Level();
 		host.Frames(30);
 		Do("enter ufotrakimothership ufocel");
 		Assert.True(Until(() => F("ufotraki(Clone)"), 300));
@@ -175,17 +179,17 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void BreakablesSpawnTheirPiecesOnceAndThePiecesGoWhenTheTractorIsFar()
+	public void J27_BreakablesSpawnTheirPiecesOnceAndThePiecesGoWhenTheTractorIsFar()
 	{
-		World(false);
+		Level();
 		Do("move T 26 0 600");
 		host.Frames(601);
 		Assert.False(F("toregeneralodik").GetComponent<toregeneralodik>().regeneral);
 		foreach (string n in new[] { "crate", "fa", "tok", "madarijeszto", "oszlop1", "oszlop2", "oszlop3", "toitoi", "toitoi", "faronkok", "faronkok", "kereszt", "sfx_hitfence", "simpleinstantiate" })
-			Do("hit " + n + " T");
-		Do("enter bokor carpart");
+			Do("hit " + n + " TrBody");
+		Do("enter bokor TrBody");
 		host.Frames(2);
-		Do("hit fadestroyed(Clone) T");
+		Do("hit fadestroyed(Clone) TrBody");
 		host.Frames(1);
 		foreach (string n in new[] { "crate", "fa", "tok", "madarijeszto", "oszlop1", "teto" }) Assert.Null(F(n));
 		Assert.Equal(4, Count("crate_breaked(Clone)"));
@@ -204,19 +208,14 @@ public class WorldTests
 	[Fact]
 	public void TreeWithRespawnPaysTheTractorHidesAndComesBack()
 	{
-		World(true);
-		CarControll cc = tractor.AddComponent<CarControll>();
-		cc.FrontLeftWheel = cc.FrontRightWheel = cc.BackLeftWheel = cc.BackRightWheel = tractor.AddComponent<WheelCollider>();
-		cc.GearRatio = new[] { 1f };
-		tractor.AddComponent<AudioSource>();
+		Level();
 		fa t = F("fa").GetComponent<fa>();
 		t.Respawn = t.addcoin = true;
 		t.eltolas = new Vector3(0, 1, 0);
 		t.transform.localScale = new Vector3(2, 2, 2);
-		host.Frames(1);
 		int coins = host.Main.CoinNum;
-		Do("hit fa T");
-		Do("hit fa T");
+		Do("hit fa TrBody");
+		Do("hit fa TrBody");
 		Assert.Equal(coins + 20, host.Main.CoinNum);
 		Assert.Equal(1, Count("fadestroyed(Clone)"));
 		Assert.StartsWith("fadestroyed(Clone) at (4.0, 1.0, 600.0)", Do("state fadestroyed(Clone)"));
@@ -231,12 +230,12 @@ public class WorldTests
 	[Fact]
 	public void StormZoneAfterHundredSecondsBringsACloudThatFollowsTheTractorAndStrikes()
 	{
-		World(false);
-		Do("enter felho_zona carpart");
+		Level();
+		Do("enter felho_zona TrBody");
 		host.Frames(1);
 		Assert.Null(F("felho(Clone)"));
 		host.Frames(6000);
-		Do("enter felho_zona carpart");
+		Do("enter felho_zona TrBody");
 		Transform cloud = F("felho(Clone)").transform;
 		Do("move T 0 0 -100");
 		host.Frames(120);
@@ -250,13 +249,24 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void AmbientAndScreenHelpersMoveFadeAndScaleByTheirRules()
+	public void J28_MenuHelpersTurnScaleAndTipThenTheFarmsAmbientMovesFadesAndScales()
 	{
-		World(true);
+		host = TestHost.Boot();
 		float garage = F("garage_car").transform.eulerAngles.y;
+		host.Frames(60);
+		Assert.Equal(25, F("garage_car").transform.eulerAngles.y - garage, 0);
+		Assert.Equal(1f, F("CameraScaleHelper").camera.orthographicSize);
+		Assert.Equal(480 / 1080f / 1.42222226f, F("GuiHelper").transform.localScale.x, 4);
+		Menu();
+		randomtippekterkepre map = F("randomtippekterkepre").GetComponent<randomtippekterkepre>();
+		Assert.Single(map.tippek, t => t.activeSelf);
+		Assert.Equal(map.veletlen, PlayerPrefs.GetInt("tippvolt"));
+		Level(false);
+		Transform turbine = F("WindTurbine").transform, around = F("rotate_around").transform;
+		float z = turbine.eulerAngles.z, y = around.eulerAngles.y;
 		GameObject bunny = F("nyuszi"), wheel = F("WheelAlignment_Script");
 		bunny.transform.position = new Vector3(400, 0.8f, 300);
-		Do("hit csirke T");
+		Do("hit csirke TrBody");
 		Do("rpm kerek 60");
 		host.Frames(16);
 		Assert.Equal(0, bunny.transform.position.y);
@@ -270,15 +280,15 @@ public class WorldTests
 		Assert.Same(F("Player"), F("ReInitTarget").GetComponent<UIButtonMessage>().target);
 		Assert.Equal(new Vector3(0, -0.5f, 0), F("CgOffset").rigidbody.centerOfMass);
 		Assert.Equal(-92, F("felso_sor").transform.localPosition.y);
-		host.Main.enableBanner = false;
-		host.Frames(44);
+		Do("pause");
+		host.Frames(1);
 		Assert.Equal(0, F("felso_sor").transform.localPosition.y);
+		Do("resume");
+		host.Frames(43);
+		Assert.Equal(-92, F("felso_sor").transform.localPosition.y);
 		Assert.Contains("fps=[000000]60.00 FPS[-]", Do("state"));
-		Assert.Equal(40, F("WindTurbine").transform.eulerAngles.z, 1);
-		Assert.Equal(300, F("rotate_around").transform.eulerAngles.y, 1);
-		Assert.Equal(25, F("garage_car").transform.eulerAngles.y - garage, 0);
-		Assert.Equal(1f, F("CameraScaleHelper").camera.orthographicSize);
-		Assert.Equal(480 / 1080f / 1.42222226f, F("GuiHelper").transform.localScale.x, 4);
+		Assert.Equal(40, (turbine.eulerAngles.z - z + 360) % 360, 1);
+		Assert.Equal(300, (around.eulerAngles.y - y + 360) % 360, 1);
 		GameObject hide = F("overlay").transform.Find("hideDisplay").gameObject;
 		hide.SetActive(true);
 		moveDisplay.isGui = true;
@@ -290,7 +300,6 @@ public class WorldTests
 	public void LoadingTipNeverRepeatsTheLastOne()
 	{
 		host = TestHost.Boot();
-		PlayerPrefs.SetInt("tippvolt", 0);
 		randomtippek r = F("randomtippek").GetComponent<randomtippek>();
 		Assert.NotEqual(0, r.veletlen);
 		for (int i = 0; i < 10; i++)
