@@ -116,6 +116,7 @@ public static partial class Scenes
 		// J26 the UFO, its cow, drop points, landing site and hiding spot; a second sheep; the UFO tractor and its mother ship.
 		ufo u = Add<ufo>("ufo", -600, 0, typeof(BoxCollider), typeof(AudioSource));
 		u.f = u.transform;
+		u.figyel = true;
 		u.ufoanim = Obj("ufoanim", u.transform, typeof(Animation));
 		u.fenyek = Obj("fenyek", u.transform);
 		u.fenyek.SetActive(false);

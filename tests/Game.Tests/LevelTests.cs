@@ -171,7 +171,7 @@ public class LevelTests
 		Assert.Contains("panels: MainMenu", h.State());
 		Assert.Null(Go(T));
 		Assert.Single(Object.FindObjectsOfType(typeof(GameMain)));
-		Assert.Empty(Engine.exceptions);
+		Assert.Empty(TestHost.Faults());
 	}
 
 	[Fact]

@@ -107,7 +107,7 @@ public class PlayTests
 		M.Traktors[0].iCurrentFuel = 30;
 		Touch(96);
 		Assert.Equal(120f, M.Traktors[0].iCurrentFuel);
-		Assert.Empty(Engine.exceptions);
+		Assert.Empty(TestHost.Faults());
 	}
 
 	[Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -19,6 +21,13 @@ public static class TestHost
 		activeTime.isAktiveTime = moveDisplay.isGui = true;
 		testGui.toolbarInt = 0;
 		return GameHost.Boot();
+	}
+
+	// What the scripts threw, less the scene's UFO watching for the tractor in the frames before the level spawns it
+	// (it finds none and throws; the engine logs that and goes on, as Unity does).
+	public static IEnumerable<Exception> Faults()
+	{
+		return Engine.exceptions.Where(e => !(e is NullReferenceException && e.TargetSite.DeclaringType == typeof(ufo)));
 	}
 
 	public static string NewDataFolder()

@@ -97,22 +97,21 @@ public class WorldTests
 		Assert.True(a.cipel.activeSelf);
 	}
 
-	// The scene leaves the UFO idle (the tractor comes frames after the scene); as after hiding, it waits for the tractor.
-	ufo Ufo()
-	{
-		ufo u = F("ufo").GetComponent<ufo>();
-		u.figyel = true;
-		return u;
-	}
+	static ufo Ufo() { return F("ufo").GetComponent<ufo>(); }
 
+	// The scene's UFO waits on the ground for the tractor (its watch throws only in the frames before the level spawns it).
 	[Fact]
 	public void J26_UfoTakesOffAsTheTractorNearsBeamsUpTheCowThenDropsIt()
 	{
 		Level();
 		ufo u = Ufo();
+		int thrown = Engine.exceptions.Count;
+		Assert.True(u.figyel && u.all);
+		Assert.Equal(new Vector3(-600, 0, 0), u.transform.position);
 		UnityEngine.Random.InitState(39);
 		Do("move T -600 0 10");
 		Assert.True(Until(() => u.missionbocitfelvesz, 300));
+		Assert.True(u.szall && !u.figyel);
 		Assert.True(Until(() => u.nalamaboci, 900));
 		host.Frames(1);
 		Assert.Equal("no active object ufostehenfekszik", Do("state ufostehenfekszik"));
@@ -121,6 +120,7 @@ public class WorldTests
 		Assert.Equal(2, u.missioncounter);
 		Vector3 cow = F("ufostehenfekszik").transform.position;
 		Assert.Contains(u.waypints, w => new Vector2(w.position.x - cow.x, w.position.z - cow.z).magnitude < 1.5f);
+		Assert.Equal(thrown, Engine.exceptions.Count);
 	}
 
 	[Fact]
@@ -143,8 +143,10 @@ public class WorldTests
 	public void UfoLandsItsGreysWhoReturnOnBoardAndLeaveWithIt()
 	{
 		Level();
-		ufo u = F("ufo").GetComponent<ufo>();
-		u.missiontester = true;
+		ufo u = Ufo();
+		UnityEngine.Random.InitState(6);
+		Do("move T -600 0 10");
+		Assert.True(Until(() => u.missionufonautak, 300));
 		Assert.True(Until(() => F("grey3(Clone)"), 900));
 		Do("move T -590 0 -70");
 		host.Frames(30);
@@ -154,7 +156,7 @@ public class WorldTests
 		for (int i = 1; i <= 3; i++) Do("enter ufo grey" + i + "(Clone)");
 		host.Frames(1);
 		Assert.Same(u.grey1pos, g.transform.parent);
-		Assert.True(u.varakozik);
+		Assert.False(u.all);
 		Assert.True(Until(() => u.szall, 200));
 		Assert.Null(F("grey1(Clone)"));
 	}
