@@ -307,6 +307,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		bUnlockAllLevelOnened = false;
 		unlockLevel.SetActive(false);
 		bNextLevelUnlock = false;
+		bUnlockLevelOnened = false;
 		bNotEnoughCoins = false;
 		bFuelNotEnoughCoins = false;
 		bUnlimitedFuelPanelOnened = false;
@@ -356,6 +357,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		bUnlockAllLevelOnened = false;
 		unlockLevel.SetActive(false);
 		bNextLevelUnlock = false;
+		bUnlockLevelOnened = false;
 		bNotEnoughCoins = false;
 		bFuelNotEnoughCoins = false;
 		bUnlimitedFuelPanelOnened = false;
@@ -388,6 +390,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 				
 				unlockLevel.SetActive(false);
 				bUnlockLevelOnened = false;
+				bNextLevelUnlock = false;
 				
 				// Buttons read their state from GameMain, so they are refreshed after the unlock
 				// is stored.

@@ -203,6 +203,8 @@ public class MenuTests
 		state = Tap("Level2", "BuyButton");
 		Assert.Contains("coins 15000, car 0, level 2", state);
 		Assert.Contains("levels: Level1 Bg01, Level2 Bg0Sel, Level3 BgLocked", state);
+		Assert.Contains("panels: ModeSelector\n", Tap("BackButton"));
+		Assert.Contains("panels: LevelSelector\n", Tap("NextButton"));
 		Assert.Contains("level 1", Tap("Level1"));
 
 		state = Tap("UnlockAllButton");
@@ -333,7 +335,9 @@ public class MenuTests
 		Tap("UnlimitedFuelButton", "BuyButton", "LaterButton");
 		Tap("PlayButton", "UnlimitedFuelButton", "BuyButton", "LaterButton");
 		Tap("NextButton", "NextCarButton", "BuyButton", "LaterButton", "BackButton");
-		Tap("HaulageButton", "NextButton", "Level2", "BuyButton", "LaterButton", "UnlockAllButton", "BuyButton", "LaterButton");
+		Tap("HaulageButton", "NextButton", "Level2", "BuyButton", "LaterButton", "UnlockAllButton");
+		Assert.Contains("MessageOps=Not enough farm coins", Tap("BuyButton"));
+		Tap("LaterButton");
 		Tap("UnlimitedFuelButton", "BuyButton", "LaterButton");
 		Assert.Equal(9999, gm.CoinNum);
 		Assert.False(gm.bUnlimitedFuel);
