@@ -239,19 +239,21 @@ public class LevelDescriptor
     }
 
     /// <summary>
-    /// Throws if a trailer exists neither under its plain name nor as a "(Clone)".
+    /// Looks the trailers up under "Player_UTS", which also finds hidden ones. Throws if a trailer
+    /// exists there neither under its plain name nor as a "(Clone)".
     /// </summary>
     public void UnhideAllCar()
     {
+        Transform playerUTT = GameObject.Find("Player_UTS").transform;
         for (int i = 0; i < potkocsiNames.Count; i++)
         {
-            GameObject fp2 = GameObject.Find(potkocsiNames[i]);
+            Transform fp2 = playerUTT.Find(potkocsiNames[i]);
             if (fp2 == null)
             {
-               fp2 = GameObject.Find(potkocsiNames[i] + "(Clone)");
+               fp2 = playerUTT.Find(potkocsiNames[i] + "(Clone)");
             }
 
-            fp2.SetActive(true);
+            fp2.gameObject.SetActive(true);
         }
     }
     public void StorePotkocsi()
@@ -315,8 +317,8 @@ public class LevelDescriptor
 
                     scenario.potkocsi.transform.position = scenario.startLoc.transform.position;
                     scenario.potkocsi.transform.rotation = scenario.startLoc.transform.rotation;
-                    // Position is set before rotation, so the 0.8 lift uses the old rotation.
-                    // ResetTurn and SetInitialState translate before rotating.
+                    // Rotation is set before the 0.8 lift, so the lift goes along the start spot's up,
+                    // as in ResetTurn and SetInitialState.
                     scenario.potkocsi.transform.Translate(0, (float)0.8, 0);
                     // The trailer stays kinematic until it is hitched, so it cannot drift at the
                     // start spot.
@@ -424,8 +426,8 @@ public class LevelDescriptor
                     scenario.potkocsi.SetActive(true);
 
                     scenario.potkocsi.transform.position = scenario.startLoc.transform.position;
-                    scenario.potkocsi.transform.Translate(0, (float)0.8, 0);
                     scenario.potkocsi.transform.rotation = scenario.startLoc.transform.rotation;
+                    scenario.potkocsi.transform.Translate(0, (float)0.8, 0);
                     scenario.potkocsi.rigidbody.isKinematic = true;
 
                     if (scenario.sSzallitmany != "Water" && scenario.sSzallitmany != "Gas" && scenario.sSzallitmany != "Milk" && scenario.sSzallitmany != "Soda" && scenario.sSzallitmany != "none")
@@ -783,8 +785,8 @@ public class LevelDescriptor
         {
 
             scenario.potkocsi.transform.position = scenario.startLoc.transform.position;
-            scenario.potkocsi.transform.Translate(0, (float)0.8, 0);
             scenario.potkocsi.transform.rotation = scenario.startLoc.transform.rotation;
+            scenario.potkocsi.transform.Translate(0, (float)0.8, 0);
             scenario.potkocsi.SetActive(false);
 
         }

@@ -66,6 +66,8 @@ public class LevelTests
 		Assert.Null(Go("Ut02"));
 		Assert.Equal("windows: AssignmentWindow", Windows());
 		Assert.Equal("Deliver [57F055]no[-] cargo from the [57F055]barn[-] to the [57F055]field[-]", Label("AssignmentMessage"));
+		Level.UnhideAllCar();
+		Assert.NotNull(Go("Ut02"));
 	}
 
 	[Fact]
