@@ -2178,7 +2178,7 @@ public void UnJoinCargo()
 				if(carController.lastCloseObject==utc.gameObject && carController.CameramoveUp)
 				{
 					carController.lastCloseObject=null;
-					carController.CameramoveUp = true;
+					carController.CameramoveUp = false;
 				}
 				else
 				{

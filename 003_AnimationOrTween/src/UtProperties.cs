@@ -36,14 +36,14 @@ public class UtProperties : MonoBehaviour {
 			xmove = transform.position.x;
 	   		ymove = transform.position.y;
 			zmove = transform.position.z;
-			// The blend factor scales with frame time, so the step is frame-rate independent but
-			// very small per frame.
-			xmove = Mathf.Lerp(xmove, joinPos.x, 0.0001f * Time.deltaTime);
-			ymove = Mathf.Lerp(ymove, joinPos.y, 0.0001f * Time.deltaTime);
-			zmove = Mathf.Lerp(zmove, joinPos.z, 0.0001f * Time.deltaTime);
+			// The blend factor is the frame time, so each second closes about two thirds of the gap.
+			xmove = Mathf.Lerp(xmove, joinPos.x, Time.deltaTime);
+			ymove = Mathf.Lerp(ymove, joinPos.y, Time.deltaTime);
+			zmove = Mathf.Lerp(zmove, joinPos.z, Time.deltaTime);
 			transform.position = new Vector3(xmove, ymove, zmove);
-			// Compares distances from the world origin, not the gap between the two points.
-			if((transform.position.magnitude - joinPos.magnitude) < 0.0001){
+			// The squared gap between the two points: the glide ends within 0.01, which the
+			// float steps still reach far from the world origin.
+			if((transform.position - joinPos).sqrMagnitude < 0.0001){
 				bEnableMoveJoinPoint = false;
 			}
 		}

@@ -264,6 +264,12 @@ public class WorldTests
 		Assert.Single(map.tippek, t => t.activeSelf);
 		Assert.Equal(map.veletlen, PlayerPrefs.GetInt("tippvolt"));
 		Level(false);
+		UtProperties glide = F("UtProperties").GetComponent<UtProperties>();
+		glide.joinPos = glide.transform.position + new Vector3(0.5f, 0, 2);
+		glide.bEnableMoveJoinPoint = true;
+		host.Frames(420);
+		Assert.False(glide.bEnableMoveJoinPoint);
+		Assert.True((glide.transform.position - glide.joinPos).magnitude < 0.01f);
 		Transform turbine = F("WindTurbine").transform, around = F("rotate_around").transform;
 		float z = turbine.eulerAngles.z, y = around.eulerAngles.y;
 		GameObject bunny = F("nyuszi"), wheel = F("WheelAlignment_Script");
