@@ -156,7 +156,7 @@ public class auto : MonoBehaviour
 
 			// LOD0, LOD1 and LOD2 are kept one-hot. Each flag stops its mesh swap from running
 			// again while that state holds.
-			if (!(dist <= kozeli) && !LOD0)
+			if (!(dist <= tavoli) && !LOD0)
 			{
 				((MeshFilter)alaptest.GetComponent(typeof(MeshFilter))).mesh = ures;
 				((MeshFilter)alapbalhatsokerek.GetComponent(typeof(MeshFilter))).mesh = ures;

@@ -18,9 +18,8 @@ public class crate_breaked : MonoBehaviour
 	/// </summary>
 	public void Awake()
 	{
-		traktor = GameObject.FindWithTag("traktor").transform;
 		myTransform = transform;
-		// The repeated lookup sets megvanatraki only when the tag is found.
+		// Without a tractor yet, LateUpdate keeps looking for it.
 		if (GameObject.FindWithTag("traktor")) {
 			traktor = GameObject.FindWithTag("traktor").transform;
 			megvanatraki = true;

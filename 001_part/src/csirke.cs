@@ -138,7 +138,8 @@ public class csirke : MonoBehaviour
 				
 						// A newly added Rigidbody gets mass 5 and near-zero drag, so hits send the
 						// chicken flying.
-						if (!(distance >= tavol) && !fizika) {
+						// A body Awake's Destroy has not removed yet is waited out first.
+						if (!(distance >= tavol) && !fizika && !rigidbody) {
 								((Component)transform).gameObject.AddComponent (typeof(Rigidbody));
 							   ((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).mass = 5f;
 							   ((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).drag = 0.01f;

@@ -69,7 +69,8 @@ public class faronkok : MonoBehaviour
 				fizika = false;
 				utkozott = false;
 			}
-			if (!(distance >= tavol) && !fizika)
+			// A body Awake's Destroy has not removed yet is waited out first.
+			if (!(distance >= tavol) && !fizika && !rigidbody)
 			{
 				((Component)transform).gameObject.AddComponent(typeof(Rigidbody));
 				((Rigidbody)((Component)transform).gameObject.GetComponent(typeof(Rigidbody))).mass = mass;

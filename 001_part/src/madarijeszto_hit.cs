@@ -52,7 +52,7 @@ public bool fizika;
         }
         
          // At exactly tavol neither branch runs and the current physics state is kept.
-         if (magnitude < tavol && !fizika) {
+         if (magnitude < tavol && !fizika && !rigidbody) {
                 // add our component
         this.gameObject.AddComponent(typeof(Rigidbody));
                 

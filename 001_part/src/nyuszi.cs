@@ -91,8 +91,8 @@ public class nyuszi : MonoBehaviour {
 		
 		}
 		
-		// Replays the look animation every frame while outside kozel and not fleeing.
-		if (magnitude > kozel && !chasing) {
+		// Plays the look animation while outside kozel, not fleeing and no idle animation plays.
+		if (magnitude > kozel && !chasing && !d.animation.isPlaying) {
 			chasing = false;
 			d.animation.Play ("felnez") ; // ("look");		
 		}
@@ -130,7 +130,7 @@ public class nyuszi : MonoBehaviour {
         }
         
          // Physics is rebuilt with fixed mass 100 each time the tractor returns within tavol.
-         if (magnitude < tavol && !fizika) {
+         if (magnitude < tavol && !fizika && !rigidbody) {
         this.gameObject.AddComponent(typeof(Rigidbody));
         ((Rigidbody)this.gameObject.GetComponent (typeof(Rigidbody))).mass = 100;
 		((Rigidbody)this.gameObject.GetComponent (typeof(Rigidbody))).drag = 0.01f;

@@ -8,11 +8,10 @@ public class nyuszi2 : MonoBehaviour {
 	//test grounding
 	void FixedUpdate () {
 		RaycastHit hit = new RaycastHit();
-		// Only ground within 1.5 units under skidcoll snaps the height; the hit object's local y
-		// is copied, not the hit point.
+		// Only ground within 1.5 units under skidcoll snaps the height, onto the hit point.
 		if (Physics.Raycast(skidcoll.transform.position,-skidcoll.transform.up, out hit, 1.5f)) {
 			Vector3 pos = transform.localPosition;
-			pos.y = hit.transform.localPosition.y;
+			pos.y = hit.point.y;
 			transform.localPosition = pos;
 
 

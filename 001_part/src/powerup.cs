@@ -232,8 +232,9 @@ void Update () {
 
 
      // Only one flag is true after Start, so exactly one reward branch fires; each sends its
-     // message then spawns the matching effect prefab.
-     if (other.gameObject.CompareTag ("carparts")) {
+     // message then spawns the matching effect prefab. The touched bonus is disabled, so another
+     // car part entering before its Destroy is done takes nothing.
+     if (other.gameObject.CompareTag ("carparts") && enabled) {
      
          if (morespeed10) { 
          if (playerObj) playerObj.SendMessage ("extraSpeed10",  SendMessageOptions.DontRequireReceiver );
@@ -304,6 +305,7 @@ void Update () {
               Instantiate(powerupprefabrefuell);
               Destroy (gameObject);
          }
+         enabled = false;
          
          
          

@@ -11,10 +11,11 @@ public float idozito ;
 void Awake () {
  
 veletlen = Random.Range (0, tippek.Length) ; //egyet bekapcsolunk
-      // Avoids repeating the last shown tip; index 0 becomes 1, which needs at least two tips.
+      // Avoids repeating the last shown tip; index 0 becomes 1 and any other the one before it,
+      // which needs at least two tips.
       if (veletlen == PlayerPrefs.GetInt("tippvolt")) {
       if (veletlen == 0) veletlen = 1;
-           if (veletlen == tippek.Length) veletlen = 1;
+           else veletlen--;
     }
 
 

@@ -16,10 +16,9 @@ public void Awake ()
 	veletlen = Random.Range(0, tippek.Length);//RANDOMHOZ EL≈êKERES√úNK EGY SZ√ÅMOT
 		utolsotippvolt = PlayerPrefs.GetInt("tippvolt");
 		if (veletlen==utolsotippvolt) {//NE LEGYEN EGYM√ÅS UT√ÅN UGYANAZ
-			// Only index 0 is moved, so a repeat of any other index stays; the Length check can
-			// never match because Range excludes the upper bound.
+			// Index 0 becomes 1 and any other the one before it.
 			if (veletlen==0) veletlen = 1;
-			if (veletlen==tippek.Length) veletlen=1;
+			else veletlen--;
 		}
 		tippek[veletlen].SetActive(true);
 		PlayerPrefs.SetInt("tippvolt", veletlen);//EZT EL IS MENTJ√úK

@@ -47,7 +47,8 @@ public bool megvanatraki = false;
 				fizika = false;		
 		}
         // At exactly tavol neither branch runs, so the current state is kept.
-        if ((dist < tavol) && (!fizika))
+        // A body Awake's Destroy has not removed yet is waited out, so the settings go to the new one.
+        if ((dist < tavol) && (!fizika) && !rigidbody)
         {   
 				// The new Rigidbody gets its settings from the public fields, not from any prefab
 				// Rigidbody.

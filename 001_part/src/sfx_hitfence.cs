@@ -13,8 +13,10 @@ public class sfx_hitfence : MonoBehaviour {
 	{
 		if ((collision.gameObject.CompareTag ("traktor")) || (collision.gameObject.CompareTag ("carparts")) || (collision.gameObject.CompareTag ("ufotraki"))) {
 			if (hangok.Length > 0) {
-				audio.clip = hangok[Random.Range(0, hangok.Length)];
-				if (!audio.isPlaying) audio.Play();
+				if (!audio.isPlaying) {
+					audio.clip = hangok[Random.Range(0, hangok.Length)];
+					audio.Play();
+				}
 				// With tobbszor off, only the script is removed after the first sound.
 				if (tobbszor == false) Destroy(this);
 			}

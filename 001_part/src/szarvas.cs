@@ -81,7 +81,7 @@ public bool megvanatraki = false;
 				e.animation.Stop();
 				}
 		}
-		if ((dist < nagyontavol) && (fizika == false))
+		if ((dist < nagyontavol) && (fizika == false) && !rigidbody)
         {   
 				gameObject.AddComponent(typeof(Rigidbody));
 				((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).mass = 10000;						

@@ -42,7 +42,7 @@ public bool megvanatraki = false;
 				Destroy(rigidbody);
 				fizika = false;		
 		}
-        if ((dist < tavol) && (!fizika))
+        if ((dist < tavol) && (!fizika) && !rigidbody)
         {   
 				gameObject.AddComponent(typeof(Rigidbody));
 				((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).mass = mass;						

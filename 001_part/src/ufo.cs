@@ -166,6 +166,9 @@ public class ufo : MonoBehaviour {
 				if(ufonauta1torolheto)	Destroy(ufonauta1torolheto);
 				if(ufonauta2torolheto)	Destroy(ufonauta2torolheto);
 				if(ufonauta3torolheto)	Destroy(ufonauta3torolheto);
+				varakozoido = 0;
+				hova = f.position + new Vector3(0, repmagassag, 0);
+				distance3 = (hova - f.position).magnitude;
 				felszall = true;
 				varakozik = false;
 			}
@@ -177,8 +180,8 @@ public class ufo : MonoBehaviour {
 			Forog();
 				
 			audio.mute = false;
-			// Climbs along its own up axis until it is within 1.5 units of hova; hova was set
-			// before landing, so the climb ends near that point.
+			// Climbs along its own up axis until it is within 1.5 units of hova, which the wait set
+			// repmagassag above the takeoff spot.
 			f.position = f.position + f.up * sebesseg * Time.deltaTime;
 			
 			// All mission flags are cleared before Randommission so the new job starts from a
@@ -462,7 +465,6 @@ public class ufo : MonoBehaviour {
 			{
 				ufoanim.animation.Play("all");
 				
-				// landingtime is never reset after it runs out, so later landings skip the wait.
 				if(landingtime > 0) landingtime -= Time.deltaTime;
 				
 				
@@ -471,6 +473,7 @@ public class ufo : MonoBehaviour {
 				
 					
 					audio.mute = true;
+					landingtime = 1.7f;
 					
 					grey1 = false;
 					grey2 = false;
@@ -565,6 +568,7 @@ public class ufo : MonoBehaviour {
 				
 					
 					audio.mute = true;
+					landingtime = 1.7f;
 					
 					all = true;
 
@@ -676,11 +680,15 @@ public class ufo : MonoBehaviour {
 		if(missionnumber == 2) 
 		{
 			missionbaritfelvesz = true;
-			kiszemeltbirka = GameObject.Find("birka");
-			// Removes the sheep's own behaviour and physics so only the beam moves it.
-			Destroy(kiszemeltbirka.GetComponent("birka")); 
-			Destroy(kiszemeltbirka.rigidbody);
-			hova = kiszemeltbirka.transform.position + new Vector3(0, 12, 0);
+			// With a sheep already on board the job ends at once, and no sheep on the ground is touched.
+			if(!nalamabari)
+			{
+				kiszemeltbirka = GameObject.Find("birka");
+				// Removes the sheep's own behaviour and physics so only the beam moves it.
+				Destroy(kiszemeltbirka.GetComponent("birka")); 
+				Destroy(kiszemeltbirka.rigidbody);
+				hova = kiszemeltbirka.transform.position + new Vector3(0, 12, 0);
+			}
 		}
 		
 		if(missionnumber == 3) 

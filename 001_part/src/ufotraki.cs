@@ -140,11 +140,11 @@ public class ufotraki : MonoBehaviour {
 		
 		float tavg3 = (targetedplayer.position - thisTransform.position).magnitude;
 
-		if(tavg3 < kozeli)
+		if(tavg3 < kozeli && tavg3 >= kozeli - 10)
 		{
 
-			// Inside kozeli the speed is capped at maxSpeedgyorsabb; the wheels spin in proportion
-			// to speed.
+			// Inside kozeli, down to kozeli - 10, the speed is capped at maxSpeedgyorsabb; the wheels
+			// spin in proportion to speed.
 			hatsokerek.transform.Rotate(speed * Time.deltaTime * 50, 0, 0);
 			elsosokerek.transform.Rotate(speed * Time.deltaTime * 50, 0, 0);
 			
@@ -213,7 +213,7 @@ public class ufotraki : MonoBehaviour {
 			
 			
 		// LOD0 = üres
-		if(tavg3 > kozeli && !LOD0)
+		if(tavg3 > tavoli && !LOD0)
 		{
 		
 			

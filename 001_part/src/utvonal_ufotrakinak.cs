@@ -15,7 +15,7 @@ public class utvonal_ufotrakinak : MonoBehaviour {
 				veletlen = UnityEngine.Random.Range(0 , this.hova.Length);
 				Debug.Log("******** UFO:" + other.gameObject.GetComponent(typeof(ufotraki)));
 				
-				if(object.Equals(!((ufotraki)other.gameObject.GetComponent(typeof(ufotraki))).hova, hova[veletlen])){
+				if(!object.Equals(((ufotraki)other.gameObject.GetComponent(typeof(ufotraki))).hova, hova[veletlen])){
 					((ufotraki)other.gameObject.GetComponent(typeof(ufotraki))).hova = hova[veletlen];
 				}else{
 					((ufotraki)other.gameObject.GetComponent(typeof(ufotraki))).hova = hova[UnityEngine.Random.Range(0 , this.hova.Length)];

@@ -123,10 +123,30 @@ public class WorldTests
 		Assert.Equal(thrown, Engine.exceptions.Count);
 	}
 
+	// Seeded before the level, so the animals' draws come the same each run: the UFO's jobs are two drops with
+	// nothing on board, a sheep taken, a cow drop, a sheep again while it holds one, then a tractor scan.
+	[Fact]
+	public void UfoSentForASheepWhileItHoldsOneLeavesTheSheepOnTheGroundAlone()
+	{
+		host = TestHost.Boot();
+		UnityEngine.Random.InitState(4);
+		Menu();
+		Level(false);
+		ufo u = Ufo();
+		Do("move T -600 0 10");
+		Assert.True(Until(() => u.nalamabari, 1400));
+		birka left = F("birka").GetComponent<birka>();
+		Assert.True(Until(() => u.missiontrakitscan, 300));
+		Assert.True(left);
+	}
+
 	[Fact]
 	public void UfoHidesAfterMoreThanThreeJobsAndRisesAgainForTheTractor()
 	{
-		Level();
+		host = TestHost.Boot();
+		UnityEngine.Random.InitState(7);
+		Menu();
+		Level(false);
 		ufo u = Ufo();
 		u.missioncounter = 4;
 		Do("move T -600 0 10");
@@ -135,8 +155,17 @@ public class WorldTests
 		Assert.True(Until(() => u.figyel, 900));
 		Assert.Equal(new Vector3(-700, 0, 0), u.transform.position);
 		Do("move T -700 0 15");
+		host.Frames(30);
+		Assert.True(u.varakozik && !u.felszall);
 		Assert.True(Until(() => u.szall, 120));
 		Assert.False(u.figyel || u.all);
+		Assert.True(u.transform.position.y > 10);
+		// The next job (seed 7, set before the level) lands the greys: this second landing waits out its animation too.
+		Assert.True(Until(() => u.landinganim, 900));
+		host.Frames(60);
+		Assert.True(u.landinganim);
+		Assert.Null(F("grey1(Clone)"));
+		Assert.True(Until(() => F("grey1(Clone)"), 60));
 	}
 
 	[Fact]
@@ -157,8 +186,11 @@ public class WorldTests
 		host.Frames(1);
 		Assert.Same(u.grey1pos, g.transform.parent);
 		Assert.False(u.all);
+		host.Frames(30);
+		Assert.NotNull(F("grey1(Clone)"));
 		Assert.True(Until(() => u.szall, 200));
 		Assert.Null(F("grey1(Clone)"));
+		Assert.True(u.transform.position.y > 10);
 	}
 
 	[Fact]
@@ -185,7 +217,12 @@ public class WorldTests
 	{
 		Level();
 		Do("move T 26 0 600");
+		GameObject prop = new GameObject("prop");
+		prop.AddComponent<Rigidbody>();
+		prop.transform.position = new Vector3(30, 0, 600);
+		prop.AddComponent<rigidbodylod>();
 		host.Frames(601);
+		Assert.Equal(1000, prop.rigidbody.mass);
 		Assert.False(F("toregeneralodik").GetComponent<toregeneralodik>().regeneral);
 		foreach (string n in new[] { "crate", "fa", "tok", "madarijeszto", "oszlop1", "oszlop2", "oszlop3", "toitoi", "toitoi", "faronkok", "faronkok", "kereszt", "sfx_hitfence", "simpleinstantiate" })
 			Do("hit " + n + " TrBody");
@@ -199,12 +236,28 @@ public class WorldTests
 			Assert.Equal(1, Count(n));
 		Assert.Contains("rigidbody", Do("state fadestroyed(Clone)"));
 		Assert.Same(tractor.transform, F("sar(Clone)").transform.parent);
+		Assert.Equal(tractor.transform.rotation, F("sar(Clone)").transform.rotation);
 		Assert.True(F("sfx_hitfence").audio.isPlaying);
 		Do("move T 0 0 0");
 		host.Frames(2);
 		foreach (string n in new[] { "crate_breaked(Clone)", "fadestroyed(Clone)", "tok_darabok(Clone)", "madarijeszto_torott(Clone)", "faronkok_gurul(Clone)", "csapas(Clone)" })
 			Assert.Null(F(n));
 		Assert.NotNull(F("toitoi_kifolyt(Clone)"));
+	}
+
+	[Fact]
+	public void DebrisSpawnedBeforeTheTractorGoesOnceTheTractorIsFar()
+	{
+		host = TestHost.Boot();
+		Menu();
+		Until(() => F("crate"), 9);
+		Assert.Null(F(T));
+		Do("hit crate ufotraki");
+		Level(false);
+		Do("move T 0 0 0");
+		host.Frames(2);
+		Assert.Null(F("crate_breaked(Clone)"));
+		Assert.Empty(TestHost.Faults());
 	}
 
 	[Fact]
@@ -296,6 +349,9 @@ public class WorldTests
 		moveDisplay.isGui = true;
 		hide.SetActive(false);
 		Assert.False(moveDisplay.isGui);
+		bunny.transform.position = new Vector3(0, 0.8f, 600);
+		host.Frames(1);
+		Assert.Equal(0.5f, bunny.transform.position.y, 3);
 	}
 
 	[Fact]
