@@ -156,6 +156,7 @@ public class WorldTests
 		Assert.Equal(new Vector3(-700, 0, 0), u.transform.position);
 		Do("move T -700 0 15");
 		host.Frames(30);
+		// This second takeoff waits its second too, then climbs from the ground before the next job.
 		Assert.True(u.varakozik && !u.felszall);
 		Assert.True(Until(() => u.szall, 120));
 		Assert.False(u.figyel || u.all);
@@ -186,6 +187,7 @@ public class WorldTests
 		host.Frames(1);
 		Assert.Same(u.grey1pos, g.transform.parent);
 		Assert.False(u.all);
+		// Seated, they wait out the second before the takeoff; then the UFO climbs from the landing site.
 		host.Frames(30);
 		Assert.NotNull(F("grey1(Clone)"));
 		Assert.True(Until(() => u.szall, 200));
@@ -217,6 +219,7 @@ public class WorldTests
 	{
 		Level();
 		Do("move T 26 0 600");
+		// A prop with its own body and physics off spawns beside the tractor: the body it adds gets its mass.
 		GameObject prop = new GameObject("prop");
 		prop.AddComponent<Rigidbody>();
 		prop.transform.position = new Vector3(30, 0, 600);
@@ -252,6 +255,7 @@ public class WorldTests
 		Menu();
 		Until(() => F("crate"), 9);
 		Assert.Null(F(T));
+		// The UFO tractor breaks the crate before the level's tractor is there.
 		Do("hit crate ufotraki");
 		Level(false);
 		Do("move T 0 0 0");
@@ -349,6 +353,7 @@ public class WorldTests
 		moveDisplay.isGui = true;
 		hide.SetActive(false);
 		Assert.False(moveDisplay.isGui);
+		// On the crate the bunny stands on its top, 0.5 above the crate's origin.
 		bunny.transform.position = new Vector3(0, 0.8f, 600);
 		host.Frames(1);
 		Assert.Equal(0.5f, bunny.transform.position.y, 3);
