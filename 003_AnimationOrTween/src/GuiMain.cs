@@ -386,13 +386,12 @@ public class GuiMain : MonoBehaviour
 					string text = $"{finishedTurn}/{maxTurn}";
 					UILabel component = TaskCounter.GetComponent<UILabel>();
 					component.text = text;
-					// Timer text is hours:minutes:seconds built from whole seconds rounded up. The
-					// hour field divides minutes by 24, so 7200 s gives 00:00:00 in the hour slot,
-					// not 02.
+					// Timer text is hours:minutes:seconds built from whole seconds rounded up, e.g.
+					// 7200 s gives 02:00:00.
 					int num = Mathf.CeilToInt((float)gMain.restSeconds);
 					int num2 = num % 60;
 					int num3 = num / 60 % 60;
-					int num4 = num / 60 / 24 % 60;
+					int num4 = num / 60 / 60 % 24;
 					string text2 = $"{num4:00}:{num3:00}:{num2:00}";
 					UILabel component2 = Timer.GetComponent<UILabel>();
 					component2.text = text2;
@@ -1572,7 +1571,7 @@ public class GuiMain : MonoBehaviour
 			int num5 = Mathf.CeilToInt((float)gMain.restSeconds);
 			int num6 = num5 % 60;
 			int num7 = num5 / 60 % 60;
-			int num8 = num5 / 60 / 24 % 60;
+			int num8 = num5 / 60 / 60 % 24;
 			text = $"{num8:00}:{num7:00}:{num6:00}";
 			// The h:m:s text is parsed back into a DateTime so the level's time thresholds can
 			// pick the star count.
@@ -2575,7 +2574,7 @@ public class GuiMain : MonoBehaviour
 		{
 			int num5 = num3 % 60;
 			int num6 = num3 / 60 % 60;
-			int num7 = num3 / 60 / 24 % 60;
+			int num7 = num3 / 60 / 60 % 24;
 			calcSec = num3;
 			text = $"{num7:00}:{num6:00}:{num5:00}";
 			DateTime time = DateTime.Parse(text);

@@ -133,6 +133,26 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ARunOfHoursShowsItsHoursAndStillFinishesWithNoStars()
+	{
+		Play(0);
+		// The clock shows whole seconds rounded up; the frames add their part of a second.
+		M.restSeconds = 1499;
+		h.Frames(2);
+		Assert.Equal("00:25:00", Label("Time"));
+		HookUt01();
+		M.restSeconds = 10 * 3600 - 1;
+		h.Frames(2);
+		Assert.Equal("10:00:00", Label("Time"));
+		Deliver();
+		Assert.Equal("Overall reward: 100 coins", Label("OwerallLabel"));
+		Do("click ButtonFinishOk");
+		Assert.Equal(5100, M.CoinNum);
+		Assert.Equal(0, M.LevelHaulage[0].GetStarNum());
+		Assert.Empty(TestHost.Faults());
+	}
+
+	[Fact]
 	public void J16_AFinishedTurnSetsUpTheNextScenarioAndShowsItsAssignment()
 	{
 		Play(5);
