@@ -556,16 +556,22 @@ public class GuiMain : MonoBehaviour
 
 	public void extraSpeed10()
 	{
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 300f;
 		// The boost scales MaxEngineRPM by 11/10, a 10% increase. The pre-boost value is saved so
-		// LateUpdate can restore it.
+		// LateUpdate can restore it; a boost taken while another runs keeps the value saved first.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 10f * 11f;
 	}
 
 	public void extraSpeed25()
 	{
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 120f;
 		// 145/100 is a 45% boost, lasting 120 seconds.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 100f * 145f;
@@ -573,15 +579,18 @@ public class GuiMain : MonoBehaviour
 
 	public void extraSpeed50()
 	{
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 30f;
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
 		// 17/10 is a 70% boost, lasting 30 seconds.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 10f * 17f;
 	}
 
 	public void instantRefuell()
 	{
-		gMain.Traktors[gMain.SelectedCar].iCurrentFuel = 120f;
+		gMain.Traktors[gMain.SelectedCar].resetFuelParams();
 	}
 
 	public void showGetFuel()
@@ -908,13 +917,14 @@ public class GuiMain : MonoBehaviour
 		}
 		FlashFuelButton();
 		// The powerup timer counts down each frame. Once it goes negative, the saved base RPM is
-		// put back on every following frame.
+		// put back once and the timer rests at 0.
 		if (poweruptimer > 0f)
 		{
 			poweruptimer -= Time.deltaTime;
 		}
 		if (poweruptimer < 0f)
 		{
+			poweruptimer = 0f;
 			gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = Mathf.Round(MaxEngineRPMTemp);
 		}
 	}

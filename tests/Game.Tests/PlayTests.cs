@@ -96,6 +96,11 @@ public class PlayTests
 		h.Frames(30 * 60);
 		Assert.Null(Go("powerup_speed50(Clone)"));
 		Assert.Equal(1750f, Car.MaxEngineRPM);
+		// A second boost while the first runs: both end at the tractor's own rpm.
+		Touch(31);
+		Touch(31);
+		h.Frames(30 * 60);
+		Assert.Equal(1750f, Car.MaxEngineRPM);
 		// 100 units counted twice on the next sample: 0.2 km.
 		Touch(33);
 		Do("move " + T + " 0 0 100");
@@ -107,6 +112,9 @@ public class PlayTests
 		M.Traktors[0].iCurrentFuel = 30;
 		Touch(96);
 		Assert.Equal(120f, M.Traktors[0].iCurrentFuel);
+		// Back on the main menu after the boosts ended.
+		Do("click PauseButton", "click ButtonMainMenu");
+		h.Frames(10);
 		Assert.Empty(TestHost.Faults());
 	}
 
