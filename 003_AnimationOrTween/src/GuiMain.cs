@@ -1666,7 +1666,10 @@ public class GuiMain : MonoBehaviour
 						gMain.ShowAdmobIntersitial("fuel_refill");
 					}
 					fuelBuyWindowHelper.percentLabel.text = $"Refill progress: {(int)(num * 100f)}%";
-					refuelElapsedTime += Time.deltaTime;
+					if (Event.current.type == EventType.Repaint)
+					{
+						refuelElapsedTime += Time.deltaTime;
+					}
 				}
 				else
 				{

@@ -181,6 +181,15 @@ namespace UnityEngine
 		}
 	}
 
+	// The event OnGUI handles: OnGUI runs once a frame here, as the repaint.
+	public enum EventType { Layout, Repaint }
+
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public static class GUIUtility
 	{
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { }
