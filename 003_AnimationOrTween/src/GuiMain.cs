@@ -265,12 +265,11 @@ public class GuiMain : MonoBehaviour
 
 	private void setMilestoneWin(GameObject setWin, GameObject myPlayer, string functionName)
 	{
-		// ButtonOK is looked up globally, so the milestone handlers get wired only if that button
-		// exists when Awake runs.
-		GameObject gameObject = GameObject.Find("ButtonOK");
-		if ((bool)gameObject)
+		// Each milestone window's own ButtonOK gets the window's handler.
+		Transform transform = setWin.transform.Find("ButtonOK");
+		if ((bool)transform)
 		{
-			UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+			UIButtonMessage[] components = transform.GetComponents<UIButtonMessage>();
 			UIButtonMessage[] array = components;
 			foreach (UIButtonMessage uIButtonMessage in array)
 			{
