@@ -1651,7 +1651,8 @@ public class GuiMain : MonoBehaviour
 			if ((bool)fuelBuyWindowHelper)
 			{
 				// Free refill progress runs from 0 to 1 over refuelTime seconds. At the default of
-				// 80, 24 seconds is 30%.
+				// 80, 24 seconds is 30%. OnGUI runs for several events a frame; the time is added
+				// on the repaint only.
 				float num = refuelElapsedTime / refuelTime;
 				if (refuelElapsedTime <= refuelTime)
 				{
