@@ -146,9 +146,9 @@ public class moveDisplay : MonoBehaviour
 	}
 
     void OnGUI() {
-		// The static isGui is written here from bIsGui and also by isTutorialWin. The other HUD
-		// scripts read whichever was written last.
-		isGui = bIsGui;
+		// The static isGui is cleared here while bIsGui is off, and set by isTutorialWin, hideDisplay
+		// and the milestone windows; the other HUD scripts read it.
+		isGui = isGui && bIsGui;
 		
 		if(!isGui || attachObject == null)
 		{

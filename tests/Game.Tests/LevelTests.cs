@@ -243,6 +243,21 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void WhileATutorialWindowShowsThePracticeHudLabelsHide()
+	{
+		Start(2);
+		h.Frames(10);
+		Assert.Contains("Dist: 0 km", GUI.Labels);
+		GameObject tutorial = Go("Main Camera").GetComponent<LevelPanelHelper>().TutorialWindow;
+		tutorial.SetActive(true);
+		h.Frames(10);
+		Assert.DoesNotContain(GUI.Labels, l => l.StartsWith("Dist") || l.StartsWith("Max") || l.StartsWith("Active"));
+		tutorial.SetActive(false);
+		h.Frames(10);
+		Assert.Contains("Dist: 0 km", GUI.Labels);
+	}
+
+	[Fact]
 	public void KeyboardAxesDriveAndTiltSteersWhenChosen()
 	{
 		Start(2);
