@@ -35,6 +35,8 @@ public class GuiTextRotate : MonoBehaviour {
     }
 
     void UpdateSettings() {
+        // The anchor is taken on the 854x480 screen the positions are authored for; OnGUI maps
+        // it to the real screen.
         Vector2 vec = new Vector2(0, 0);
 
         switch(ScreenpointToAlign) {
@@ -42,26 +44,25 @@ public class GuiTextRotate : MonoBehaviour {
                 vec = new Vector2(0, 0);
                 break;
             case AlignmentScreenpoint.TopMiddle:
-                // Integer division, so an odd width rounds the midpoint down.
-                vec = new Vector2(Screen.width/2, 0);
+                vec = new Vector2(854/2, 0);
                 break;
             case AlignmentScreenpoint.TopRight:
-                vec = new Vector2(Screen.width, 0);
+                vec = new Vector2(854, 0);
                 break;
             case AlignmentScreenpoint.LeftMiddle:
-                vec = new Vector2(0, Screen.height/2);
+                vec = new Vector2(0, 480/2);
                 break;
             case AlignmentScreenpoint.RightMiddle:
-                vec = new Vector2(Screen.width, Screen.height/2);
+                vec = new Vector2(854, 480/2);
                 break;
             case AlignmentScreenpoint.BottomLeft:
-                vec = new Vector2(0, Screen.height);
+                vec = new Vector2(0, 480);
                 break;
             case AlignmentScreenpoint.BottomMiddle:
-                vec = new Vector2(Screen.width/2, Screen.height);
+                vec = new Vector2(854/2, 480);
                 break;
             case AlignmentScreenpoint.BottomRight:
-                vec = new Vector2(Screen.width, Screen.height);
+                vec = new Vector2(854, 480);
                 break;
         }
 
