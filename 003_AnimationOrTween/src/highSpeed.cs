@@ -146,12 +146,13 @@ public class highSpeed : MonoBehaviour
 			activeTime.isAktiveTime = true;
 		}
 
-		// The flag lets each milestone fire only once per saved state.
+		// The flag, kept with the saved state, lets each milestone fire only once.
 		if(speed >= 60 && !_60Kmh) {
 			Debug.Log("_60Kmh Event");
 			GameObject.Find("Player").SendMessage("add60KmhMilestone", true, SendMessageOptions.DontRequireReceiver);
 			GameObject.Find("Player").SendMessage("milestone_60Kmh", gameObject, SendMessageOptions.DontRequireReceiver);
 			_60Kmh = true;
+			SetPlayerPerfBool("_60Kmh", _60Kmh);
 			
 		}
 
@@ -160,6 +161,7 @@ public class highSpeed : MonoBehaviour
 			GameObject.Find("Player").SendMessage("add100KmhMilestone", true, SendMessageOptions.DontRequireReceiver);
 			GameObject.Find("Player").SendMessage("milestone_100Kmh", gameObject, SendMessageOptions.DontRequireReceiver);
 			_100Kmh = true;
+			SetPlayerPerfBool("_100Kmh", _100Kmh);
 		}
 	}
 }

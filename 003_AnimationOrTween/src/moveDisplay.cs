@@ -174,9 +174,9 @@ public class moveDisplay : MonoBehaviour
 
 		if(testGui.toolbarInt == 1) {
 			testGui.toolbarInt = 0;
-			// Puts prevPos 2050 units back, so the next getMove adds 2050 times multiply at once.
+			// Puts prevPos 2128 units back, so the next getMove adds 2128 times multiply at once.
 			prevPos = rigidbody.position;
-			prevPos.x = rigidbody.position.x - 2050f;
+			prevPos.x = rigidbody.position.x - 2128f;
 			tractorMove = 0.0f;
 			_1_6Km = false;
 			getMove();
@@ -185,7 +185,7 @@ public class moveDisplay : MonoBehaviour
 		if(testGui.toolbarInt == 2) {
 			testGui.toolbarInt = 0;
 			prevPos = rigidbody.position;
-			prevPos.x = rigidbody.position.x - 13190f;
+			prevPos.x = rigidbody.position.x - 13300f;
 			tractorMove = 0.0f;
 			_10Km = false;
 			getMove();

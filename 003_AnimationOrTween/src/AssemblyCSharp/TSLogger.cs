@@ -70,7 +70,7 @@ namespace AssemblyCSharp
         {
             try
             {
-                String now = String.Format("{0:yyyy.MM.dd hh:mm:ss}", DateTime.Now);
+                String now = String.Format("{0:yyyy.MM.dd HH:mm:ss}", DateTime.Now);
                 // Entry layout: time|level|tag|message.
                 String entry = String.Format("{0}|{1}|{2}|{3}", now, type, tag, message);
                 mLogEntryList.Add(entry);
