@@ -222,8 +222,8 @@ public class CarControll : MonoBehaviour {
 	private void CalculateSpeed() {
 		// Uses only the rear-wheel average; the front wheels are ignored.
 		float wheelRpm = (BackLeftWheel.rpm + BackRightWheel.rpm) / 2;
-		float rpmToMetersPerSecond = (wheelRpm / BackLeftWheel.radius);
-		speed = rpmToMetersPerSecond * 2 * 3.6f * 60 /1000;
+		float rpmToMetersPerSecond = (wheelRpm * 2 * Mathf.PI * BackLeftWheel.radius / 60);
+		speed = rpmToMetersPerSecond * 3.6f;
 	}
 	
 	private void OnPauseGame()

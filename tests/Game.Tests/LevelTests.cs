@@ -80,7 +80,7 @@ public class LevelTests
 		Assert.Equal(-25f, Car.FrontRightWheel.steerAngle);
 		Do("release GasButton", "release LeftButton", "rpm " + T + " 40", "move " + T + " 10 0 10");
 		Assert.Equal(0f, Car.BackRightWheel.motorTorque);
-		Assert.Equal("34 km/h", Label("kmLabel"));
+		Assert.Equal("7 km/h", Label("kmLabel"));
 		Assert.Equal(new Vector3(10, 8, 0), Go("Main Camera").transform.position);
 	}
 

@@ -145,7 +145,7 @@ public class PlayTests
 		Touch(114);
 		Assert.Equal(120f, M.Traktors[0].iCurrentFuel);
 		h.Frames(60);
-		Do("rpm " + T + " 70");
+		Do("rpm " + T + " 320");
 		Assert.Equal("windows: Milestone_60Kmh(Clone)", Windows());
 	}
 
@@ -155,7 +155,7 @@ public class PlayTests
 		Start();
 		string[][] steps =
 		{
-			new[] { "Milestone_60Kmh", "rpm " + T + " 70" },
+			new[] { "Milestone_60Kmh", "rpm " + T + " 320" },
 			new[] { "Milestone_100Kmh", "gui 100Kmh" },
 			new[] { "Milestone_1_6", "move " + T + " 0 0 2128" },
 			new[] { "Milestone_10", "gui 10km", "move " + T + " 0 0 2228" },
@@ -172,7 +172,7 @@ public class PlayTests
 				Do("click ButtonOK");
 				Assert.Equal("windows:", Windows());
 			}
-			Do("rpm " + T + " 120", "move " + T + " 0 0 4000");
+			Do("rpm " + T + " 640", "move " + T + " 0 0 4000");
 			h.Frames(6 * 60);
 			Assert.Equal("windows:", Windows());
 			h.Quit();
@@ -189,7 +189,7 @@ public class PlayTests
 		Do("rpm " + T + " 50", "move " + T + " 0 0 200");
 		h.Frames(3 * 60);
 		string[] stats = { Gui("Dist"), Gui("Max"), Gui("Active") };
-		Assert.Equal(new[] { "Dist: 0.2 km", "Max: 43km/h" }, stats.Take(2));
+		Assert.Equal(new[] { "Dist: 0.2 km", "Max: 9km/h" }, stats.Take(2));
 		h.Quit();
 		Start();
 		h.Frames(5);
