@@ -182,7 +182,7 @@ namespace UnityEngine
 	}
 
 	// The event OnGUI handles: OnGUI runs once a frame here, as the repaint.
-	public enum EventType { Layout, Repaint }
+	public enum EventType { Repaint }
 
 	public class Event
 	{
