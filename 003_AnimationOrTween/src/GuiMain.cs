@@ -265,12 +265,11 @@ public class GuiMain : MonoBehaviour
 
 	private void setMilestoneWin(GameObject setWin, GameObject myPlayer, string functionName)
 	{
-		// ButtonOK is looked up globally, so the milestone handlers get wired only if that button
-		// exists when Awake runs.
-		GameObject gameObject = GameObject.Find("ButtonOK");
-		if ((bool)gameObject)
+		// Each milestone window's own ButtonOK gets the window's handler.
+		Transform transform = setWin.transform.Find("ButtonOK");
+		if ((bool)transform)
 		{
-			UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+			UIButtonMessage[] components = transform.GetComponents<UIButtonMessage>();
 			UIButtonMessage[] array = components;
 			foreach (UIButtonMessage uIButtonMessage in array)
 			{
@@ -386,13 +385,12 @@ public class GuiMain : MonoBehaviour
 					string text = $"{finishedTurn}/{maxTurn}";
 					UILabel component = TaskCounter.GetComponent<UILabel>();
 					component.text = text;
-					// Timer text is hours:minutes:seconds built from whole seconds rounded up. The
-					// hour field divides minutes by 24, so 7200 s gives 00:00:00 in the hour slot,
-					// not 02.
+					// Timer text is hours:minutes:seconds built from whole seconds rounded up, e.g.
+					// 7200 s gives 02:00:00.
 					int num = Mathf.CeilToInt((float)gMain.restSeconds);
 					int num2 = num % 60;
 					int num3 = num / 60 % 60;
-					int num4 = num / 60 / 24 % 60;
+					int num4 = num / 60 / 60 % 24;
 					string text2 = $"{num4:00}:{num3:00}:{num2:00}";
 					UILabel component2 = Timer.GetComponent<UILabel>();
 					component2.text = text2;
@@ -557,16 +555,22 @@ public class GuiMain : MonoBehaviour
 
 	public void extraSpeed10()
 	{
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 300f;
 		// The boost scales MaxEngineRPM by 11/10, a 10% increase. The pre-boost value is saved so
-		// LateUpdate can restore it.
+		// LateUpdate can restore it; a boost taken while another runs keeps the value saved first.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 10f * 11f;
 	}
 
 	public void extraSpeed25()
 	{
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 120f;
 		// 145/100 is a 45% boost, lasting 120 seconds.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 100f * 145f;
@@ -574,15 +578,18 @@ public class GuiMain : MonoBehaviour
 
 	public void extraSpeed50()
 	{
+		if (poweruptimer <= 0f)
+		{
+			MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
+		}
 		poweruptimer = 30f;
-		MaxEngineRPMTemp = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM;
 		// 17/10 is a 70% boost, lasting 30 seconds.
 		gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM / 10f * 17f;
 	}
 
 	public void instantRefuell()
 	{
-		gMain.Traktors[gMain.SelectedCar].iCurrentFuel = 120f;
+		gMain.Traktors[gMain.SelectedCar].resetFuelParams();
 	}
 
 	public void showGetFuel()
@@ -909,13 +916,14 @@ public class GuiMain : MonoBehaviour
 		}
 		FlashFuelButton();
 		// The powerup timer counts down each frame. Once it goes negative, the saved base RPM is
-		// put back on every following frame.
+		// put back once and the timer rests at 0.
 		if (poweruptimer > 0f)
 		{
 			poweruptimer -= Time.deltaTime;
 		}
 		if (poweruptimer < 0f)
 		{
+			poweruptimer = 0f;
 			gMain.pcarSc.carObj.GetComponent<CarControll>().MaxEngineRPM = Mathf.Round(MaxEngineRPMTemp);
 		}
 	}
@@ -1572,7 +1580,7 @@ public class GuiMain : MonoBehaviour
 			int num5 = Mathf.CeilToInt((float)gMain.restSeconds);
 			int num6 = num5 % 60;
 			int num7 = num5 / 60 % 60;
-			int num8 = num5 / 60 / 24 % 60;
+			int num8 = num5 / 60 / 60 % 24;
 			text = $"{num8:00}:{num7:00}:{num6:00}";
 			// The h:m:s text is parsed back into a DateTime so the level's time thresholds can
 			// pick the star count.
@@ -1643,7 +1651,8 @@ public class GuiMain : MonoBehaviour
 			if ((bool)fuelBuyWindowHelper)
 			{
 				// Free refill progress runs from 0 to 1 over refuelTime seconds. At the default of
-				// 80, 24 seconds is 30%.
+				// 80, 24 seconds is 30%. OnGUI runs for several events a frame; the time is added
+				// on the repaint only.
 				float num = refuelElapsedTime / refuelTime;
 				if (refuelElapsedTime <= refuelTime)
 				{
@@ -1657,7 +1666,10 @@ public class GuiMain : MonoBehaviour
 						gMain.ShowAdmobIntersitial("fuel_refill");
 					}
 					fuelBuyWindowHelper.percentLabel.text = $"Refill progress: {(int)(num * 100f)}%";
-					refuelElapsedTime += Time.deltaTime;
+					if (Event.current.type == EventType.Repaint)
+					{
+						refuelElapsedTime += Time.deltaTime;
+					}
 				}
 				else
 				{
@@ -2575,7 +2587,7 @@ public class GuiMain : MonoBehaviour
 		{
 			int num5 = num3 % 60;
 			int num6 = num3 / 60 % 60;
-			int num7 = num3 / 60 / 24 % 60;
+			int num7 = num3 / 60 / 60 % 24;
 			calcSec = num3;
 			text = $"{num7:00}:{num6:00}:{num5:00}";
 			DateTime time = DateTime.Parse(text);

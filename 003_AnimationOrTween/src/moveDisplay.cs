@@ -146,9 +146,9 @@ public class moveDisplay : MonoBehaviour
 	}
 
     void OnGUI() {
-		// The static isGui is written here from bIsGui and also by isTutorialWin. The other HUD
-		// scripts read whichever was written last.
-		isGui = bIsGui;
+		// The static isGui is cleared here while bIsGui is off, and set by isTutorialWin, hideDisplay
+		// and the milestone windows; the other HUD scripts read it.
+		isGui = isGui && bIsGui;
 		
 		if(!isGui || attachObject == null)
 		{
@@ -174,9 +174,9 @@ public class moveDisplay : MonoBehaviour
 
 		if(testGui.toolbarInt == 1) {
 			testGui.toolbarInt = 0;
-			// Puts prevPos 2050 units back, so the next getMove adds 2050 times multiply at once.
+			// Puts prevPos 2128 units back, so the next getMove adds 2128 times multiply at once.
 			prevPos = rigidbody.position;
-			prevPos.x = rigidbody.position.x - 2050f;
+			prevPos.x = rigidbody.position.x - 2128f;
 			tractorMove = 0.0f;
 			_1_6Km = false;
 			getMove();
@@ -185,7 +185,7 @@ public class moveDisplay : MonoBehaviour
 		if(testGui.toolbarInt == 2) {
 			testGui.toolbarInt = 0;
 			prevPos = rigidbody.position;
-			prevPos.x = rigidbody.position.x - 13190f;
+			prevPos.x = rigidbody.position.x - 13300f;
 			tractorMove = 0.0f;
 			_10Km = false;
 			getMove();

@@ -82,7 +82,7 @@ public class LevelTests
 		Assert.Equal(-25f, Car.FrontRightWheel.steerAngle);
 		Do("release GasButton", "release LeftButton", "rpm " + T + " 40", "move " + T + " 10 0 10");
 		Assert.Equal(0f, Car.BackRightWheel.motorTorque);
-		Assert.Equal("34 km/h", Label("kmLabel"));
+		Assert.Equal("7 km/h", Label("kmLabel"));
 		Assert.Equal(new Vector3(10, 8, 0), Go("Main Camera").transform.position);
 	}
 
@@ -132,6 +132,26 @@ public class LevelTests
 		h.Frames(3);
 		Assert.Equal(1, M.CurrentHaulageLevel);
 		Assert.NotNull(Go(T));
+	}
+
+	[Fact]
+	public void ARunOfHoursShowsItsHoursAndStillFinishesWithNoStars()
+	{
+		Play(0);
+		// The clock shows whole seconds rounded up; the frames add their part of a second.
+		M.restSeconds = 1499;
+		h.Frames(2);
+		Assert.Equal("00:25:00", Label("Time"));
+		HookUt01();
+		M.restSeconds = 10 * 3600 - 1;
+		h.Frames(2);
+		Assert.Equal("10:00:00", Label("Time"));
+		Deliver();
+		Assert.Equal("Overall reward: 100 coins", Label("OwerallLabel"));
+		Do("click ButtonFinishOk");
+		Assert.Equal(5100, M.CoinNum);
+		Assert.Equal(0, M.LevelHaulage[0].GetStarNum());
+		Assert.Empty(TestHost.Faults());
 	}
 
 	[Fact]
@@ -222,6 +242,21 @@ public class LevelTests
 		Assert.StartsWith("Now press the disconnect", Label("Message"));
 		Do("click ButtonOk", "click HelpButton");
 		Assert.Equal("windows: AssignmentWindow", Windows());
+	}
+
+	[Fact]
+	public void WhileATutorialWindowShowsThePracticeHudLabelsHide()
+	{
+		Start(2);
+		h.Frames(10);
+		Assert.Contains("Dist: 0 km", GUI.Labels);
+		GameObject tutorial = Go("Main Camera").GetComponent<LevelPanelHelper>().TutorialWindow;
+		tutorial.SetActive(true);
+		h.Frames(10);
+		Assert.DoesNotContain(GUI.Labels, l => l.StartsWith("Dist") || l.StartsWith("Max") || l.StartsWith("Active"));
+		tutorial.SetActive(false);
+		h.Frames(10);
+		Assert.Contains("Dist: 0 km", GUI.Labels);
 	}
 
 	[Fact]

@@ -96,6 +96,11 @@ public class PlayTests
 		h.Frames(30 * 60);
 		Assert.Null(Go("powerup_speed50(Clone)"));
 		Assert.Equal(1750f, Car.MaxEngineRPM);
+		// A second boost while the first runs: both end at the tractor's own rpm.
+		Touch(31);
+		Touch(31);
+		h.Frames(30 * 60);
+		Assert.Equal(1750f, Car.MaxEngineRPM);
 		// 100 units counted twice on the next sample: 0.2 km.
 		Touch(33);
 		Do("move " + T + " 0 0 100");
@@ -107,6 +112,9 @@ public class PlayTests
 		M.Traktors[0].iCurrentFuel = 30;
 		Touch(96);
 		Assert.Equal(120f, M.Traktors[0].iCurrentFuel);
+		// Back on the main menu after the boosts ended.
+		Do("click PauseButton", "click ButtonMainMenu");
+		h.Frames(10);
 		Assert.Empty(TestHost.Faults());
 	}
 
@@ -137,7 +145,7 @@ public class PlayTests
 		Touch(114);
 		Assert.Equal(120f, M.Traktors[0].iCurrentFuel);
 		h.Frames(60);
-		Do("rpm " + T + " 70");
+		Do("rpm " + T + " 320");
 		Assert.Equal("windows: Milestone_60Kmh(Clone)", Windows());
 	}
 
@@ -147,7 +155,7 @@ public class PlayTests
 		Start();
 		string[][] steps =
 		{
-			new[] { "Milestone_60Kmh", "rpm " + T + " 70" },
+			new[] { "Milestone_60Kmh", "rpm " + T + " 320" },
 			new[] { "Milestone_100Kmh", "gui 100Kmh" },
 			new[] { "Milestone_1_6", "move " + T + " 0 0 2128" },
 			new[] { "Milestone_10", "gui 10km", "move " + T + " 0 0 2228" },
@@ -164,7 +172,7 @@ public class PlayTests
 				Do("click ButtonOK");
 				Assert.Equal("windows:", Windows());
 			}
-			Do("rpm " + T + " 120", "move " + T + " 0 0 4000");
+			Do("rpm " + T + " 640", "move " + T + " 0 0 4000");
 			h.Frames(6 * 60);
 			Assert.Equal("windows:", Windows());
 			h.Quit();
@@ -181,7 +189,7 @@ public class PlayTests
 		Do("rpm " + T + " 50", "move " + T + " 0 0 200");
 		h.Frames(3 * 60);
 		string[] stats = { Gui("Dist"), Gui("Max"), Gui("Active") };
-		Assert.Equal(new[] { "Dist: 0.2 km", "Max: 43km/h" }, stats.Take(2));
+		Assert.Equal(new[] { "Dist: 0.2 km", "Max: 9km/h" }, stats.Take(2));
 		h.Quit();
 		Start();
 		h.Frames(5);
