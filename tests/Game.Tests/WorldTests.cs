@@ -27,6 +27,9 @@ public class WorldTests
 		host.Frames(1);
 	}
 
+	// Seeded before the level, so the animals' draws come the same each run.
+	void SeededLevel(int seed) { host = TestHost.Boot(); UnityEngine.Random.InitState(seed); Menu(); Level(false); }
+
 	string Do(string line) { return host.Do(line.Replace("move T", "move " + T)); }
 	bool Until(Func<bool> c, int max) { for (int i = 0; i < max && !c(); i++) host.Frames(1); return c(); }
 	static GameObject F(string name) { return GameObject.Find(name); }
@@ -123,15 +126,12 @@ public class WorldTests
 		Assert.Equal(thrown, Engine.exceptions.Count);
 	}
 
-	// Seeded before the level, so the animals' draws come the same each run: the UFO's jobs are two drops with
-	// nothing on board, a sheep taken, a cow drop, a sheep again while it holds one, then a tractor scan.
+	// The UFO's jobs with seed 4 are two drops with nothing on board, a sheep taken,
+	// a cow drop, a sheep again while it holds one, then a tractor scan.
 	[Fact]
 	public void UfoSentForASheepWhileItHoldsOneLeavesTheSheepOnTheGroundAlone()
 	{
-		host = TestHost.Boot();
-		UnityEngine.Random.InitState(4);
-		Menu();
-		Level(false);
+		SeededLevel(4);
 		ufo u = Ufo();
 		Do("move T -600 0 10");
 		Assert.True(Until(() => u.nalamabari, 1400));
@@ -143,10 +143,7 @@ public class WorldTests
 	[Fact]
 	public void UfoHidesAfterMoreThanThreeJobsAndRisesAgainForTheTractor()
 	{
-		host = TestHost.Boot();
-		UnityEngine.Random.InitState(7);
-		Menu();
-		Level(false);
+		SeededLevel(7);
 		ufo u = Ufo();
 		u.missioncounter = 4;
 		Do("move T -600 0 10");
