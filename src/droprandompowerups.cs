@@ -44,10 +44,10 @@ public class droprandompowerups : MonoBehaviour
             veletlenhely = new Vector3(Random.Range(-215f, 215f), 0, Random.Range(-215f, 215f));
             if (!ledobhat)
             {
-                Vector3 up = transform.TransformDirection(Vector3.down);
+                Vector3 down = transform.TransformDirection(Vector3.down);
                 // The ray starts at this object's height and reaches 70 units; anything else hit
                 // first, or no hit, blocks the drop.
-                if (Physics.Raycast(transform.position + veletlenhely, up, out hit, 70) && hit.transform.tag == "terrain")
+                if (Physics.Raycast(transform.position + veletlenhely, down, out hit, 70) && hit.transform.tag == "terrain")
                 {
                     ledobhat = true;
                     // The timer restarts only once terrain is found, so ledob stays set until a
