@@ -6,22 +6,22 @@ using UnityEngine;
 /// </summary>
 public class randomtippekterkepre : MonoBehaviour {
 	
-public GameObject[] tippek;//TANIT√ÅSOK T√ÅROL√ÅSA
-public int utolsotippvolt;//UTOLS√ì TIPP VISSZAOLVASVA
+public GameObject[] tippek;//TANITÁSOK TÁROLÁSA
+public int utolsotippvolt;//UTOLSÓ TIPP VISSZAOLVASVA
 public int veletlen;
 public float idozito;
 
 public void Awake ()
 {
-	veletlen = Random.Range(0, tippek.Length);//RANDOMHOZ EL≈êKERES√úNK EGY SZ√ÅMOT
+	veletlen = Random.Range(0, tippek.Length);//RANDOMHOZ ELŐKERESÜNK EGY SZÁMOT
 		utolsotippvolt = PlayerPrefs.GetInt("tippvolt");
-		if (veletlen==utolsotippvolt) {//NE LEGYEN EGYM√ÅS UT√ÅN UGYANAZ
+		if (veletlen==utolsotippvolt) {//NE LEGYEN EGYMÁS UTÁN UGYANAZ
 			// Index 0 becomes 1 and any other the one before it.
 			if (veletlen==0) veletlen = 1;
 			else veletlen--;
 		}
 		tippek[veletlen].SetActive(true);
-		PlayerPrefs.SetInt("tippvolt", veletlen);//EZT EL IS MENTJ√úK
+		PlayerPrefs.SetInt("tippvolt", veletlen);//EZT EL IS MENTJÜK
 }
 void Update ()
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class rigidbodylod : MonoBehaviour {
 	
-public Transform traktor;//KERES√úNK EGY TRAKT√ìROS CIMK√âT
+public Transform traktor;//KERESÜNK EGY TRAKTÓROS CIMKÉT
 public Transform myTransform;//MI ENNEK AZ OBJEKTUMNAK
 public int tavol = 30;
 public float mass = 1000;
@@ -16,7 +16,7 @@ public bool fizika;
 public bool megvanatraki = false;
 
 	public void Awake () {
-		myTransform = transform;//√ñNMAG√ÅRA
+		myTransform = transform;//ÖNMAGÁRA
         // Without fizika set in the Inspector the prefab's own Rigidbody is dropped at start and
         // re-added on approach.
         if (!fizika) Destroy(rigidbody);
@@ -31,7 +31,7 @@ public bool megvanatraki = false;
 	public void Update () {
 		// The tractor may spawn after this prop, so the tag lookup is retried every frame until
 		// found.
-		if(traktor == null)//HA MEG SEMMI NEM T√ñRT√âNT
+		if(traktor == null)//HA MEG SEMMI NEM TÖRTÉNT
         {
 		  if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -40,7 +40,7 @@ public bool megvanatraki = false;
         }
 		else
 		{
-			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG K√ñZT√ºNK
+			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG KÖZTüNK
         if ((dist > tavol) && fizika)
 		{
 				Destroy(rigidbody);

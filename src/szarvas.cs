@@ -6,7 +6,7 @@ using UnityEngine;
 public class szarvas : MonoBehaviour {
 	
 public GameObject e;
-private Transform traktor;//KERES√úNK EGY TRAKT√ìROS CIMK√âT
+private Transform traktor;//KERESÜNK EGY TRAKTÓROS CIMKÉT
 public int moveSpeed = 11;
 public int rotationSpeed = 4;
 public int kozel = 30;
@@ -23,7 +23,7 @@ public bool megvanatraki = false;
 	public void Awake () {
 		e.animation.Play("all");//ALAPBOLA ALTAT
 		veletlen = Random.Range(5,10);
-		myTransform = transform;//√ñNMAG√ÅRA
+		myTransform = transform;//ÖNMAGÁRA
         if (!fizika) Destroy(rigidbody);
         if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -33,7 +33,7 @@ public bool megvanatraki = false;
 	}
 
 	void LateUpdate () {
-		if(traktor == null)//HA MEG SEMMI NEM T√ñRT√âNT
+		if(traktor == null)//HA MEG SEMMI NEM TÖRTÉNT
         {
 		  if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -47,17 +47,17 @@ public bool megvanatraki = false;
 		timer += Time.deltaTime;
 	float dist;
     if(traktor) {
-		dist = (traktor.position - myTransform.position).magnitude;//A DOLOG K√ñZT√ºNK
+		dist = (traktor.position - myTransform.position).magnitude;//A DOLOG KÖZTüNK
 		// The model is shown 20 units before physics starts (default 85 versus 65).
 		if (dist < (nagyontavol+20)) e.SetActive(true);
-    	if ((dist < kozel) && (menekul == false))//HA K√âSZ√úLNEK MENEKEDNI
+    	if ((dist < kozel) && (menekul == false))//HA KÉSZÜLNEK MENEKEDNI
     	{
 			menekul = true;
 			e.animation.Play("fut");
         }
      	// Between kozel and tavol the current state is kept, so fleeing does not flicker at the
      	// edge.
-     	if ((dist > tavol) && (menekul == true))//HA ELEG T√ÅVOL V√âG ABBA HAGYJA
+     	if ((dist > tavol) && (menekul == true))//HA ELEG TÁVOL VÉG ABBA HAGYJA
     	{
 			menekul = false;
 			e.animation.Play("all");
@@ -67,11 +67,11 @@ public bool megvanatraki = false;
     	if (menekul == true) {
         	// Turns to face the tractor, then moves backwards along forward, which carries it
         	// away.
-        	myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (traktor.position - myTransform.position), rotationSpeed * Time.deltaTime);//T√ÅVOL FORD√çT√ÅS
-        	myTransform.position -= myTransform.forward * moveSpeed * Time.deltaTime;//MENEK√úL≈êS MOZG√ÅS
+        	myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (traktor.position - myTransform.position), rotationSpeed * Time.deltaTime);//TÁVOL FORDÍTÁS
+        	myTransform.position -= myTransform.forward * moveSpeed * Time.deltaTime;//MENEKÜLŐS MOZGÁS
      	}
 		
-		if ((menekul == false) && (timer > veletlen)) {//NEM MENEK√úL
+		if ((menekul == false) && (timer > veletlen)) {//NEM MENEKÜL
 			timer = 0;
 			// Integer Range gives 0 to 9, so values 6 to 9 play "nezelodik", about 40 percent.
 			mitcsinal = Random.Range(0, 10);

@@ -6,7 +6,7 @@ using UnityEngine;
 public class toitoi : MonoBehaviour {
 	
 public Transform mit;
-private Transform traktor;//KERES√úNK EGY TRAKT√ìROS CIMK√âT
+private Transform traktor;//KERESÜNK EGY TRAKTÓROS CIMKÉT
 private Transform myTransform;//MI ENNEK AZ OBJEKTUMNAK
 public int tavol = 20;
 private float mass = 1000;
@@ -20,7 +20,7 @@ public GameObject utkozeshang;
 
 
 	public void Awake () {
-		myTransform = transform;//√ñNMAG√ÅRA
+		myTransform = transform;//ÖNMAGÁRA
 		// megvanatraki is left false here even when the tractor is found.
 		if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -29,7 +29,7 @@ public GameObject utkozeshang;
 	}
 
 	public void Update () {
-		if(traktor == null)//HA MEG SEMMI NEM T√ñRT√âNT
+		if(traktor == null)//HA MEG SEMMI NEM TÖRTÉNT
         {
 		  if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -38,7 +38,7 @@ public GameObject utkozeshang;
         }
 		else
 		{
-			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG K√ñZT√ºNK
+			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG KÖZTüNK
         if ((dist > tavol) && fizika)
 		{
 				Destroy(rigidbody);

@@ -7,7 +7,7 @@ public class tok : MonoBehaviour {
 	
 public Transform torott;
 public bool foldonvan;
-private Transform traktor;//KERES√úNK EGY TRAKT√ìROS CIMK√âT
+private Transform traktor;//KERESÜNK EGY TRAKTÓROS CIMKÉT
 private Transform myTransform;//MI ENNEK AZ OBJEKTUMNAK
 public int tavol = 30;
 public float mass = 15;
@@ -17,7 +17,7 @@ public bool fizika;
 public bool megvanatraki = false;
 
 	public void Awake () {
-		myTransform = transform;//√ñNMAG√ÅRA
+		myTransform = transform;//ÖNMAGÁRA
         if (!fizika) Destroy(rigidbody);
         if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -27,7 +27,7 @@ public bool megvanatraki = false;
 	}
 
 	public void Update () {
-		if(traktor == null)//HA MEG SEMMI NEM T√ñRT√âNT
+		if(traktor == null)//HA MEG SEMMI NEM TÖRTÉNT
         {
 		  if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -36,7 +36,7 @@ public bool megvanatraki = false;
         }
 		else
 		{
-			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG K√ñZT√ºNK
+			float dist = (traktor.position - myTransform.position).magnitude;//A DOLOG KÖZTüNK
         if ((dist > tavol) && fizika)
 		{
 				Destroy(rigidbody);

@@ -7,14 +7,14 @@ using UnityEngine;
 public class toregeneralodik : MonoBehaviour {
 	
 public bool regeneral = false;
-public GameObject goz;//AMENNYIBEN VANNK√âS BEZ√ÅRJUK
+public GameObject goz;//AMENNYIBEN VANNKÉS BEZÁRJUK
 public float idozito=60;
 
 void Update () {
-	if (regeneral) {//REGENERAL√ìDIK
-			if (goz != null) goz.SetActive(false);//BEZ√ÅRJA A NAGY GOZ√ñT
+	if (regeneral) {//REGENERALÓDIK
+			if (goz != null) goz.SetActive(false);//BEZÁRJA A NAGY GOZÖT
 			transform.position = new Vector3(transform.position.x, transform.position.y + (0.1f*Time.deltaTime), transform.position.z);//FEL MEGY
-			if (transform.position.y > 7.747f) regeneral = false; // ADDIG MINT M√çG NEM √âR A LEGFELS≈ëBB PONTJABA √âS MA√çD LEKAPCSOLJA MAGA
+			if (transform.position.y > 7.747f) regeneral = false; // ADDIG MINT MÍG NEM ÉR A LEGFELSőBB PONTJABA ÉS MAÍD LEKAPCSOLJA MAGA
 	}
 	// The countdown runs only while not regenerating, and goz is hidden when it drops below zero.
 	if ((goz!=null) && (!regeneral))idozito -= Time.deltaTime;

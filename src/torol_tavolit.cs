@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class torol_tavolit : MonoBehaviour {
 
-public Transform traktor;//KERES√úNK EGY TRAKT√ìROS CIMK√âT
+public Transform traktor;//KERESÜNK EGY TRAKTÓROS CIMKÉT
 public Transform myTransform;//MI ENNEK AZ OBJEKTUMNAK
 public int tavol = 30;
 public int distance;
 public bool megvanatraki = false;
 	
 	public void Awake () {
-		myTransform = transform;//√ñNMAG√ÅRA
+		myTransform = transform;//ÖNMAGÁRA
 		if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
 			megvanatraki = true;
@@ -20,7 +20,7 @@ public bool megvanatraki = false;
 	}
 
 	public void Update () {
-		if(traktor == null)//HA MEG SEMMI NEM T√ñRT√âNT
+		if(traktor == null)//HA MEG SEMMI NEM TÖRTÉNT
         {
 		  if(GameObject.FindWithTag("traktor")){
 			traktor = GameObject.FindWithTag("traktor").transform;
@@ -30,7 +30,7 @@ public bool megvanatraki = false;
 		else
 		{
 			// The distance is truncated toward zero, so 30.9 stays at the default limit.
-			distance = (int) (traktor.position - myTransform.position).magnitude;//A DOLOG K√ñZT√ºNK
+			distance = (int) (traktor.position - myTransform.position).magnitude;//A DOLOG KÖZTüNK
 			if (distance > tavol) Destroy(gameObject);// AUTOMATIKUSAN TOROLJUK		
 		}
 		
