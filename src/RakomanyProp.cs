@@ -40,7 +40,7 @@ public class RakomanyProp : MonoBehaviour
 		
 		// Only state 1 saves and freezes. If the state changes between pause and resume, the body
 		// can stay kinematic.
-		if(gMain.GameState == 1)
+		if(gMain.GameState == GM.PLAYING)
 		{
 			saveVelocity = rigidbody.velocity;
 			saveAngularVelocity = rigidbody.angularVelocity;
@@ -60,7 +60,7 @@ public class RakomanyProp : MonoBehaviour
 			return;
 		}
 		
-		if(gMain.GameState == 1)
+		if(gMain.GameState == GM.PLAYING)
 		{
 			rigidbody.isKinematic = false;
 			rigidbody.velocity = saveVelocity;
