@@ -16,8 +16,8 @@ public class RakomanyProp : MonoBehaviour
 		// Lowering the centre of mass half a unit makes the cargo harder to tip over.
 		rigidbody.centerOfMass = new Vector3(0.0f, -0.5f, 0.0f);
 	
-		GameObject g = GameObject.Find("Player");
-		gMain = g.GetComponent<GameMain>();
+		GameObject player = GameObject.Find("Player");
+		gMain = player.GetComponent<GameMain>();
 	}
 	
 	// Update is called once per frame

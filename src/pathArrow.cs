@@ -14,8 +14,8 @@ public class pathArrow : MonoBehaviour {
 	public float rotationDamping = 3.0f;
 	// Use this for initialization
 	void Start () {	
-		GameObject g = GameObject.Find("Player");
-		gMain = g.GetComponent<GameMain>();
+		GameObject player = GameObject.Find("Player");
+		gMain = player.GetComponent<GameMain>();
 		initRotation = new Quaternion(transform.rotation.x , transform.rotation.y, transform.rotation.z, transform.rotation.w);
 	}
 	
