@@ -22,8 +22,8 @@ public class IngameBannerHelper : MonoBehaviour
 			offset = 92f;
 			// GameMain is taken from the object named "Player"; without it gMain stays null and
 			// Update does nothing.
-			GameObject gameObject = GameObject.Find("Player");
-			if (gameObject)
+			GameObject player = GameObject.Find("Player");
+			if (player)
 			{
                 // Saved before any shift, so turning the banner off always restores the unshifted
                 // position.
@@ -31,7 +31,7 @@ public class IngameBannerHelper : MonoBehaviour
                                      felso_sor.transform.localPosition.y,
                                      felso_sor.transform.localPosition.z);
 			
-				this.gMain = gameObject.GetComponent<GameMain>();
+				this.gMain = player.GetComponent<GameMain>();
 				oldBannerEnable=gMain.enableBanner;
 				if (gMain.enableBanner)
 				{
