@@ -7,8 +7,8 @@ public class GuiHelperBoxtransform : MonoBehaviour {
 		// Computes ratios but applies nothing to the transform.
 		Transform pnlTransform = transform;
 				
-		float Num1 = (Screen.width / 2048f);
-		float Num2 = (Screen.height / 1536f);
+		float widthRatio = (Screen.width / 2048f);
+		float heightRatio = (Screen.height / 1536f);
 		float dif_asp = (float)Screen.height/(float)Screen.width;
 		
 	}
