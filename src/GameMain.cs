@@ -506,49 +506,49 @@ public class GameMain : MonoBehaviour
 
 	public void setSoundValue(){
 		
-		GameObject obj = GameObject.Find("MainMusic");
+		GameObject musicObject = GameObject.Find("MainMusic");
 		//adjust volume of MainMusic
-		if (obj)
+		if (musicObject)
 		{
-			obj.audio.volume = (float)MusicValue / 100.0f;
+			musicObject.audio.volume = (float)MusicValue / 100.0f;
 		}
 		
 		//adjust volume of MainCamera
-		GameObject mainCamera = (GameObject)GameObject.Find("Main Camera");
+		GameObject mainCamera = GameObject.Find("Main Camera");
 		if(mainCamera)
 		{
-			AudioSource as1=mainCamera.GetComponent<AudioSource>();
-			if(as1)
+			AudioSource cameraAudio=mainCamera.GetComponent<AudioSource>();
+			if(cameraAudio)
 			{
-				as1.volume = (float)SoundFxValue / 100.0f;
+				cameraAudio.volume = (float)SoundFxValue / 100.0f;
 			}
 		}
 		
 		//adjust volume of ConnectSound
-		GameObject obj1 = GameObject.Find("ConnectSound");
-		if (obj1){
-			obj1.audio.volume = (float)SoundFxValue / 100.0f;
+		GameObject connectSoundObject = GameObject.Find("ConnectSound");
+		if (connectSoundObject){
+			connectSoundObject.audio.volume = (float)SoundFxValue / 100.0f;
 		}
 
 		//adjust volume of LevelOverSound
-		GameObject obj2 = GameObject.Find("LevelOverSound");
-		if (obj2)
+		GameObject levelOverSoundObject = GameObject.Find("LevelOverSound");
+		if (levelOverSoundObject)
 		{
-			obj2.audio.volume = (float)SoundFxValue / 100.0f;
+			levelOverSoundObject.audio.volume = (float)SoundFxValue / 100.0f;
 		}
 		
 		//adjust volume of CoinSoundSound
-		GameObject obj3 = GameObject.Find("CoinSound");
-		if (obj3)
+		GameObject coinSoundObject = GameObject.Find("CoinSound");
+		if (coinSoundObject)
 		{
-			obj3.audio.volume = (float)SoundFxValue / 100.0f;
+			coinSoundObject.audio.volume = (float)SoundFxValue / 100.0f;
 		}	
 		
 		//adjust volume of ButtonSound
-		GameObject obj4 = GameObject.Find("buttonSound");
-		if (obj4)
+		GameObject buttonSoundObject = GameObject.Find("buttonSound");
+		if (buttonSoundObject)
 		{
-			obj4.audio.volume = (float)SoundFxValue / 100.0f;
+			buttonSoundObject.audio.volume = (float)SoundFxValue / 100.0f;
 		}	
 	
 	}
