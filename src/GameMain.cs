@@ -1690,7 +1690,7 @@ public bool isTractorBuyed(int tractorNum)
 	{
 		for (int i=0; i<utPropList.Count; i++)
 		{
-			CarProperties clp = (CarProperties)(utPropList[i]);
+			CarProperties clp = utPropList[i];
 			string tag=clp.utanfuto;
 			GameObject go=GameObject.Find(tag);
 			if(go)
@@ -1739,7 +1739,7 @@ public void UnJoinCargo()
 			if (LastDestroyObject != -1)
 			{
 				string carName=string.Empty;
-				CarProperties clp = (CarProperties)(utPropList[LastDestroyObject]);
+				CarProperties clp = utPropList[LastDestroyObject];
 				//set the position for player ut to the position, which is set so far and  reset it
 				destroyableObject = GameObject.Find(clp.JoinedCar + "(Clone)");
 		
@@ -1842,7 +1842,7 @@ public void UnJoinCargo()
 		
 		if (LastDestroyObject != -1)
 		{
-			CarProperties clp = (CarProperties)(utPropList[LastDestroyObject]);
+			CarProperties clp = utPropList[LastDestroyObject];
 			GameObject destroyableObject = GameObject.Find(clp.JoinedCar + "(Clone)");
 			
 			GameObject Car = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/" + clp.utanfuto, typeof(GameObject)), clp.initialPos, clp.initialRot);
@@ -1881,7 +1881,7 @@ public void UnJoinCargo()
 		{
 			for(int i=0; i<utPropList.Count; i++)
 			{
-				CarProperties clp = (CarProperties)(utPropList[i]);
+				CarProperties clp = utPropList[i];
 				if (other.name == clp.utanfuto_join)
 				{			
 					GameObject utObject;
