@@ -1186,9 +1186,9 @@ public bool isTractorBuyed(int tractorNum)
 			texturePosition.x = Screen.width*texturePosition.x;
 			texturePosition.y = Screen.height*texturePosition.y;
 			
-			Rect r1= new Rect(texturePosition.x+texturePixels.x, texturePosition.y+texturePixels.y, texturePixels.width+10,texturePixels.height+10);
+			Rect hitRect= new Rect(texturePosition.x+texturePixels.x, texturePosition.y+texturePixels.y, texturePixels.width+10,texturePixels.height+10);
 			
-			bool result = r1.Contains(new Vector3(pos.x,pos.y,0));
+			bool result = hitRect.Contains(new Vector3(pos.x,pos.y,0));
 			return result;
 		}
 		return false;
@@ -1886,7 +1886,7 @@ public void UnJoinCargo()
 				{			
 					GameObject utObject;
 					GameObject go;
-					Quaternion q;
+					Quaternion utRot;
 					Vector3 v;
 					
 					if(pcarSc.carObj==null)
@@ -1922,12 +1922,12 @@ public void UnJoinCargo()
 					bJoined = true;
 					LastUtanfutoName=clp.utanfuto;
 					
-					q = utObject.transform.rotation;
+					utRot = utObject.transform.rotation;
 					v = utObject.transform.position;
 					
 					LastDestroyObject=i;
 					HingeJoint hj = pcarSc.carObj.GetComponent<HingeJoint>();
-					go = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/" + clp.JoinedCar, typeof(GameObject)), v, q);
+					go = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/" + clp.JoinedCar, typeof(GameObject)), v, utRot);
 	
 						Transform trJoin = GameObject.Find("TrJoin").transform;
 					v = trJoin.position;
@@ -2279,12 +2279,12 @@ public void UnJoinCargo()
 	
 	public void EnableBacgroundEffect(bool enable)
 	{
-		AudioSource tempvar = mainCam.GetComponent<AudioSource>();
+		AudioSource backgroundAudio = mainCam.GetComponent<AudioSource>();
 		if(!enable){
-			tempvar.Stop();
+			backgroundAudio.Stop();
 		}else
 		{
-			tempvar.Play();
+			backgroundAudio.Play();
 		}
 	}
 	
