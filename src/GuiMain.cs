@@ -387,16 +387,16 @@ public class GuiMain : MonoBehaviour
 					component.text = text;
 					// Timer text is hours:minutes:seconds built from whole seconds rounded up, e.g.
 					// 7200 s gives 02:00:00.
-					int num = Mathf.CeilToInt((float)gMain.restSeconds);
-					int num2 = num % 60;
-					int num3 = num / 60 % 60;
-					int num4 = num / 60 / 60 % 24;
-					string text2 = $"{num4:00}:{num3:00}:{num2:00}";
-					UILabel component2 = Timer.GetComponent<UILabel>();
-					component2.text = text2;
+					int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds);
+					int seconds = totalSeconds % 60;
+					int minutes = totalSeconds / 60 % 60;
+					int hours = totalSeconds / 60 / 60 % 24;
+					string timeText = $"{hours:00}:{minutes:00}:{seconds:00}";
+					UILabel timerLabel = Timer.GetComponent<UILabel>();
+					timerLabel.text = timeText;
 					if (Oldsec == -1)
 					{
-						Oldsec = num2;
+						Oldsec = seconds;
 					}
 					if (!gMain.bUnlimitedFuel)
 					{
@@ -406,31 +406,31 @@ public class GuiMain : MonoBehaviour
 							// Gauge angle per fuel unit: the needle spans 240 degrees, from +120
 							// at empty to -120 at full. With iMaxFuel 120 that is 2 degrees per
 							// unit, and 60 units gives 120 - 120 = 0 degrees.
-							float num5 = 240f / (float)traktorAttribute.iMaxFuel;
-							float num6 = 120f - traktorAttribute.iCurrentFuel * num5;
+							float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
+							float needleAngle = 120f - traktorAttribute.iCurrentFuel * degreesPerUnit;
 							// The needle is rotated by the difference from the last applied angle,
 							// so fuelMutatoAlpha must track the needle's real rotation.
 							// ContinueInit and FinishWindowOK reset it to 0 for a fresh needle.
-							if (fuelMutatoAlpha != num6)
+							if (fuelMutatoAlpha != needleAngle)
 							{
-								float angle = num6 - fuelMutatoAlpha;
+								float angle = needleAngle - fuelMutatoAlpha;
 								fuelmutato.transform.Rotate(0f, 0f, angle);
-								fuelMutatoAlpha = num6;
+								fuelMutatoAlpha = needleAngle;
 							}
 							// Per-minute consumption converted to a per-second amount. It is
 							// charged once each time the displayed seconds digit changes, not
 							// every frame.
-							float num7 = traktorAttribute.ifogy_alap_per_perc / 60f;
+							float fuelPerSecond = traktorAttribute.ifogy_alap_per_perc / 60f;
 							if (gMain.bGasPressed)
 							{
-								num7 = traktorAttribute.ifogy_gaz_per_perc / 60f;
+								fuelPerSecond = traktorAttribute.ifogy_gaz_per_perc / 60f;
 							}
 							// Fuel is deducted only when the seconds value changes, so the drain
 							// is tied to the level timer. While the timer is stopped, no fuel is
 							// used.
-							if (Oldsec != num2)
+							if (Oldsec != seconds)
 							{
-								gMain.Traktors[gMain.SelectedCar].iCurrentFuel -= num7;
+								gMain.Traktors[gMain.SelectedCar].iCurrentFuel -= fuelPerSecond;
 								// Fuel is clamped at zero, the tractor stops, and the out-of-fuel
 								// flow starts. This fires only once, because showFuelEmptyMessage
 								// pauses the game and freezes restSeconds.
@@ -445,54 +445,54 @@ public class GuiMain : MonoBehaviour
 					}
 					else if ((bool)fuelmutato)
 					{
-						TraktorAttribute traktorAttribute2 = gMain.Traktors[gMain.SelectedCar];
-						float num8 = 240f / (float)traktorAttribute2.iMaxFuel;
+						TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
+						float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
 						// With unlimited fuel the needle is held at the full-tank angle: 120 -
 						// iMaxFuel * (240 / iMaxFuel) = -120 degrees.
-						float num9 = 120f - (float)traktorAttribute2.iMaxFuel * num8;
-						if (fuelMutatoAlpha != num9)
+						float needleAngle = 120f - traktorAttribute.iMaxFuel * degreesPerUnit;
+						if (fuelMutatoAlpha != needleAngle)
 						{
-							float angle2 = num9 - fuelMutatoAlpha;
-							fuelmutato.transform.Rotate(0f, 0f, angle2);
-							fuelMutatoAlpha = num9;
+							float angle = needleAngle - fuelMutatoAlpha;
+							fuelmutato.transform.Rotate(0f, 0f, angle);
+							fuelMutatoAlpha = needleAngle;
 						}
 					}
 					// The seconds value is remembered for the next frame's change check.
-					Oldsec = num2;
+					Oldsec = seconds;
 				}
 				else
 				{
 					// The practice HUD reuses the Timer label to show the coin count, and drives
 					// fuel consumption from restSeconds2 instead.
-					UILabel component3 = Timer.GetComponent<UILabel>();
-					component3.text = $"Coins: {gMain.CoinNum:0,0}";
-					int num10 = Mathf.CeilToInt((float)gMain.restSeconds2);
-					int num11 = num10 % 60;
+					UILabel timerLabel = Timer.GetComponent<UILabel>();
+					timerLabel.text = $"Coins: {gMain.CoinNum:0,0}";
+					int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds2);
+					int seconds = totalSeconds % 60;
 					if (Oldsec1 == -1)
 					{
-						Oldsec1 = num11;
+						Oldsec1 = seconds;
 					}
 					if (!gMain.bUnlimitedFuel)
 					{
 						if ((bool)fuelmutato)
 						{
-							TraktorAttribute traktorAttribute3 = gMain.Traktors[gMain.SelectedCar];
-							float num12 = 240f / (float)traktorAttribute3.iMaxFuel;
-							float num13 = 120f - traktorAttribute3.iCurrentFuel * num12;
-							if (fuelMutatoAlpha != num13)
+							TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
+							float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
+							float needleAngle = 120f - traktorAttribute.iCurrentFuel * degreesPerUnit;
+							if (fuelMutatoAlpha != needleAngle)
 							{
-								float angle3 = num13 - fuelMutatoAlpha;
-								fuelmutato.transform.Rotate(0f, 0f, angle3);
-								fuelMutatoAlpha = num13;
+								float angle = needleAngle - fuelMutatoAlpha;
+								fuelmutato.transform.Rotate(0f, 0f, angle);
+								fuelMutatoAlpha = needleAngle;
 							}
-							float num14 = traktorAttribute3.ifogy_alap_per_perc / 60f;
+							float fuelPerSecond = traktorAttribute.ifogy_alap_per_perc / 60f;
 							if (gMain.bGasPressed)
 							{
-								num14 = traktorAttribute3.ifogy_gaz_per_perc / 60f;
+								fuelPerSecond = traktorAttribute.ifogy_gaz_per_perc / 60f;
 							}
-							if (Oldsec1 != num11)
+							if (Oldsec1 != seconds)
 							{
-								gMain.Traktors[gMain.SelectedCar].iCurrentFuel -= num14;
+								gMain.Traktors[gMain.SelectedCar].iCurrentFuel -= fuelPerSecond;
 								if (gMain.Traktors[gMain.SelectedCar].iCurrentFuel <= 0f)
 								{
 									gMain.Traktors[gMain.SelectedCar].iCurrentFuel = 0f;
@@ -504,17 +504,17 @@ public class GuiMain : MonoBehaviour
 					}
 					else if ((bool)fuelmutato)
 					{
-						TraktorAttribute traktorAttribute4 = gMain.Traktors[gMain.SelectedCar];
-						float num15 = 240f / (float)traktorAttribute4.iMaxFuel;
-						float num16 = 120f - (float)traktorAttribute4.iMaxFuel * num15;
-						if (fuelMutatoAlpha != num16)
+						TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
+						float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
+						float needleAngle = 120f - traktorAttribute.iMaxFuel * degreesPerUnit;
+						if (fuelMutatoAlpha != needleAngle)
 						{
-							float angle4 = num16 - fuelMutatoAlpha;
-							fuelmutato.transform.Rotate(0f, 0f, angle4);
-							fuelMutatoAlpha = num16;
+							float angle = needleAngle - fuelMutatoAlpha;
+							fuelmutato.transform.Rotate(0f, 0f, angle);
+							fuelMutatoAlpha = needleAngle;
 						}
 					}
-					Oldsec1 = num11;
+					Oldsec1 = seconds;
 				}
 			}
 			if (gMain.GameMode == 1 && !gMain.bShowFuelEmpty && !bShowFuelOopsMessage)
