@@ -1572,64 +1572,64 @@ public class GuiMain : MonoBehaviour
 		int lostCargoInLevel = gMain.LevelHaulage[gMain.CurrentHaulageLevel].LostCargoInLevel;
 		// Fully delivered cargo pays reward_fully_coins each, and lost cargo still pays
 		// reward_coins each. With 5 cargo, 1 lost, 100 and 20 coins, that is 400 + 20.
-		int num2 = (maxCargoInLevel - lostCargoInLevel) * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_fully_coins;
-		int num3 = lostCargoInLevel * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_coins;
-		int num4 = 0;
+		int fullCargoCoins = (maxCargoInLevel - lostCargoInLevel) * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_fully_coins;
+		int lostCargoCoins = lostCargoInLevel * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_coins;
+		int starNum = 0;
 		if (gMain.LevelHaulage[gMain.CurrentHaulageLevel].actRevardType == 0)
 		{
-			int num5 = Mathf.CeilToInt((float)gMain.restSeconds);
-			int num6 = num5 % 60;
-			int num7 = num5 / 60 % 60;
-			int num8 = num5 / 60 / 60 % 24;
-			text = $"{num8:00}:{num7:00}:{num6:00}";
+			int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds);
+			int seconds = totalSeconds % 60;
+			int minutes = totalSeconds / 60 % 60;
+			int hours = totalSeconds / 60 / 60 % 24;
+			text = $"{hours:00}:{minutes:00}:{seconds:00}";
 			// The h:m:s text is parsed back into a DateTime so the level's time thresholds can
 			// pick the star count.
 			DateTime time = DateTime.Parse(text);
-			num4 = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInTime(time);
+			starNum = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInTime(time);
 		}
 		else
 		{
-			num4 = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInCar(maxCargoInLevel - lostCargoInLevel);
+			starNum = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInCar(maxCargoInLevel - lostCargoInLevel);
 		}
-		int num9 = 0;
+		int starBonus = 0;
 		// The star bonus is 1000, 500 or 200 coins for 3, 2 or 1 stars. Any other star count adds
 		// nothing.
-		if (num4 == 3)
+		if (starNum == 3)
 		{
-			num9 = 1000;
+			starBonus = 1000;
 		}
-		if (num4 == 2)
+		if (starNum == 2)
 		{
-			num9 = 500;
+			starBonus = 500;
 		}
-		if (num4 == 1)
+		if (starNum == 1)
 		{
-			num9 = 200;
+			starBonus = 200;
 		}
-		string text2 = $"{maxCargoInLevel - lostCargoInLevel}/{maxCargoInLevel} cargo fully delivered\t {num2} coins";
-		string text3 = $"{lostCargoInLevel}/{maxCargoInLevel} cargo barely delivered\t {num3} coins";
-		string text4 = $"Overall reward: {num2 + num3 + num9} coins";
+		string fullCargoText = $"{maxCargoInLevel - lostCargoInLevel}/{maxCargoInLevel} cargo fully delivered\t {fullCargoCoins} coins";
+		string lostCargoText = $"{lostCargoInLevel}/{maxCargoInLevel} cargo barely delivered\t {lostCargoCoins} coins";
+		string overallText = $"Overall reward: {fullCargoCoins + lostCargoCoins + starBonus} coins";
 		if ((bool)mFinishWindow)
 		{
 			FinishWindowHelper finishWindowHelper = mFinishWindow.GetComponent<FinishWindowHelper>();
 			if ((bool)finishWindowHelper)
 			{
-				finishWindowHelper.FullCargoLabel.text = text2;
-				finishWindowHelper.LostCargoLabel.text = text3;
-				finishWindowHelper.OwerallLabel.text = text4;
-				if (num4 == 1)
+				finishWindowHelper.FullCargoLabel.text = fullCargoText;
+				finishWindowHelper.LostCargoLabel.text = lostCargoText;
+				finishWindowHelper.OwerallLabel.text = overallText;
+				if (starNum == 1)
 				{
 					finishWindowHelper.OneStar.SetActive(true);
 					finishWindowHelper.TwoStar.SetActive(false);
 					finishWindowHelper.TreeStar.SetActive(false);
 				}
-				if (num4 == 2)
+				if (starNum == 2)
 				{
 					finishWindowHelper.OneStar.SetActive(false);
 					finishWindowHelper.TwoStar.SetActive(true);
 					finishWindowHelper.TreeStar.SetActive(false);
 				}
-				if (num4 == 3)
+				if (starNum == 3)
 				{
 					finishWindowHelper.OneStar.SetActive(false);
 					finishWindowHelper.TwoStar.SetActive(false);
