@@ -1653,19 +1653,19 @@ public class GuiMain : MonoBehaviour
 				// Free refill progress runs from 0 to 1 over refuelTime seconds. At the default of
 				// 80, 24 seconds is 30%. OnGUI runs for several events a frame; the time is added
 				// on the repaint only.
-				float num = refuelElapsedTime / refuelTime;
+				float progress = refuelElapsedTime / refuelTime;
 				if (refuelElapsedTime <= refuelTime)
 				{
-					int num2 = (int)(num * 100f);
+					int percent = (int)(progress * 100f);
 					// The 30% check compares a truncated integer. bFIntersitialShowed keeps the
 					// interstitial to a single request per refill, even though 30 lasts for
 					// several frames.
-					if (num2 == 30 && !bFIntersitialShowed && (bool)gMain)
+					if (percent == 30 && !bFIntersitialShowed && (bool)gMain)
 					{
 						bFIntersitialShowed = true;
 						gMain.ShowAdmobIntersitial("fuel_refill");
 					}
-					fuelBuyWindowHelper.percentLabel.text = $"Refill progress: {(int)(num * 100f)}%";
+					fuelBuyWindowHelper.percentLabel.text = $"Refill progress: {(int)(progress * 100f)}%";
 					if (Event.current.type == EventType.Repaint)
 					{
 						refuelElapsedTime += Time.deltaTime;
@@ -2548,15 +2548,15 @@ public class GuiMain : MonoBehaviour
 	{
 		// The refill costs 10 coins per tank unit, so a tank of 120 costs 1200. The purchase needs
 		// strictly more coins than the price.
-		int num = gMain.Traktors[gMain.SelectedCar].iMaxFuel * 10;
-		if (gMain.CoinNum > num)
+		int refillPrice = gMain.Traktors[gMain.SelectedCar].iMaxFuel * 10;
+		if (gMain.CoinNum > refillPrice)
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary.Add("coinNum", gMain.CoinNum.ToString());
 			string value = $"Traktor{currentCar + 1}";
 			dictionary.Add("Traktor", value);
 			FlurryAndroid.logEvent("fuel_purchased", dictionary, false);
-			gMain.SpendTapPoints(num);
+			gMain.SpendTapPoints(refillPrice);
 			if (gMain.GameMode == 1)
 			{
 				gMain.Traktors[gMain.SelectedCar].resetFuelParams();
