@@ -137,15 +137,15 @@ public class auto : MonoBehaviour
 		{
 			float dist = (targetedplayer.position - thisTransform.position).magnitude;
 			// Wheels only spin within kozeli, where the close meshes are shown.
-			if (!(dist >= kozeli))
+			if (dist < kozeli)
 			{
-				((Transform)hatsokerek).transform.Rotate(speed * Time.deltaTime * 50, 0f, 0f);
-				((Transform)elsosokerek).transform.Rotate(speed * Time.deltaTime * 50, 0f, 0f);
+				hatsokerek.transform.Rotate(speed * Time.deltaTime * 50, 0f, 0f);
+				elsosokerek.transform.Rotate(speed * Time.deltaTime * 50, 0f, 0f);
 			}
 			// The step is per frame, not scaled by time. With 0.02 per frame, speed goes from 0.1
 			// to 10 in about 495 frames.
 			speed += gyorsulas;
-			if (!(speed <= maxSpeed))
+			if (speed > maxSpeed)
 			{
 				speed = maxSpeed;
 			}
@@ -156,7 +156,7 @@ public class auto : MonoBehaviour
 
 			// LOD0, LOD1 and LOD2 are kept one-hot. Each flag stops its mesh swap from running
 			// again while that state holds.
-			if (!(dist <= tavoli) && !LOD0)
+			if (dist > tavoli && !LOD0)
 			{
 				((MeshFilter)alaptest.GetComponent(typeof(MeshFilter))).mesh = ures;
 				((MeshFilter)alapbalhatsokerek.GetComponent(typeof(MeshFilter))).mesh = ures;
@@ -169,7 +169,7 @@ public class auto : MonoBehaviour
 				LOD2 = false;
 			}
 			// The far meshes and cipel are used only between kozeli and tavoli.
-			if ((!(dist <= kozeli)) && (!(dist >= tavoli)) && !LOD1)
+			if (dist > kozeli && dist < tavoli && !LOD1)
 			{
 				((MeshFilter)alaptest.GetComponent(typeof(MeshFilter))).mesh = lodtavoltest;
 				((MeshFilter)alapbalhatsokerek.GetComponent(typeof(MeshFilter))).mesh = lodtavolbalhatsokerek;
@@ -182,7 +182,7 @@ public class auto : MonoBehaviour
 				LOD2 = false;
 			}
 			// Close meshes are used inside kozeli. cipel keeps whatever state it had before.
-			if (!(dist >= kozeli) && !LOD2)
+			if (dist < kozeli && !LOD2)
 			{
 				((MeshFilter)alaptest.GetComponent(typeof(MeshFilter))).mesh = lodkozeltest;
 				((MeshFilter)alapbalhatsokerek.GetComponent(typeof(MeshFilter))).mesh = lodkozelbalhatsokerek;
