@@ -60,7 +60,6 @@ public class birka : MonoBehaviour
 
 	public void LateUpdate()
 	{
-		bool q = true;
 		timer += Time.deltaTime;
 		if (traktor == null)
 		{
@@ -76,11 +75,11 @@ public class birka : MonoBehaviour
 			if (traktor)
 			{
 				distance = (traktor.position - myTransform.position).magnitude;
-				if (!(distance >= nagyontavol))
+				if (distance < nagyontavol)
 					b.SetActive(true);
 				// Movement starts under kozel and stops only past tavol. The 10-to-20 gap keeps it
 				// from toggling at the border.
-				if (!(distance >= kozel) && !chasing)
+				if (distance < kozel && !chasing)
 				{
 					chasing = true;
 					b.animation.Play("setal");
@@ -90,7 +89,7 @@ public class birka : MonoBehaviour
 						b.audio.Play();
 					}
 				}
-				if (!(distance <= tavol) && chasing)
+				if (distance > tavol && chasing)
 				{
 					chasing = false;
 					b.animation.Play("all");
@@ -103,43 +102,39 @@ public class birka : MonoBehaviour
 					myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(traktor.position - myTransform.position), rotationSpeed * Time.deltaTime);
 					// It faces the tractor but subtracts forward, so it moves away from the
 					// tractor.
-					myTransform.position -= myTransform.forward * (float)moveSpeed * Time.deltaTime;
+					myTransform.position -= myTransform.forward * moveSpeed * Time.deltaTime;
 				}
 				if (!chasing || szalitmany)
 				{
-					if (!(timer <= veletlen))
+					if (timer > veletlen)
 					{
 						timer = 0f;
 						// A float roll over 5 picks "eszik", otherwise "fejetraz", roughly half
 						// each.
 						mitcsinal = UnityEngine.Random.Range(0f, 10f);
-						if (!nema && b.active == q)
+						if (!nema && b.active)
 							b.audio.Play();
-						if (!(mitcsinal <= 5f))
+						if (mitcsinal > 5f)
 							b.animation.Play("eszik");
 						else
 							b.animation.Play("fejetraz");
 					}
 				}
-				if (!(distance <= nagyontavol) && b != null)
+				if (distance > nagyontavol && b != null)
 					b.SetActive(false);
 			}
 			// Clearing the z tilt each frame keeps the animal upright.
-			int num = 0;
 			Vector3 euler = transform.eulerAngles;
-			float z;
-			euler.z = (z = num);
-			Vector3 rot;
-			transform.eulerAngles = (rot = euler);
+			euler.z = 0;
+			transform.eulerAngles = euler;
 		}
 	}
 
 	public void OnCollisionEnter(Collision collision)
 	{
-		bool q = true;
 		if (collision.gameObject.CompareTag("traktor") || collision.gameObject.CompareTag("carparts") || collision.gameObject.CompareTag("ufotraki"))
 		{
-			if (!nema && b.active == q)
+			if (!nema && b.active)
 				b.audio.Play();
 		}
 		// szalitmany is cleared on the first terrain contact, which hands control back to the
