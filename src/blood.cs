@@ -23,10 +23,8 @@ public class blood : MonoBehaviour
 			transform.localScale += new Vector3(0.03f, 0.03f, 0.03f) * Time.deltaTime;
 			float alpha = renderer.material.color.a - 0.08f * Time.deltaTime;
 			Color color = renderer.material.color;
-			float a;
-			color.a = (a = alpha);
-			Color mat;
-			renderer.material.color = (mat = color);
+			color.a = alpha;
+			renderer.material.color = color;
 		}
 	}
 
