@@ -16,7 +16,7 @@ public class bokor : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.tag == triggerTag)
+		if (other.gameObject.tag == triggerTag)
 			Instantiate(mit, transform.position + eltolas, transform.rotation);
 	}
 

@@ -13,9 +13,9 @@ public class fadestroyed : MonoBehaviour
 	public void OnCollisionEnter(Collision collision)
 	{
 				if (collision.gameObject.CompareTag("traktor")) {
-						((Component)transform).gameObject.AddComponent (typeof(Rigidbody));
-						((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).mass = suly;		
-						((Component)transform).gameObject.AddComponent (typeof(torol_tavolit));	
+						transform.gameObject.AddComponent (typeof(Rigidbody));
+						((Rigidbody)transform.gameObject.GetComponent (typeof(Rigidbody))).mass = suly;		
+						transform.gameObject.AddComponent (typeof(torol_tavolit));	
 						// This script removes itself so later hits do not add a second Rigidbody.
 						Destroy (this);	
 				}
