@@ -37,7 +37,7 @@ public class crate_breaked : MonoBehaviour
 												// Distance is measured each frame, and the object is
 												// destroyed as soon as it exceeds tavol.
 												float distance = (traktor.position - myTransform.position).magnitude;
-												if (!(distance <= tavol))
+												if (distance > tavol)
 														DestroyObject (gameObject);
 						}
 }

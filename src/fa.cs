@@ -39,7 +39,7 @@ public class fa : MonoBehaviour
 		if (respawnTimerStarted)
 		{
 			timer += Time.deltaTime;
-			if (!(timer <= respawnTime))
+			if (timer > respawnTime)
 			{
 				respawnTimerStarted = false;
 				renderer.enabled = true;
