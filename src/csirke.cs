@@ -81,11 +81,11 @@ public class csirke : MonoBehaviour
 		} else {
 				if (traktor) {
 						distance = (traktor.position - myTransform.position).magnitude;
-						if (!(distance >= nagyontavol))
+						if (distance < nagyontavol)
 								c.SetActive (true);
 						// Starts running under kozel and stops past tavol. The gap between them
 						// prevents flicker at one border.
-						if (!(distance >= kozel) && !chasing) {
+						if (distance < kozel && !chasing) {
 								chasing = true;
 								c.animation.Play ("fut");
 								if (!nema && c.active) {
@@ -94,7 +94,7 @@ public class csirke : MonoBehaviour
 										c.audio.Play ();
 								}
 						}
-						if (!(distance <= tavol) && chasing) {
+						if (distance > tavol && chasing) {
 								chasing = false;
 								if (!nema) {
 										c.animation.Play ("all");
@@ -107,18 +107,18 @@ public class csirke : MonoBehaviour
 										myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (traktor.position - myTransform.position), rotationSpeed * Time.deltaTime);
 										// Subtracting forward after facing the tractor moves the
 										// chicken away from it.
-										myTransform.position -= myTransform.forward * (float)moveSpeed * Time.deltaTime;
+										myTransform.position -= myTransform.forward * moveSpeed * Time.deltaTime;
 								}
 						}
 						if (!chasing || szalitmany) {
-								if (!(timer <= veletlen)) {
+								if (timer > veletlen) {
 										timer = 0f;
 										if (!nema && c.active)
 												c.audio.Play ();
 										// Int Range gives 0 to 9. Values 6 to 9 (40%) play
 										// "csipeget" and 0 to 5 play "szarny".
 										mitcsinal = UnityEngine.Random.Range (0, 10);
-										if (!(mitcsinal <= 5))
+										if (mitcsinal > 5)
 												c.animation.Play ("csipeget");
 										else
 												c.animation.Play ("szarny");
@@ -126,12 +126,12 @@ public class csirke : MonoBehaviour
 						} 
 				}
 
-						if (!(distance <= nagyontavol) && c != null)
+						if (distance > nagyontavol && c != null)
 								c.SetActive (false);
 
 						// Beyond tavol the Rigidbody is dropped, and within tavol a fresh one is
 						// added. The fizika flag keeps each from repeating.
-						if (!(distance <= tavol) && fizika) {
+						if (distance > tavol && fizika) {
 								Destroy (rigidbody);
 								fizika = false;
 						}
@@ -139,20 +139,17 @@ public class csirke : MonoBehaviour
 						// A newly added Rigidbody gets mass 5 and near-zero drag, so hits send the
 						// chicken flying.
 						// A body Awake's Destroy has not removed yet is waited out first.
-						if (!(distance >= tavol) && !fizika && !rigidbody) {
-								((Component)transform).gameObject.AddComponent (typeof(Rigidbody));
-							   ((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).mass = 5f;
-							   ((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).drag = 0.01f;
-							   ((Rigidbody)((Component)transform).gameObject.GetComponent (typeof(Rigidbody))).angularDrag = 0.01f;
+						if (distance < tavol && !fizika && !rigidbody) {
+								transform.gameObject.AddComponent (typeof(Rigidbody));
+							   ((Rigidbody)transform.gameObject.GetComponent (typeof(Rigidbody))).mass = 5f;
+							   ((Rigidbody)transform.gameObject.GetComponent (typeof(Rigidbody))).drag = 0.01f;
+							   ((Rigidbody)transform.gameObject.GetComponent (typeof(Rigidbody))).angularDrag = 0.01f;
 								fizika = true;
 
 						}
-				int num = 0;
 				Vector3 euler = transform.eulerAngles;
-				float z;
-				euler.z = (z = num);
-				Vector3 rot;
-				transform.eulerAngles = (rot = euler);
+				euler.z = 0;
+				transform.eulerAngles = euler;
 		}
 	}
 
