@@ -63,24 +63,24 @@ public class faronkok : MonoBehaviour
 		{
 			distance = (traktor.position - myTransform.position).magnitude;
 			// Leaving range resets utkozott so the logs can fall again on the next approach.
-			if (!(distance <= tavol) && fizika)
+			if (distance > tavol && fizika)
 			{
 				Destroy(rigidbody);
 				fizika = false;
 				utkozott = false;
 			}
 			// A body Awake's Destroy has not removed yet is waited out first.
-			if (!(distance >= tavol) && !fizika && !rigidbody)
+			if (distance < tavol && !fizika && !rigidbody)
 			{
-				((Component)transform).gameObject.AddComponent(typeof(Rigidbody));
-				((Rigidbody)((Component)transform).gameObject.GetComponent(typeof(Rigidbody))).mass = mass;
-				((Rigidbody)((Component)transform).gameObject.GetComponent(typeof(Rigidbody))).drag = drag;
-				((Rigidbody)((Component)transform).gameObject.GetComponent(typeof(Rigidbody))).angularDrag = angular;
+				transform.gameObject.AddComponent(typeof(Rigidbody));
+				((Rigidbody)transform.gameObject.GetComponent(typeof(Rigidbody))).mass = mass;
+				((Rigidbody)transform.gameObject.GetComponent(typeof(Rigidbody))).drag = drag;
+				((Rigidbody)transform.gameObject.GetComponent(typeof(Rigidbody))).angularDrag = angular;
 				fizika = true;
 
 			}
 			// Past tavol the resting logs are restored, which re-arms the roll below.
-			if (!(distance <= tavol) && legurult)
+			if (distance > tavol && legurult)
 			{
 				helyere.SetActive(true);
 				legurult = false;
@@ -88,15 +88,15 @@ public class faronkok : MonoBehaviour
 			}
 			// One roll per approach: a float above 8 (about 20%) hides the resting logs and spawns
 			// mit at hova. Otherwise the logs stay for this visit.
-			if (!(distance >= tavol) && !legurult)
+			if (distance < tavol && !legurult)
 			{
 				veletlen = UnityEngine.Random.Range(0f, 10f);
-				if (!(veletlen <= 8f))
+				if (veletlen > 8f)
 				{
 					helyere.SetActive(false);
 					legurult = true;
 					utkozott = true;
-					Instantiate(mit, ((Component)hova).transform.position, ((Component)hova).transform.rotation);
+					Instantiate(mit, hova.position, hova.rotation);
 				}
 				else
 					legurult = true;
@@ -113,7 +113,7 @@ public class faronkok : MonoBehaviour
 			if (!utkozott)
 			{
 				helyere.SetActive(false);
-				Instantiate(mit, ((Component)hova).transform.position, ((Component)hova).transform.rotation);
+				Instantiate(mit, hova.position, hova.rotation);
 				utkozott = true;
 				legurult = true;
 			}
