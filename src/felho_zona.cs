@@ -17,7 +17,7 @@ public class felho_zona : MonoBehaviour
 	public void LateUpdate()
 	{
 		timer += Time.deltaTime;
-		if (!(100f >= timer))
+		if (timer > 100f)
 		{
 			megjelenhet = true;
 		}
@@ -27,9 +27,9 @@ public class felho_zona : MonoBehaviour
 	{
 		// Only a "carparts" collider spawns the cloud at its position. Resetting the timer
 		// restarts the 100 s wait.
-		if (((Component)other).gameObject.tag == "carparts" && megjelenhet)
+		if (other.gameObject.tag == "carparts" && megjelenhet)
 		{
-			Transform trn = (Transform)Instantiate(this.felho, ((Component)other).gameObject.transform.position, transform.rotation);
+			Transform trn = (Transform)Instantiate(this.felho, other.gameObject.transform.position, transform.rotation);
 			megjelenhet = false;
 			timer = 0f;
 
