@@ -52,28 +52,19 @@ public class felho : MonoBehaviour
 			// Each axis is damped on its own, and velocity carries each axis's state between
 			// frames.
 			float x = Mathf.SmoothDamp(myTransform.position.x, traktor.position.x, ref velocity.x, smoothTime);
-			Vector3 val;
-			float num;
-			Vector3 val2;
-			float num2;
-			val = myTransform.position;
-			val.x = (num = x);
-			Vector3 pos;
-			myTransform.position = (pos = val);
-			num = Mathf.SmoothDamp(myTransform.position.y, traktor.position.y, ref velocity.y, smoothTime);
-			val = myTransform.position;
-			float num3;
-			val.y = (num3 = num);
-			Vector3 pos2;
-			myTransform.position = (pos2 = val);
-			num2 = Mathf.SmoothDamp(myTransform.position.z, traktor.position.z, ref velocity.z, smoothTime);
-			val2 = myTransform.position;
-			float num4;
-			val2.z = (num4 = num2);
-			Vector3 pos3;
-			myTransform.position = (pos3 = val2);
+			Vector3 pos = myTransform.position;
+			pos.x = x;
+			myTransform.position = pos;
+			float y = Mathf.SmoothDamp(myTransform.position.y, traktor.position.y, ref velocity.y, smoothTime);
+			pos = myTransform.position;
+			pos.y = y;
+			myTransform.position = pos;
+			float z = Mathf.SmoothDamp(myTransform.position.z, traktor.position.z, ref velocity.z, smoothTime);
+			pos = myTransform.position;
+			pos.z = z;
+			myTransform.position = pos;
 			// Every 20 seconds a villam is spawned within ±6 on x and z under the cloud.
-			if (!(timer <= 20f))
+			if (timer > 20f)
 			{
 				Instantiate(villam, myTransform.position + new Vector3(UnityEngine.Random.Range(-6f, 6f), 0f, UnityEngine.Random.Range(-6f, 6f)), myTransform.rotation);
 				timer = 0f;
@@ -81,7 +72,7 @@ public class felho : MonoBehaviour
 		
 			// Once within 50 of the waypoint the cloud follows it instead of the tractor, sits 7
 			// above it and is scaled to 2,1,2.
-			if (!(50 <= distancepont))
+			if (distancepont < 50)
 			{
 				traktor = GameObject.Find("ufowaypoints5to").transform;
 				transform.position = GameObject.Find("ufowaypoints5to").transform.position + new Vector3(0, 7, 0);
