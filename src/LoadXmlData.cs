@@ -18,7 +18,7 @@ public class LoadXmlData : MonoBehaviour {
 		// CoinNum.
 		LoadGameData();
         gMain.Load(); //it is moved from the maingameobject to here, because it has to be after Load data from XML
-        gMain.OldCoin = gMain.CoinNum;//coint Control Step 3.2
+        gMain.OldCoin = gMain.CoinNum;//coint Control
 		gMain.InitializeExternalPlugins();
 		gMain.bGameStart = true;
 	}
