@@ -12,7 +12,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	/// SetActive calls elsewhere, decide which offer window shows.
 	/// </summary>
 	void OnGUI () {
-		if ((bool)_gMain) {
+		if (_gMain) {
 			if( _gMain.bUnlimitedFuel ){
 				UnlimitedFuelButton.SetActive(false);
 			}
@@ -57,30 +57,30 @@ public class LevelSelectorHelper : MonoBehaviour {
 		if( bEnableButtons ){
 			BackButtonCollider.enabled = true;
 			NextButtonCollider.enabled = true;
-			if( (bool)buyAllButtonCollider ){
+			if( buyAllButtonCollider ){
 				UnlockAllButton.GetComponent<UIImageButton>().isEnabled = true;
 			}
 			
-			if( (bool)unlimitedFuelButtonCollider ){
+			if( unlimitedFuelButtonCollider ){
 				UnlimitedFuelButton.GetComponent<UIImageButton>().isEnabled = true;
 			}
 			
-			if( (bool)buycoinsButtonCollider ){
+			if( buycoinsButtonCollider ){
 				buycoinsButtonCollider.GetComponent<UIImageButton>().isEnabled = true;
 			}
 		}
 		else if( PanelOpened ){
 			BackButtonCollider.enabled = false;
 			NextButtonCollider.enabled = false;
-			if( (bool)buyAllButtonCollider ){
+			if( buyAllButtonCollider ){
 				UnlockAllButton.GetComponent<UIImageButton>().isEnabled = false;
 			}
 			
-			if( (bool)unlimitedFuelButtonCollider ){
+			if( unlimitedFuelButtonCollider ){
 				UnlimitedFuelButton.GetComponent<UIImageButton>().isEnabled = false;
 			}
 			
-			if( (bool)buycoinsButtonCollider ){
+			if( buycoinsButtonCollider ){
 				buycoinsButtonCollider.GetComponent<UIImageButton>().isEnabled = false;
 			}
 		}
@@ -141,7 +141,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 				GameObject[] _levelButtons = GameObject.FindGameObjectsWithTag("levelbutton");
 				
 				foreach (GameObject button in _levelButtons) {
-					if( (bool)_gMain && (bool)button ){
+					if( _gMain && button ){
 					LevelSelectorButton lSButton = (LevelSelectorButton) button.GetComponent("LevelSelectorButton");
 						if( lSButton )
 						{
@@ -164,14 +164,14 @@ public class LevelSelectorHelper : MonoBehaviour {
 	/// </summary>
 	void ButtonClicked(GameObject button)
 	{
-		if( (bool)button )//selection has changed
+		if( button )//selection has changed
 		{
 			if (levelbuttons != null) {
 				
 				GameObject[] _levelButtons = GameObject.FindGameObjectsWithTag("levelbutton");
 				
 				foreach (GameObject lbutton in _levelButtons) {
-					if( (bool)lbutton )
+					if( lbutton )
 						{
 							if( lbutton!=button )
 							{
@@ -225,7 +225,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	/// </summary>
 	private bool iSSelectedLevel(int selectedLevel , ref bool canUnlock )
 	{
-		if( (bool)_gMain ){
+		if( _gMain ){
 			for (int i = 0; i < _gMain.LevelNumPerGameMode; i++) {
 				if( selectedLevel == i ){
 					if( i > 0 ){
@@ -256,7 +256,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	void LateUpdate() {
 		if( _gMain == null ){
 			GameObject player = GameObject.Find("Player");
-			if( (bool)player ){
+			if( player ){
 				_gMain = (GameMain) player.GetComponent("GameMain");
 			}
 		}
@@ -299,7 +299,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	/// and returns to the level list.
 	/// </summary>
 	void LaterButtonPressed(){
-		if( (bool)_gMain ){
+		if( _gMain ){
 			_gMain.bIntersitialShowed = true;
 			_gMain.ShowAdmobIntersitial("delivery_unlock(all)_later");
 		}
@@ -325,7 +325,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	
 	void BuyUnlimitedFuel(){
 		
-		if( (bool)_gMain ){
+		if( _gMain ){
 			Dictionary<string, string> DATA = new Dictionary<string, string>();
 			DATA.Add("coinNum", (_gMain.CoinNum).ToString());
 			FlurryAndroid.logEvent("unlimited_fuel_purchase_click", DATA, false);
@@ -369,7 +369,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	}
 	
 	void BuyLevelUnlock(){
-		if( (bool)_gMain ){
+		if( _gMain ){
 				Dictionary<string, string> DATA = new Dictionary<string, string>();
 				DATA.Add("coinNum", (_gMain.CoinNum).ToString());
 				DATA.Add("Level", (sellevel).ToString());
@@ -404,7 +404,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 	
 	
 	void BuyLevelAllUnlock(){
-		if( (bool)_gMain ){
+		if( _gMain ){
 			
 			Dictionary<string, string> DATA = new Dictionary<string, string>();
 			DATA.Add("coinNum", (_gMain.CoinNum).ToString());
@@ -462,7 +462,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		UnlimitedLuelPanel.SetActive(false);
 		bUnlockAllLevelOnened = false;
 		LevelObjects.SetActive(true);
-		if( (bool)_gMain ){
+		if( _gMain ){
 		_gMain.SendMessage("Button_Back");
 		}
 	}
@@ -482,7 +482,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		UnlimitedLuelPanel.SetActive(false);
 		LevelObjects.SetActive(true);
 		
-		if( (bool)_gMain ){
+		if( _gMain ){
 		_gMain.SendMessage("LevelSelectorNextButton");
 		}
 	}
@@ -496,7 +496,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		// {0:0,0} groups thousands, e.g. 30000 shows as "30,000".
 		string msg = string.Format("Would you like to unlock and play all of the levels included in the package now ?\n {0:0,0} FARM COINS",iTotalMoney );
 		
-		if( (bool)uslockHelperAll ){
+		if( uslockHelperAll ){
 			uslockHelperAll.MessageNormal.GetComponent<UILabel>().text = msg;
 		}
 		
@@ -522,7 +522,7 @@ public class LevelSelectorHelper : MonoBehaviour {
 		GameObject[] _levelButtons = GameObject.FindGameObjectsWithTag("levelbutton");
 				
 				foreach (GameObject button in _levelButtons) {
-					if( (bool)button ){
+					if( button ){
 					LevelSelectorButton lSButton = (LevelSelectorButton) button.GetComponent("LevelSelectorButton");
 						if( lSButton )
 						{
