@@ -680,7 +680,7 @@ public class LevelDescriptor
             {
                 Vector3 szprospos = gorak.rigidbody.transform.position;
                 Vector3 len3 = szprospos - potkocsiPos;
-                float len4 = (float)len3.magnitude;
+                float len4 = len3.magnitude;
 
                 if (len4 > 5.0)
                 {
@@ -727,7 +727,7 @@ public class LevelDescriptor
             {
                 Vector3 szprospos = gorak.rigidbody.transform.position;
                 Vector3 len3 = szprospos - potkocsiPos;
-                float len4 = (float)len3.magnitude;
+                float len4 = len3.magnitude;
 
                 if (len4 > 10.0)
                 {
