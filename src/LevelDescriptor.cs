@@ -639,16 +639,16 @@ public class LevelDescriptor
     }
 
     /// <summary>
-    /// Despite its name, "hide" true shows the checker.
+    /// "show" true shows the checker.
     /// </summary>
-    public void EnableChecker(bool hide)
+    public void EnableChecker(bool show)
     {
         Scenario scenario = Scenarios[currentScenario];
 
         if (scenario != null)
         if (scenario.Checker != null)
         {
-            scenario.Checker.SetActive(hide);
+            scenario.Checker.SetActive(show);
         }
     }
 
@@ -831,15 +831,15 @@ public class LevelDescriptor
     }
 
     /// <summary>
-    /// The flag is reversed: isStart false returns the start spot and true returns the end spot.
+    /// isEnd false returns the start spot and true returns the end spot.
     /// Null is returned when that spot is missing.
     /// </summary>
-    public GameObject GetTarget(bool isStart)
+    public GameObject GetTarget(bool isEnd)
     {
         Scenario scenario = Scenarios[currentScenario];
         scenario.startLoc = GameObject.Find(scenario.sStartLoc);
         scenario.endLoc = GameObject.Find(scenario.sEndLoc);
-        if (!isStart)
+        if (!isEnd)
         {
             if (scenario.startLoc)
             {
