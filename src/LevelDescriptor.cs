@@ -921,10 +921,10 @@ public class LevelDescriptor
         {
             if (scenario.endLoc != null)
             {
-                Color startClocColor = new Color(1, 1, 1, 1);
+                Color endClocColor = new Color(1, 1, 1, 1);
                 if (!bAlphaUp)
                 {
-                    startClocColor.a = cAlpha1;
+                    endClocColor.a = cAlpha1;
                     cAlpha1 -= 0.1f;
                     if (cAlpha1 < 0.0f)
                     {
@@ -934,7 +934,7 @@ public class LevelDescriptor
                 }
                 else
                 {
-                    startClocColor.a = cAlpha1;
+                    endClocColor.a = cAlpha1;
                     cAlpha1 += 0.1f;
                     if (cAlpha1 > 1.0f)
                     {
@@ -943,16 +943,16 @@ public class LevelDescriptor
                     }
                 }
 
-                scenario.endLoc.renderer.material.color = startClocColor;
+                scenario.endLoc.renderer.material.color = endClocColor;
             }
         }
         else
         {
             if (scenario.endLoc != null)
             {
-                Color startClocColor = new Color(0.29f, 0.29f, 0.29f, 1f);
-                startClocColor.a = 1.0f;
-                scenario.endLoc.renderer.material.color = startClocColor;
+                Color endClocColor = new Color(0.29f, 0.29f, 0.29f, 1f);
+                endClocColor.a = 1.0f;
+                scenario.endLoc.renderer.material.color = endClocColor;
             }
         }
 
