@@ -178,7 +178,7 @@ public class PlayerCar : MonoBehaviour {
 		}
 		switch(gMain.GameState){ 
 			case 0 : break;
-			case 1 :
+			case GM.PLAYING :
 			if(carObj!=null)
 			{
 				CarControll cc = carObj.GetComponent<CarControll>();
