@@ -2579,134 +2579,134 @@ public class GuiMain : MonoBehaviour
 		string text = string.Empty;
 		int maxCargoInLevel = gMain.LevelHaulage[gMain.CurrentHaulageLevel].MaxCargoInLevel;
 		int lostCargoInLevel = gMain.LevelHaulage[gMain.CurrentHaulageLevel].LostCargoInLevel;
-		int num = (maxCargoInLevel - lostCargoInLevel) * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_fully_coins;
-		int num2 = lostCargoInLevel * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_coins;
-		int num3 = Mathf.CeilToInt((float)gMain.restSeconds);
-		int num4 = 0;
+		int fullCargoCoins = (maxCargoInLevel - lostCargoInLevel) * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_fully_coins;
+		int lostCargoCoins = lostCargoInLevel * gMain.LevelHaulage[gMain.CurrentHaulageLevel].reward_coins;
+		int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds);
+		int starNum = 0;
 		if (gMain.LevelHaulage[gMain.CurrentHaulageLevel].actRevardType == 0)
 		{
-			int num5 = num3 % 60;
-			int num6 = num3 / 60 % 60;
-			int num7 = num3 / 60 / 60 % 24;
-			calcSec = num3;
-			text = $"{num7:00}:{num6:00}:{num5:00}";
+			int seconds = totalSeconds % 60;
+			int minutes = totalSeconds / 60 % 60;
+			int hours = totalSeconds / 60 / 60 % 24;
+			calcSec = totalSeconds;
+			text = $"{hours:00}:{minutes:00}:{seconds:00}";
 			DateTime time = DateTime.Parse(text);
-			num4 = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInTime(time);
+			starNum = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInTime(time);
 		}
 		else
 		{
-			num4 = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInCar(maxCargoInLevel - lostCargoInLevel);
+			starNum = gMain.LevelHaulage[gMain.CurrentHaulageLevel].GetRewardStarsNumInCar(maxCargoInLevel - lostCargoInLevel);
 		}
-		int num8 = 0;
-		if (num4 == 3)
+		int starBonus = 0;
+		if (starNum == 3)
 		{
-			num8 = 1000;
+			starBonus = 1000;
 		}
-		if (num4 == 2)
+		if (starNum == 2)
 		{
-			num8 = 500;
+			starBonus = 500;
 		}
-		if (num4 == 1)
+		if (starNum == 1)
 		{
-			num8 = 200;
+			starBonus = 200;
 		}
-		string text2 = string.Empty;
-		if (num3 <= 10)
+		string timeBand = string.Empty;
+		if (totalSeconds <= 10)
 		{
-			text2 = "10 mp";
+			timeBand = "10 mp";
 		}
-		if (num3 > 10 && num3 <= 20)
+		if (totalSeconds > 10 && totalSeconds <= 20)
 		{
-			text2 = "20 mp";
+			timeBand = "20 mp";
 		}
-		if (num3 > 20 && num3 <= 30)
+		if (totalSeconds > 20 && totalSeconds <= 30)
 		{
-			text2 = "30 mp";
+			timeBand = "30 mp";
 		}
-		if (num3 > 30 && num3 <= 40)
+		if (totalSeconds > 30 && totalSeconds <= 40)
 		{
-			text2 = "40 mp";
+			timeBand = "40 mp";
 		}
-		if (num3 > 40 && num3 <= 50)
+		if (totalSeconds > 40 && totalSeconds <= 50)
 		{
-			text2 = "50 mp";
+			timeBand = "50 mp";
 		}
-		if (num3 > 50 && num3 <= 60)
+		if (totalSeconds > 50 && totalSeconds <= 60)
 		{
-			text2 = "60 mp";
+			timeBand = "60 mp";
 		}
-		if (num3 > 60 && num3 <= 70)
+		if (totalSeconds > 60 && totalSeconds <= 70)
 		{
-			text2 = "70 mp";
+			timeBand = "70 mp";
 		}
-		if (num3 > 70 && num3 <= 80)
+		if (totalSeconds > 70 && totalSeconds <= 80)
 		{
-			text2 = "80 mp";
+			timeBand = "80 mp";
 		}
-		if (num3 > 80 && num3 <= 90)
+		if (totalSeconds > 80 && totalSeconds <= 90)
 		{
-			text2 = "90 mp";
+			timeBand = "90 mp";
 		}
-		if (num3 > 90 && num3 <= 100)
+		if (totalSeconds > 90 && totalSeconds <= 100)
 		{
-			text2 = "100 mp";
+			timeBand = "100 mp";
 		}
-		if (num3 > 100 && num3 <= 110)
+		if (totalSeconds > 100 && totalSeconds <= 110)
 		{
-			text2 = "110 mp";
+			timeBand = "110 mp";
 		}
-		if (num3 > 110 && num3 <= 120)
+		if (totalSeconds > 110 && totalSeconds <= 120)
 		{
-			text2 = "120 mp";
+			timeBand = "120 mp";
 		}
-		if (num3 > 120 && num3 <= 130)
+		if (totalSeconds > 120 && totalSeconds <= 130)
 		{
-			text2 = "130 mp";
+			timeBand = "130 mp";
 		}
-		if (num3 > 130 && num3 <= 140)
+		if (totalSeconds > 130 && totalSeconds <= 140)
 		{
-			text2 = "140 mp";
+			timeBand = "140 mp";
 		}
-		if (num3 > 140 && num3 <= 150)
+		if (totalSeconds > 140 && totalSeconds <= 150)
 		{
-			text2 = "150 mp";
+			timeBand = "150 mp";
 		}
-		if (num3 > 150 && num3 <= 200)
+		if (totalSeconds > 150 && totalSeconds <= 200)
 		{
-			text2 = "200 mp";
+			timeBand = "200 mp";
 		}
-		if (num3 > 200 && num3 <= 250)
+		if (totalSeconds > 200 && totalSeconds <= 250)
 		{
-			text2 = "250 mp";
+			timeBand = "250 mp";
 		}
-		if (num3 > 250 && num3 <= 300)
+		if (totalSeconds > 250 && totalSeconds <= 300)
 		{
-			text2 = "300 mp";
+			timeBand = "300 mp";
 		}
-		if (num3 > 300 && num3 <= 350)
+		if (totalSeconds > 300 && totalSeconds <= 350)
 		{
-			text2 = "350 mp";
+			timeBand = "350 mp";
 		}
-		if (num3 > 350 && num3 <= 400)
+		if (totalSeconds > 350 && totalSeconds <= 400)
 		{
-			text2 = "400 mp";
+			timeBand = "400 mp";
 		}
-		if (num3 > 400 && num3 <= 450)
+		if (totalSeconds > 400 && totalSeconds <= 450)
 		{
-			text2 = "450 mp";
+			timeBand = "450 mp";
 		}
-		if (num3 > 450 && num3 <= 500)
+		if (totalSeconds > 450 && totalSeconds <= 500)
 		{
-			text2 = "500 mp";
+			timeBand = "500 mp";
 		}
-		if (num3 > 500)
+		if (totalSeconds > 500)
 		{
-			text2 = "500+ mp";
+			timeBand = "500+ mp";
 		}
 		string value = $"delivery_level{gMain.CurrentHaulageLevel + 1}_finished";
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("starNum", num4.ToString());
-		dictionary.Add("time", text2);
+		dictionary.Add("starNum", starNum.ToString());
+		dictionary.Add("time", timeBand);
 		TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
 		dictionary.Add("fuel", traktorAttribute.iCurrentFuel.ToString());
 		dictionary.Add("tractor", $"Traktor{currentCar + 1}");
@@ -2714,11 +2714,11 @@ public class GuiMain : MonoBehaviour
 		// The high score is submitted with calcSec, which stays 0 when the level rewards by cargo
 		// count instead of time.
 		gMain.SubmitHiScore(gMain.CurrentHaulageLevel, calcSec);
-		gMain.AwardTapPoints(num + num2 + num8);
-		gMain.LevelHaulage[gMain.CurrentHaulageLevel].SetStarNum(num4);
+		gMain.AwardTapPoints(fullCargoCoins + lostCargoCoins + starBonus);
+		gMain.LevelHaulage[gMain.CurrentHaulageLevel].SetStarNum(starNum);
 		// Two or more stars unlock and select the next level. Level 29 is the last index that is
 		// not advanced.
-		if (gMain.CurrentHaulageLevel < 29 && num4 >= 2)
+		if (gMain.CurrentHaulageLevel < 29 && starNum >= 2)
 		{
 			gMain.LevelHaulage[gMain.CurrentHaulageLevel + 1].SetUnlockState(newState: true);
 			gMain.LevelHaulage[gMain.CurrentHaulageLevel + 1].SetSelectionState(newState: true);
