@@ -691,107 +691,107 @@ public class GuiMain : MonoBehaviour
 		}
 		bShowPauseWindow = true;
 		gMain.ShowIngameMenu(false);
-		int num = Mathf.CeilToInt((float)gMain.restSeconds2);
+		int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds2);
 		// Elapsed seconds are bucketed for analytics into 10 s bands up to 150 s, then 50 s bands
 		// up to 500 s, then "500+".
-		string b = "";
-		if (num <= 10)
+		string timeBand = "";
+		if (totalSeconds <= 10)
 		{
-			b = "10 mp";
+			timeBand = "10 mp";
 		}
-		if (num > 10 && num <= 20)
+		if (totalSeconds > 10 && totalSeconds <= 20)
 		{
-			b = "20 mp";
+			timeBand = "20 mp";
 		}
-		if (num > 20 && num <= 30)
+		if (totalSeconds > 20 && totalSeconds <= 30)
 		{
-			b = "30 mp";
+			timeBand = "30 mp";
 		}
-		if (num > 30 && num <= 40)
+		if (totalSeconds > 30 && totalSeconds <= 40)
 		{
-			b = "40 mp";
+			timeBand = "40 mp";
 		}
-		if (num > 40 && num <= 50)
+		if (totalSeconds > 40 && totalSeconds <= 50)
 		{
-			b = "50 mp";
+			timeBand = "50 mp";
 		}
-		if (num > 50 && num <= 60)
+		if (totalSeconds > 50 && totalSeconds <= 60)
 		{
-			b = "60 mp";
+			timeBand = "60 mp";
 		}
-		if (num > 60 && num <= 70)
+		if (totalSeconds > 60 && totalSeconds <= 70)
 		{
-			b = "70 mp";
+			timeBand = "70 mp";
 		}
-		if (num > 70 && num <= 80)
+		if (totalSeconds > 70 && totalSeconds <= 80)
 		{
-			b = "80 mp";
+			timeBand = "80 mp";
 		}
-		if (num > 80 && num <= 90)
+		if (totalSeconds > 80 && totalSeconds <= 90)
 		{
-			b = "90 mp";
+			timeBand = "90 mp";
 		}
-		if (num > 90 && num <= 100)
+		if (totalSeconds > 90 && totalSeconds <= 100)
 		{
-			b = "100 mp";
+			timeBand = "100 mp";
 		}
-		if (num > 100 && num <= 110)
+		if (totalSeconds > 100 && totalSeconds <= 110)
 		{
-			b = "110 mp";
+			timeBand = "110 mp";
 		}
-		if (num > 110 && num <= 120)
+		if (totalSeconds > 110 && totalSeconds <= 120)
 		{
-			b = "120 mp";
+			timeBand = "120 mp";
 		}
-		if (num > 120 && num <= 130)
+		if (totalSeconds > 120 && totalSeconds <= 130)
 		{
-			b = "130 mp";
+			timeBand = "130 mp";
 		}
-		if (num > 130 && num <= 140)
+		if (totalSeconds > 130 && totalSeconds <= 140)
 		{
-			b = "140 mp";
+			timeBand = "140 mp";
 		}
-		if (num > 140 && num <= 150)
+		if (totalSeconds > 140 && totalSeconds <= 150)
 		{
-			b = "150 mp";
+			timeBand = "150 mp";
 		}
-		if (num > 150 && num <= 200)
+		if (totalSeconds > 150 && totalSeconds <= 200)
 		{
-			b = "200 mp";
+			timeBand = "200 mp";
 		}
-		if (num > 200 && num <= 250)
+		if (totalSeconds > 200 && totalSeconds <= 250)
 		{
-			b = "250 mp";
+			timeBand = "250 mp";
 		}
-		if (num > 250 && num <= 300)
+		if (totalSeconds > 250 && totalSeconds <= 300)
 		{
-			b = "300 mp";
+			timeBand = "300 mp";
 		}
-		if (num > 300 && num <= 350)
+		if (totalSeconds > 300 && totalSeconds <= 350)
 		{
-			b = "350 mp";
+			timeBand = "350 mp";
 		}
-		if (num > 350 && num <= 400)
+		if (totalSeconds > 350 && totalSeconds <= 400)
 		{
-			b = "400 mp";
+			timeBand = "400 mp";
 		}
-		if (num > 400 && num <= 450)
+		if (totalSeconds > 400 && totalSeconds <= 450)
 		{
-			b = "450 mp";
+			timeBand = "450 mp";
 		}
-		if (num > 450 && num <= 500)
+		if (totalSeconds > 450 && totalSeconds <= 500)
 		{
-			b = "500 mp";
+			timeBand = "500 mp";
 		}
-		if (num > 500)
+		if (totalSeconds > 500)
 		{
-			b = "500+ mp";
+			timeBand = "500+ mp";
 		}
 		if (gMain.GameMode == 2)
 		{
 			Dictionary<string, string> parameters = new Dictionary<string, string>
 			{
-				{ "Elapsed_Time", b }
+				{ "Elapsed_Time", timeBand }
 			};
 			string value = $"Traktor{currentCar + 1}";
 			parameters.Add("Traktor", value);
@@ -801,7 +801,7 @@ public class GuiMain : MonoBehaviour
 		{
 			Dictionary<string, string> parameters2 = new Dictionary<string, string>
 			{
-				{ "Elapsed_Time", b },
+				{ "Elapsed_Time", timeBand },
 				{
 					"Hooked_up",
 					gMain.hooked_up.ToString()
@@ -2245,104 +2245,104 @@ public class GuiMain : MonoBehaviour
 		gMain.bRestartLevel = false;
 		mRestartLevelCargoLost.SetActive(false);
 		gMain.bMainMenu = false;
-		int num = Mathf.CeilToInt((float)gMain.restSeconds2);
-		string value2 = "";
-		if (num <= 10)
+		int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds2);
+		string timeBand = "";
+		if (totalSeconds <= 10)
 		{
-			value2 = "10 mp";
+			timeBand = "10 mp";
 		}
-		if (num > 10 && num <= 20)
+		if (totalSeconds > 10 && totalSeconds <= 20)
 		{
-			value2 = "20 mp";
+			timeBand = "20 mp";
 		}
-		if (num > 20 && num <= 30)
+		if (totalSeconds > 20 && totalSeconds <= 30)
 		{
-			value2 = "30 mp";
+			timeBand = "30 mp";
 		}
-		if (num > 30 && num <= 40)
+		if (totalSeconds > 30 && totalSeconds <= 40)
 		{
-			value2 = "40 mp";
+			timeBand = "40 mp";
 		}
-		if (num > 40 && num <= 50)
+		if (totalSeconds > 40 && totalSeconds <= 50)
 		{
-			value2 = "50 mp";
+			timeBand = "50 mp";
 		}
-		if (num > 50 && num <= 60)
+		if (totalSeconds > 50 && totalSeconds <= 60)
 		{
-			value2 = "60 mp";
+			timeBand = "60 mp";
 		}
-		if (num > 60 && num <= 70)
+		if (totalSeconds > 60 && totalSeconds <= 70)
 		{
-			value2 = "70 mp";
+			timeBand = "70 mp";
 		}
-		if (num > 70 && num <= 80)
+		if (totalSeconds > 70 && totalSeconds <= 80)
 		{
-			value2 = "80 mp";
+			timeBand = "80 mp";
 		}
-		if (num > 80 && num <= 90)
+		if (totalSeconds > 80 && totalSeconds <= 90)
 		{
-			value2 = "90 mp";
+			timeBand = "90 mp";
 		}
-		if (num > 90 && num <= 100)
+		if (totalSeconds > 90 && totalSeconds <= 100)
 		{
-			value2 = "100 mp";
+			timeBand = "100 mp";
 		}
-		if (num > 100 && num <= 110)
+		if (totalSeconds > 100 && totalSeconds <= 110)
 		{
-			value2 = "110 mp";
+			timeBand = "110 mp";
 		}
-		if (num > 110 && num <= 120)
+		if (totalSeconds > 110 && totalSeconds <= 120)
 		{
-			value2 = "120 mp";
+			timeBand = "120 mp";
 		}
-		if (num > 120 && num <= 130)
+		if (totalSeconds > 120 && totalSeconds <= 130)
 		{
-			value2 = "130 mp";
+			timeBand = "130 mp";
 		}
-		if (num > 130 && num <= 140)
+		if (totalSeconds > 130 && totalSeconds <= 140)
 		{
-			value2 = "140 mp";
+			timeBand = "140 mp";
 		}
-		if (num > 140 && num <= 150)
+		if (totalSeconds > 140 && totalSeconds <= 150)
 		{
-			value2 = "150 mp";
+			timeBand = "150 mp";
 		}
-		if (num > 150 && num <= 200)
+		if (totalSeconds > 150 && totalSeconds <= 200)
 		{
-			value2 = "200 mp";
+			timeBand = "200 mp";
 		}
-		if (num > 200 && num <= 250)
+		if (totalSeconds > 200 && totalSeconds <= 250)
 		{
-			value2 = "250 mp";
+			timeBand = "250 mp";
 		}
-		if (num > 250 && num <= 300)
+		if (totalSeconds > 250 && totalSeconds <= 300)
 		{
-			value2 = "300 mp";
+			timeBand = "300 mp";
 		}
-		if (num > 300 && num <= 350)
+		if (totalSeconds > 300 && totalSeconds <= 350)
 		{
-			value2 = "350 mp";
+			timeBand = "350 mp";
 		}
-		if (num > 350 && num <= 400)
+		if (totalSeconds > 350 && totalSeconds <= 400)
 		{
-			value2 = "400 mp";
+			timeBand = "400 mp";
 		}
-		if (num > 400 && num <= 450)
+		if (totalSeconds > 400 && totalSeconds <= 450)
 		{
-			value2 = "450 mp";
+			timeBand = "450 mp";
 		}
-		if (num > 450 && num <= 500)
+		if (totalSeconds > 450 && totalSeconds <= 500)
 		{
-			value2 = "500 mp";
+			timeBand = "500 mp";
 		}
-		if (num > 500)
+		if (totalSeconds > 500)
 		{
-			value2 = "500+ mp";
+			timeBand = "500+ mp";
 		}
 		if (gMain.GameMode == 2)
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("Elapsed_Time", value2);
+			dictionary.Add("Elapsed_Time", timeBand);
 			string value3 = $"Traktor{currentCar + 1}";
 			dictionary.Add("Traktor", value3);
 			FlurryAndroid.logEvent("practice_restart", dictionary, false);
@@ -2350,7 +2350,7 @@ public class GuiMain : MonoBehaviour
 		if (gMain.GameMode == 1)
 		{
 			Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-			dictionary2.Add("Elapsed_Time", value2);
+			dictionary2.Add("Elapsed_Time", timeBand);
 			dictionary2.Add("Hooked_up", gMain.hooked_up.ToString());
 			FlurryAndroid.logEvent("delivery_restart", dictionary2, false);
 		}
@@ -2372,104 +2372,104 @@ public class GuiMain : MonoBehaviour
 
 	private void PauseButoonMainMenu()
 	{
-		int num = Mathf.CeilToInt((float)gMain.restSeconds2);
-		string value = "";
-		if (num <= 10)
+		int totalSeconds = Mathf.CeilToInt((float)gMain.restSeconds2);
+		string timeBand = "";
+		if (totalSeconds <= 10)
 		{
-			value = "10 mp";
+			timeBand = "10 mp";
 		}
-		if (num > 10 && num <= 20)
+		if (totalSeconds > 10 && totalSeconds <= 20)
 		{
-			value = "20 mp";
+			timeBand = "20 mp";
 		}
-		if (num > 20 && num <= 30)
+		if (totalSeconds > 20 && totalSeconds <= 30)
 		{
-			value = "30 mp";
+			timeBand = "30 mp";
 		}
-		if (num > 30 && num <= 40)
+		if (totalSeconds > 30 && totalSeconds <= 40)
 		{
-			value = "40 mp";
+			timeBand = "40 mp";
 		}
-		if (num > 40 && num <= 50)
+		if (totalSeconds > 40 && totalSeconds <= 50)
 		{
-			value = "50 mp";
+			timeBand = "50 mp";
 		}
-		if (num > 50 && num <= 60)
+		if (totalSeconds > 50 && totalSeconds <= 60)
 		{
-			value = "60 mp";
+			timeBand = "60 mp";
 		}
-		if (num > 60 && num <= 70)
+		if (totalSeconds > 60 && totalSeconds <= 70)
 		{
-			value = "70 mp";
+			timeBand = "70 mp";
 		}
-		if (num > 70 && num <= 80)
+		if (totalSeconds > 70 && totalSeconds <= 80)
 		{
-			value = "80 mp";
+			timeBand = "80 mp";
 		}
-		if (num > 80 && num <= 90)
+		if (totalSeconds > 80 && totalSeconds <= 90)
 		{
-			value = "90 mp";
+			timeBand = "90 mp";
 		}
-		if (num > 90 && num <= 100)
+		if (totalSeconds > 90 && totalSeconds <= 100)
 		{
-			value = "100 mp";
+			timeBand = "100 mp";
 		}
-		if (num > 100 && num <= 110)
+		if (totalSeconds > 100 && totalSeconds <= 110)
 		{
-			value = "110 mp";
+			timeBand = "110 mp";
 		}
-		if (num > 110 && num <= 120)
+		if (totalSeconds > 110 && totalSeconds <= 120)
 		{
-			value = "120 mp";
+			timeBand = "120 mp";
 		}
-		if (num > 120 && num <= 130)
+		if (totalSeconds > 120 && totalSeconds <= 130)
 		{
-			value = "130 mp";
+			timeBand = "130 mp";
 		}
-		if (num > 130 && num <= 140)
+		if (totalSeconds > 130 && totalSeconds <= 140)
 		{
-			value = "140 mp";
+			timeBand = "140 mp";
 		}
-		if (num > 140 && num <= 150)
+		if (totalSeconds > 140 && totalSeconds <= 150)
 		{
-			value = "150 mp";
+			timeBand = "150 mp";
 		}
-		if (num > 150 && num <= 200)
+		if (totalSeconds > 150 && totalSeconds <= 200)
 		{
-			value = "200 mp";
+			timeBand = "200 mp";
 		}
-		if (num > 200 && num <= 250)
+		if (totalSeconds > 200 && totalSeconds <= 250)
 		{
-			value = "250 mp";
+			timeBand = "250 mp";
 		}
-		if (num > 250 && num <= 300)
+		if (totalSeconds > 250 && totalSeconds <= 300)
 		{
-			value = "300 mp";
+			timeBand = "300 mp";
 		}
-		if (num > 300 && num <= 350)
+		if (totalSeconds > 300 && totalSeconds <= 350)
 		{
-			value = "350 mp";
+			timeBand = "350 mp";
 		}
-		if (num > 350 && num <= 400)
+		if (totalSeconds > 350 && totalSeconds <= 400)
 		{
-			value = "400 mp";
+			timeBand = "400 mp";
 		}
-		if (num > 400 && num <= 450)
+		if (totalSeconds > 400 && totalSeconds <= 450)
 		{
-			value = "450 mp";
+			timeBand = "450 mp";
 		}
-		if (num > 450 && num <= 500)
+		if (totalSeconds > 450 && totalSeconds <= 500)
 		{
-			value = "500 mp";
+			timeBand = "500 mp";
 		}
-		if (num > 500)
+		if (totalSeconds > 500)
 		{
-			value = "500+ mp";
+			timeBand = "500+ mp";
 		}
 		if (gMain.GameMode == 2)
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("Elapsed_Time", value);
+			dictionary.Add("Elapsed_Time", timeBand);
 			string value3 = $"Traktor{currentCar + 1}";
 			dictionary.Add("Traktor", value3);
 			FlurryAndroid.logEvent("practice_mainmenu", dictionary, false);
@@ -2479,7 +2479,7 @@ public class GuiMain : MonoBehaviour
 		if (gMain.GameMode == 1)
 		{
 			Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-			dictionary2.Add("Elapsed_Time", value);
+			dictionary2.Add("Elapsed_Time", timeBand);
 			dictionary2.Add("Hooked_up", gMain.hooked_up.ToString());
 			FlurryAndroid.logEvent("delivery_mainmenu", dictionary2, false);
 			gMain.bIntersitialShowed = true;
