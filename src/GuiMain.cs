@@ -1340,9 +1340,9 @@ public class GuiMain : MonoBehaviour
 		{
 			if (gMain.LevelHaulage[j].GetStarNum() < 2 || !gMain.LevelHaulage[j].isUnlocked())
 			{
-				int levelNeedTractor2 = gMain.LevelHaulage[j].GetLevelNeedTractor();
+				int levelNeedTractor = gMain.LevelHaulage[j].GetLevelNeedTractor();
 				gMain.LevelHaulage[j].SetUnlockState(newState: true);
-				gMain.buyedTractor[levelNeedTractor2 - 1] = 1;
+				gMain.buyedTractor[levelNeedTractor - 1] = 1;
 			}
 		}
 	}
@@ -1470,9 +1470,9 @@ public class GuiMain : MonoBehaviour
 
 	private int countLockedAndMax2StarLevel(ref int buyedTraktor)
 	{
-		int num = 0;
+		int totalPrice = 0;
 		buyedTraktor = 0;
-		int num2 = 0;
+		int lastTractor = 0;
 		if (gMain.GameMode == 0)
 		{
 			for (int i = 0; i < gMain.LevelNumPerGameMode; i++)
@@ -1481,15 +1481,15 @@ public class GuiMain : MonoBehaviour
 				// Each tractor a level needs is counted once when the same one repeats on
 				// consecutive levels. Its price joins the total, and every locked level adds
 				// 10000.
-				if (gMain.buyedTractor[levelNeedTractor - 1] == 0 && num2 != levelNeedTractor)
+				if (gMain.buyedTractor[levelNeedTractor - 1] == 0 && lastTractor != levelNeedTractor)
 				{
-					num += gMain.Traktors[levelNeedTractor - 1].iPrice;
-					num2 = levelNeedTractor;
+					totalPrice += gMain.Traktors[levelNeedTractor - 1].iPrice;
+					lastTractor = levelNeedTractor;
 					buyedTraktor++;
 				}
 				if (!gMain.LevelSkillFull[i].isUnlocked())
 				{
-					num += 10000;
+					totalPrice += 10000;
 				}
 			}
 		}
@@ -1497,22 +1497,22 @@ public class GuiMain : MonoBehaviour
 		{
 			for (int j = 0; j < gMain.LevelNumPerGameMode; j++)
 			{
-				int levelNeedTractor2 = gMain.LevelHaulage[j].GetLevelNeedTractor();
-				if (gMain.buyedTractor[levelNeedTractor2 - 1] == 0 && num2 != levelNeedTractor2)
+				int levelNeedTractor = gMain.LevelHaulage[j].GetLevelNeedTractor();
+				if (gMain.buyedTractor[levelNeedTractor - 1] == 0 && lastTractor != levelNeedTractor)
 				{
-					num += gMain.Traktors[levelNeedTractor2 - 1].iPrice;
-					num2 = levelNeedTractor2;
+					totalPrice += gMain.Traktors[levelNeedTractor - 1].iPrice;
+					lastTractor = levelNeedTractor;
 					buyedTraktor++;
 				}
 				if (!gMain.LevelHaulage[j].isUnlocked())
 				{
-					num += 10000;
+					totalPrice += 10000;
 				}
 			}
 		}
 		// A fixed 600000 is always added to the unlock-all total.
-		num += 600000;
-		return num;
+		totalPrice += 600000;
+		return totalPrice;
 	}
 
 	private void UpdateGameModeSelection()
