@@ -1147,8 +1147,8 @@ public class GuiMain : MonoBehaviour
 		// The low-pass factor is the per-frame interval divided by (1 - kernel width). With 1/60
 		// and a width of 0.5 it gives about 0.033.
 		LowPassFilterFactor = AccelerometerUpdateInterval / (1f - (float)gMain.LowPassKernelWidthInSeconds);
-		Vector3 vector = LowPassFilterAccelerometer();
-		gMain.AcceleratorValue = (0f - gMain.dDeviceOrientetion) * vector.x;
+		Vector3 acceleration = LowPassFilterAccelerometer();
+		gMain.AcceleratorValue = (0f - gMain.dDeviceOrientetion) * acceleration.x;
 		OptionsHelper optionsHelper = gMain.MH.Options.GetComponent<OptionsHelper>();
 		if ((bool)optionsHelper)
 		{
@@ -1187,39 +1187,39 @@ public class GuiMain : MonoBehaviour
 				{
 					gMain.LowPassKernelWidthInSeconds = optionsHelper.GetAccelValue();
 				}
-				GameObject gameObject = GameObject.Find("MainMusic");
-				GameObject gameObject2 = GameObject.Find("Main Camera");
-				GameObject gameObject3 = GameObject.Find("ConnectSound");
-				GameObject gameObject4 = GameObject.Find("buttonSound");
-				GameObject gameObject5 = GameObject.Find("LevelOverSound");
-				GameObject gameObject6 = GameObject.Find("CoinSound");
-				if ((bool)gameObject)
+				GameObject musicObject = GameObject.Find("MainMusic");
+				GameObject cameraObject = GameObject.Find("Main Camera");
+				GameObject connectSoundObject = GameObject.Find("ConnectSound");
+				GameObject buttonSoundObject = GameObject.Find("buttonSound");
+				GameObject levelOverSoundObject = GameObject.Find("LevelOverSound");
+				GameObject coinSoundObject = GameObject.Find("CoinSound");
+				if ((bool)musicObject)
 				{
-					gameObject.audio.volume = (float)gMain.MusicValue / 100f;
+					musicObject.audio.volume = (float)gMain.MusicValue / 100f;
 				}
-				if ((bool)gameObject2)
+				if ((bool)cameraObject)
 				{
-					AudioSource component = gameObject2.GetComponent<AudioSource>();
+					AudioSource component = cameraObject.GetComponent<AudioSource>();
 					if ((bool)component)
 					{
 						component.volume = (float)gMain.SoundFxValue / 100f;
 					}
 				}
-				if ((bool)gameObject3)
+				if ((bool)connectSoundObject)
 				{
-					gameObject3.audio.volume = (float)gMain.SoundFxValue / 100f;
+					connectSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)gameObject4)
+				if ((bool)buttonSoundObject)
 				{
-					gameObject4.audio.volume = (float)gMain.SoundFxValue / 100f;
+					buttonSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)gameObject5)
+				if ((bool)levelOverSoundObject)
 				{
-					gameObject5.audio.volume = (float)gMain.SoundFxValue / 100f;
+					levelOverSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)gameObject6)
+				if ((bool)coinSoundObject)
 				{
-					gameObject6.audio.volume = (float)gMain.SoundFxValue / 100f;
+					coinSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
 				if (!gMain.bEnableAccelerator)
 				{
