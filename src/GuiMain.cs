@@ -1078,22 +1078,22 @@ public class GuiMain : MonoBehaviour
 			if ((bool)garageMenuHelper)
 			{
 				garageMenuHelper.TrakiType.text = currentTractorAttribute.sType;
-				string text2 = $"Speed: {currentTractorAttribute.iMaxSpeed}km/h";
-				string text3 = $"Power: {currentTractorAttribute.iMaxPower} hp";
-				string text4 = $"Fuel in tank: {currentTractorAttribute.iMaxFuel}";
-				string text5 = $"{currentTractorAttribute.iPrice:0,0}";
+				string speedText = $"Speed: {currentTractorAttribute.iMaxSpeed}km/h";
+				string powerText = $"Power: {currentTractorAttribute.iMaxPower} hp";
+				string fuelText = $"Fuel in tank: {currentTractorAttribute.iMaxFuel}";
+				string priceText = $"{currentTractorAttribute.iPrice:0,0}";
 				if (currentTractorAttribute.iPrice == 0)
 				{
-					text5 = " --- ";
+					priceText = " --- ";
 				}
 				if (gMain.buyedTractor[currentCar] == 1)
 				{
-					text5 = " --- ";
+					priceText = " --- ";
 				}
-				garageMenuHelper.TrakiSpeed.text = text2;
-				garageMenuHelper.TrakiPower.text = text3;
-				garageMenuHelper.TrakiCoin.text = text5;
-				garageMenuHelper.TrakiFuel.text = text4;
+				garageMenuHelper.TrakiSpeed.text = speedText;
+				garageMenuHelper.TrakiPower.text = powerText;
+				garageMenuHelper.TrakiCoin.text = priceText;
+				garageMenuHelper.TrakiFuel.text = fuelText;
 			}
 		}
 		if (!bNotEnoughtCoin)
