@@ -2100,27 +2100,27 @@ public class GuiMain : MonoBehaviour
 		{
 			if (gMain.CurrentHaulageLevel > 0)
 			{
-				string value2 = $"{gMain.LevelHaulage[gMain.CurrentHaulageLevel - 1].GetStarNum()}";
-				string value3 = $"delivery_level{gMain.CurrentHaulageLevel + 1}_start_click";
-				Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-				dictionary2.Add("prevLevelstar", value2);
-				dictionary2.Add("coinNum", gMain.CoinNum.ToString());
+				string prevLevelStar = $"{gMain.LevelHaulage[gMain.CurrentHaulageLevel - 1].GetStarNum()}";
+				string eventName = $"delivery_level{gMain.CurrentHaulageLevel + 1}_start_click";
+				Dictionary<string, string> dictionary = new Dictionary<string, string>();
+				dictionary.Add("prevLevelstar", prevLevelStar);
+				dictionary.Add("coinNum", gMain.CoinNum.ToString());
 				TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
-				dictionary2.Add("fuel", traktorAttribute.iCurrentFuel.ToString());
-				dictionary2.Add("tractor", $"Traktor{currentCar + 1}");
-				FlurryAndroid.logEvent(value3, dictionary2, false);
+				dictionary.Add("fuel", traktorAttribute.iCurrentFuel.ToString());
+				dictionary.Add("tractor", $"Traktor{currentCar + 1}");
+				FlurryAndroid.logEvent(eventName, dictionary, false);
 			}
 			else
 			{
-				string value4 = "0";
-				string value5 = $"delivery_level{gMain.CurrentHaulageLevel + 1}_start_click";
-				Dictionary<string, string> dictionary3 = new Dictionary<string, string>();
-				dictionary3.Add("prevLevelstar", value4);
-				dictionary3.Add("coinNum", gMain.CoinNum.ToString());
-				TraktorAttribute traktorAttribute2 = gMain.Traktors[gMain.SelectedCar];
-				dictionary3.Add("fuel", traktorAttribute2.iCurrentFuel.ToString());
-				dictionary3.Add("tractor", $"Traktor{currentCar + 1}");
-				FlurryAndroid.logEvent(value5, dictionary3, false);
+				string prevLevelStar = "0";
+				string eventName = $"delivery_level{gMain.CurrentHaulageLevel + 1}_start_click";
+				Dictionary<string, string> dictionary = new Dictionary<string, string>();
+				dictionary.Add("prevLevelstar", prevLevelStar);
+				dictionary.Add("coinNum", gMain.CoinNum.ToString());
+				TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
+				dictionary.Add("fuel", traktorAttribute.iCurrentFuel.ToString());
+				dictionary.Add("tractor", $"Traktor{currentCar + 1}");
+				FlurryAndroid.logEvent(eventName, dictionary, false);
 			}
 			gMain.levelStart = true;
 			Application.LoadLevel("scene01");
