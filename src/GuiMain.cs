@@ -2180,23 +2180,23 @@ public class GuiMain : MonoBehaviour
 		// The window references come from the freshly loaded level GUI and start hidden, so each
 		// menu opens only on demand.
 		OldHqTerrain = gMain.HqTerrain;
-		GameObject gameObject2 = GameObject.Find("tractor_terrain1");
+		GameObject terrainObject = GameObject.Find("tractor_terrain1");
 		if (gMain.HqTerrain)
 		{
-			if ((bool)gameObject2)
+			if ((bool)terrainObject)
 			{
 				Shader shader = Shader.Find("Mobile/Diffuse Detail");
 				Texture texture = (Texture)Resources.Load("terrain/detailtexture/tractor_detail2");
-				gameObject2.renderer.material.shader = shader;
-				gameObject2.renderer.material.SetTexture("_Detail", texture);
-				gameObject2.renderer.material.SetTextureScale("_Detail", new Vector2(20f, 20f));
+				terrainObject.renderer.material.shader = shader;
+				terrainObject.renderer.material.SetTexture("_Detail", texture);
+				terrainObject.renderer.material.SetTextureScale("_Detail", new Vector2(20f, 20f));
 			}
 		}
 		else
 		{
-			// gameObject2 is used here without the null check the HQ branch has.
-			Shader shader2 = Shader.Find("Mobile/Diffuse");
-			gameObject2.renderer.material.shader = shader2;
+			// terrainObject is used here without the null check the HQ branch has.
+			Shader shader = Shader.Find("Mobile/Diffuse");
+			terrainObject.renderer.material.shader = shader;
 		}
 		gMain.bLevelLoaded = true;
 		fuelButton = GameObject.Find("FuelButton");
