@@ -1264,20 +1264,20 @@ public class GuiMain : MonoBehaviour
 
 	private void PlayScreenMain()
 	{
-		GameObject gameObject = GameObject.Find("LabelHaulage");
-		if ((bool)gameObject)
+		GameObject haulageLabel = GameObject.Find("LabelHaulage");
+		if ((bool)haulageLabel)
 		{
-			gameObject.GetComponent<UILabel>().text = gMain.GameModeNames[1];
+			haulageLabel.GetComponent<UILabel>().text = gMain.GameModeNames[1];
 		}
-		GameObject gameObject2 = GameObject.Find("Labelpractice");
-		if ((bool)gameObject2)
+		GameObject practiceLabel = GameObject.Find("Labelpractice");
+		if ((bool)practiceLabel)
 		{
-			gameObject2.GetComponent<UILabel>().text = gMain.GameModeNames[2];
+			practiceLabel.GetComponent<UILabel>().text = gMain.GameModeNames[2];
 		}
-		GameObject gameObject3 = GameObject.Find("LabelAlso");
-		if ((bool)gameObject3)
+		GameObject descriptorLabel = GameObject.Find("LabelAlso");
+		if ((bool)descriptorLabel)
 		{
-			gameObject3.GetComponent<UILabel>().text = gMain.ModeDescriptor[gMain.GameMode];
+			descriptorLabel.GetComponent<UILabel>().text = gMain.ModeDescriptor[gMain.GameMode];
 		}
 		ModeSelectorHelper modeSelectorHelper = gMain.MH.ModeSelector.GetComponent<ModeSelectorHelper>();
 		// The mode selector is the source of truth: haulage is simply "not practice".
