@@ -270,8 +270,7 @@ public class GuiMain : MonoBehaviour
 		if ((bool)transform)
 		{
 			UIButtonMessage[] components = transform.GetComponents<UIButtonMessage>();
-			UIButtonMessage[] array = components;
-			foreach (UIButtonMessage uIButtonMessage in array)
+			foreach (UIButtonMessage uIButtonMessage in components)
 			{
 				uIButtonMessage.target = myPlayer;
 				uIButtonMessage.functionName = functionName;
@@ -614,8 +613,7 @@ public class GuiMain : MonoBehaviour
 				if ((bool)gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
-					UIButtonMessage[] array = components;
-					foreach (UIButtonMessage uIButtonMessage in array)
+					foreach (UIButtonMessage uIButtonMessage in components)
 					{
 						uIButtonMessage.target = base.gameObject;
 					}
@@ -637,8 +635,7 @@ public class GuiMain : MonoBehaviour
 				if ((bool)gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
-					UIButtonMessage[] array = components;
-					foreach (UIButtonMessage uIButtonMessage in array)
+					foreach (UIButtonMessage uIButtonMessage in components)
 					{
 						uIButtonMessage.target = base.gameObject;
 					}
@@ -647,10 +644,9 @@ public class GuiMain : MonoBehaviour
 				if ((bool)gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
-					UIButtonMessage[] array = components;
-					foreach (UIButtonMessage uIButtonMessage2 in array)
+					foreach (UIButtonMessage uIButtonMessage in components)
 					{
-						uIButtonMessage2.target = base.gameObject;
+						uIButtonMessage.target = base.gameObject;
 					}
 				}
 			}
@@ -672,8 +668,7 @@ public class GuiMain : MonoBehaviour
 			if ((bool)gameObject)
 			{
 				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
-				UIButtonMessage[] array = components;
-				foreach (UIButtonMessage uIButtonMessage in array)
+				foreach (UIButtonMessage uIButtonMessage in components)
 				{
 					uIButtonMessage.target = base.gameObject;
 				}
@@ -682,10 +677,9 @@ public class GuiMain : MonoBehaviour
 			if ((bool)gameObject)
 			{
 				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
-				UIButtonMessage[] array = components;
-				foreach (UIButtonMessage uIButtonMessage2 in array)
+				foreach (UIButtonMessage uIButtonMessage in components)
 				{
-					uIButtonMessage2.target = base.gameObject;
+					uIButtonMessage.target = base.gameObject;
 				}
 			}
 		}
