@@ -249,7 +249,7 @@ public class GuiMain : MonoBehaviour
 
 	private void Start()
 	{
-		if ((bool)gMain.MH.GarageCam)
+		if (gMain.MH.GarageCam)
 		{
 			CurrentCameraPos = new Vector3(gMain.MH.GarageCam.transform.position.x, gMain.MH.GarageCam.transform.position.y, gMain.MH.GarageCam.transform.position.z);
 		}
@@ -267,7 +267,7 @@ public class GuiMain : MonoBehaviour
 	{
 		// Each milestone window's own ButtonOK gets the window's handler.
 		Transform transform = setWin.transform.Find("ButtonOK");
-		if ((bool)transform)
+		if (transform)
 		{
 			UIButtonMessage[] components = transform.GetComponents<UIButtonMessage>();
 			foreach (UIButtonMessage uIButtonMessage in components)
@@ -325,7 +325,7 @@ public class GuiMain : MonoBehaviour
 			{
 				if (gMain.bRestartLevel)
 				{
-					if ((bool)mRestartLevelCargoLost)
+					if (mRestartLevelCargoLost)
 					{
 						mRestartLevelCargoLost.SetActive(true);
 					}
@@ -352,13 +352,13 @@ public class GuiMain : MonoBehaviour
 				}
 				if (bShowSuccesWindow && !gMain.bShowFuelEmpty)
 				{
-					if ((bool)mFinishWindow)
+					if (mFinishWindow)
 					{
 						mFinishWindow.SetActive(true);
 					}
 					ShowSuccesWindow();
 				}
-				if ((bool)mPauseWindow && bShowPauseWindow)
+				if (mPauseWindow && bShowPauseWindow)
 				{
 					mPauseWindow.SetActive(bShowPauseWindow);
 				}
@@ -366,7 +366,7 @@ public class GuiMain : MonoBehaviour
 				{
 					ShowFuelOpsWindow();
 				}
-				if (gMain.bShowFuelEmpty && (bool)mFuelNeedWindow)
+				if (gMain.bShowFuelEmpty && mFuelNeedWindow)
 				{
 					mFuelNeedWindow.SetActive(true);
 				}
@@ -399,7 +399,7 @@ public class GuiMain : MonoBehaviour
 					}
 					if (!gMain.bUnlimitedFuel)
 					{
-						if ((bool)fuelmutato)
+						if (fuelmutato)
 						{
 							TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
 							// Gauge angle per fuel unit: the needle spans 240 degrees, from +120
@@ -442,7 +442,7 @@ public class GuiMain : MonoBehaviour
 							}
 						}
 					}
-					else if ((bool)fuelmutato)
+					else if (fuelmutato)
 					{
 						TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
 						float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
@@ -473,7 +473,7 @@ public class GuiMain : MonoBehaviour
 					}
 					if (!gMain.bUnlimitedFuel)
 					{
-						if ((bool)fuelmutato)
+						if (fuelmutato)
 						{
 							TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
 							float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
@@ -501,7 +501,7 @@ public class GuiMain : MonoBehaviour
 							}
 						}
 					}
-					else if ((bool)fuelmutato)
+					else if (fuelmutato)
 					{
 						TraktorAttribute traktorAttribute = gMain.Traktors[gMain.SelectedCar];
 						float degreesPerUnit = 240f / traktorAttribute.iMaxFuel;
@@ -521,7 +521,7 @@ public class GuiMain : MonoBehaviour
 				if (bShowAssignment)
 				{
 					gMain.ShowIngameMenu(false);
-					if ((bool)mAssignmentWindow)
+					if (mAssignmentWindow)
 					{
 						mAssignmentWindow.SetActive(true);
 					}
@@ -531,19 +531,19 @@ public class GuiMain : MonoBehaviour
 				{
 					if (gMain.oldTutorialPage != gMain.tutorialPage)
 					{
-						if ((bool)mTutorialWindow)
+						if (mTutorialWindow)
 						{
 							mTutorialWindow.SetActive(true);
 							gMain.ShowIngameMenu(false);
 							ShowTutorialWindow(gMain.tutorialPage);
 						}
 					}
-					else if ((bool)mTutorialWindow)
+					else if (mTutorialWindow)
 					{
 						mTutorialWindow.SetActive(false);
 					}
 				}
-				else if ((bool)mTutorialWindow)
+				else if (mTutorialWindow)
 				{
 					mTutorialWindow.SetActive(false);
 				}
@@ -606,11 +606,11 @@ public class GuiMain : MonoBehaviour
 		if (!gMain.bShowFuelEmpty && gMain.GameMode == 1)
 		{
 			bShowAssignment = true;
-			if ((bool)mAssignmentWindow)
+			if (mAssignmentWindow)
 			{
 				mAssignmentWindow.SetActive(true);
 				GameObject gameObject = GameObject.Find("ButtonOk");
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
@@ -628,11 +628,11 @@ public class GuiMain : MonoBehaviour
 		if (!gMain.bShowFuelEmpty)
 		{
 			bShowRestartLevel = true;
-			if ((bool)mRestartWindow)
+			if (mRestartWindow)
 			{
 				mRestartWindow.SetActive(true);
 				GameObject gameObject = GameObject.Find("ButtonBack");
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
@@ -641,7 +641,7 @@ public class GuiMain : MonoBehaviour
 					}
 				}
 				gameObject = GameObject.Find("ButtonRestart");
-				if ((bool)gameObject)
+				if (gameObject)
 				{
 					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
@@ -661,11 +661,11 @@ public class GuiMain : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)mPauseWindow)
+		if (mPauseWindow)
 		{
 			mPauseWindow.SetActive(true);
 			GameObject gameObject = GameObject.Find("ButtonCancel");
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
 				foreach (UIButtonMessage uIButtonMessage in components)
@@ -674,7 +674,7 @@ public class GuiMain : MonoBehaviour
 				}
 			}
 			gameObject = GameObject.Find("ButtonMainMenu");
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
 				foreach (UIButtonMessage uIButtonMessage in components)
@@ -811,7 +811,7 @@ public class GuiMain : MonoBehaviour
 		gMain.EnableCarSound(false);
 		FuelAlpha = 1f;
 		gMain.bEnableTimer = false;
-		if ((bool)fuelButton)
+		if (fuelButton)
 		{
 			fuelButton.SetActive(true);
 		}
@@ -879,13 +879,13 @@ public class GuiMain : MonoBehaviour
 		{
 			currentOffset = Mathf.Lerp(currentOffset, CameraOffset, OffsetDamping * Time.deltaTime);
 			Vector3 position = new Vector3(currentOffset, CurrentCameraPos.y, CurrentCameraPos.z);
-			if ((bool)gMain.MH)
+			if (gMain.MH)
 			{
-				if ((bool)gMain.MH.GarageCam)
+				if (gMain.MH.GarageCam)
 				{
 					gMain.MH.GarageCam.transform.position = position;
 				}
-				if ((bool)gMain.MH.MiniCam)
+				if (gMain.MH.MiniCam)
 				{
 					gMain.MH.MiniCam.transform.position = new Vector3(MiniCameraOffset, gMain.MH.MiniCam.transform.position.y, gMain.MH.MiniCam.transform.position.z);
 				}
@@ -925,7 +925,7 @@ public class GuiMain : MonoBehaviour
 	public void FlashPowerup()
 	{
 		GameObject gameObject = GameObject.FindWithTag("poweruppanel");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.GetComponent<UIPanel>().alpha -= 0.3f * Time.deltaTime;
 			if (gameObject.GetComponent<UIPanel>().alpha < 0.01f)
@@ -938,7 +938,7 @@ public class GuiMain : MonoBehaviour
 	public void DestroyPowerups()
 	{
 		GameObject gameObject = GameObject.FindWithTag("poweruppanel");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			UnityEngine.Object.Destroy(GameObject.FindWithTag("powerupdisplay"));
 		}
@@ -1061,15 +1061,15 @@ public class GuiMain : MonoBehaviour
 		}
 		string text = $"{gMain.CoinNum:0,0}";
 		GameObject gameObject = GameObject.Find("CoinNum");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.GetComponent<UILabel>().text = text;
 		}
 		GarageMenuHelper garageMenuHelper = null;
-		if ((bool)gMain.MH)
+		if (gMain.MH)
 		{
 			garageMenuHelper = gMain.MH.GarageMenu.GetComponent<GarageMenuHelper>();
-			if ((bool)garageMenuHelper)
+			if (garageMenuHelper)
 			{
 				garageMenuHelper.TrakiType.text = currentTractorAttribute.sType;
 				string speedText = $"Speed: {currentTractorAttribute.iMaxSpeed}km/h";
@@ -1092,20 +1092,20 @@ public class GuiMain : MonoBehaviour
 		}
 		if (!bNotEnoughtCoin)
 		{
-			if ((bool)garageMenuHelper)
+			if (garageMenuHelper)
 			{
 				garageMenuHelper.LeftButton.SetActive(bEnablePrewButton);
 				garageMenuHelper.RightButton.SetActive(bEnableNextButton);
 			}
 		}
-		else if ((bool)garageMenuHelper)
+		else if (garageMenuHelper)
 		{
 			garageMenuHelper.LeftButton.SetActive(false);
 			garageMenuHelper.RightButton.SetActive(false);
 		}
 		if (gMain.buyedTractor[currentCar] == 0)
 		{
-			if ((bool)garageMenuHelper)
+			if (garageMenuHelper)
 			{
 				garageMenuHelper.NextButton.SetActive(false);
 				garageMenuHelper.BuyButton.SetActive(true);
@@ -1113,13 +1113,13 @@ public class GuiMain : MonoBehaviour
 		}
 		else if (stateManager[stateIndex - 1] != 2)
 		{
-			if ((bool)garageMenuHelper)
+			if (garageMenuHelper)
 			{
 				garageMenuHelper.NextButton.SetActive(true);
 				garageMenuHelper.BuyButton.SetActive(false);
 			}
 		}
-		else if ((bool)garageMenuHelper)
+		else if (garageMenuHelper)
 		{
 			garageMenuHelper.NextButton.SetActive(false);
 			garageMenuHelper.BuyButton.SetActive(false);
@@ -1130,7 +1130,7 @@ public class GuiMain : MonoBehaviour
 	{
 		string text = $"{gMain.CoinNum:0,0}";
 		GameObject gameObject = GameObject.Find("CoinNum");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.GetComponent<UILabel>().text = text;
 		}
@@ -1144,7 +1144,7 @@ public class GuiMain : MonoBehaviour
 		Vector3 acceleration = LowPassFilterAccelerometer();
 		gMain.AcceleratorValue = (0f - gMain.dDeviceOrientetion) * acceleration.x;
 		OptionsHelper optionsHelper = gMain.MH.Options.GetComponent<OptionsHelper>();
-		if ((bool)optionsHelper)
+		if (optionsHelper)
 		{
 			// The first frame pushes the stored settings into the widgets. Every frame after that
 			// reads the widgets back into GameMain.
@@ -1187,31 +1187,31 @@ public class GuiMain : MonoBehaviour
 				GameObject buttonSoundObject = GameObject.Find("buttonSound");
 				GameObject levelOverSoundObject = GameObject.Find("LevelOverSound");
 				GameObject coinSoundObject = GameObject.Find("CoinSound");
-				if ((bool)musicObject)
+				if (musicObject)
 				{
 					musicObject.audio.volume = (float)gMain.MusicValue / 100f;
 				}
-				if ((bool)cameraObject)
+				if (cameraObject)
 				{
 					AudioSource component = cameraObject.GetComponent<AudioSource>();
-					if ((bool)component)
+					if (component)
 					{
 						component.volume = (float)gMain.SoundFxValue / 100f;
 					}
 				}
-				if ((bool)connectSoundObject)
+				if (connectSoundObject)
 				{
 					connectSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)buttonSoundObject)
+				if (buttonSoundObject)
 				{
 					buttonSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)levelOverSoundObject)
+				if (levelOverSoundObject)
 				{
 					levelOverSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
-				if ((bool)coinSoundObject)
+				if (coinSoundObject)
 				{
 					coinSoundObject.audio.volume = (float)gMain.SoundFxValue / 100f;
 				}
@@ -1221,13 +1221,13 @@ public class GuiMain : MonoBehaviour
 				}
 				if (gMain.AcceleratorValue >= 0f)
 				{
-					if ((bool)optionsHelper)
+					if (optionsHelper)
 					{
 						optionsHelper.SensySpriteLeft.fillAmount = gMain.AcceleratorValue;
 						optionsHelper.SensySpriteRight.fillAmount = 0f;
 					}
 				}
-				else if ((bool)optionsHelper)
+				else if (optionsHelper)
 				{
 					optionsHelper.SensySpriteLeft.fillAmount = 0f;
 					optionsHelper.SensySpriteRight.fillAmount = 0f - gMain.AcceleratorValue;
@@ -1240,7 +1240,7 @@ public class GuiMain : MonoBehaviour
 	{
 		string text = $"{gMain.CoinNum:0,0}";
 		GameObject gameObject = GameObject.Find("CoinNum");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.GetComponent<UILabel>().text = text;
 		}
@@ -1250,7 +1250,7 @@ public class GuiMain : MonoBehaviour
 	{
 		string text = $"{gMain.CoinNum:0,0}";
 		GameObject gameObject = GameObject.Find("CoinNum");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.GetComponent<UILabel>().text = text;
 		}
@@ -1259,17 +1259,17 @@ public class GuiMain : MonoBehaviour
 	private void PlayScreenMain()
 	{
 		GameObject haulageLabel = GameObject.Find("LabelHaulage");
-		if ((bool)haulageLabel)
+		if (haulageLabel)
 		{
 			haulageLabel.GetComponent<UILabel>().text = gMain.GameModeNames[1];
 		}
 		GameObject practiceLabel = GameObject.Find("Labelpractice");
-		if ((bool)practiceLabel)
+		if (practiceLabel)
 		{
 			practiceLabel.GetComponent<UILabel>().text = gMain.GameModeNames[2];
 		}
 		GameObject descriptorLabel = GameObject.Find("LabelAlso");
-		if ((bool)descriptorLabel)
+		if (descriptorLabel)
 		{
 			descriptorLabel.GetComponent<UILabel>().text = gMain.ModeDescriptor[gMain.GameMode];
 		}
@@ -1289,10 +1289,10 @@ public class GuiMain : MonoBehaviour
 
 	private void PlayScreenLevelSelector()
 	{
-		if ((bool)gMain.MH)
+		if (gMain.MH)
 		{
 			LevelSelectorHelper levelSelectorHelper = gMain.MH.LevelSelector.GetComponent<LevelSelectorHelper>();
-			if ((bool)levelSelectorHelper)
+			if (levelSelectorHelper)
 			{
 				levelSelectorHelper.Lower_messageLabel.text = gMain.ModeDescriptor[gMain.GameMode];
 			}
@@ -1546,13 +1546,13 @@ public class GuiMain : MonoBehaviour
 
 	private void ShowAssigmentWindow()
 	{
-		if ((bool)mAssignmentWindow)
+		if (mAssignmentWindow)
 		{
 			LevelDescriptor levelDescriptor = gMain.LevelHaulage[gMain.CurrentHaulageLevel];
 			Scenario scenario = levelDescriptor.Scenarios[levelDescriptor.currentScenario];
 			string text = "Deliver [57F055]" + scenario.sActual_cargo + "[-] cargo from the [57F055]" + scenario.sActual_cargo_start + "[-] to the [57F055]" + scenario.sActual_cargo_end + "[-]";
 			GameObject gameObject = GameObject.Find("AssignmentMessage");
-			if ((bool)gameObject)
+			if (gameObject)
 			{
 				gameObject.GetComponent<UILabel>().text = text;
 			}
@@ -1603,10 +1603,10 @@ public class GuiMain : MonoBehaviour
 		string fullCargoText = $"{maxCargoInLevel - lostCargoInLevel}/{maxCargoInLevel} cargo fully delivered\t {fullCargoCoins} coins";
 		string lostCargoText = $"{lostCargoInLevel}/{maxCargoInLevel} cargo barely delivered\t {lostCargoCoins} coins";
 		string overallText = $"Overall reward: {fullCargoCoins + lostCargoCoins + starBonus} coins";
-		if ((bool)mFinishWindow)
+		if (mFinishWindow)
 		{
 			FinishWindowHelper finishWindowHelper = mFinishWindow.GetComponent<FinishWindowHelper>();
-			if ((bool)finishWindowHelper)
+			if (finishWindowHelper)
 			{
 				finishWindowHelper.FullCargoLabel.text = fullCargoText;
 				finishWindowHelper.LostCargoLabel.text = lostCargoText;
@@ -1639,10 +1639,10 @@ public class GuiMain : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)mFuelNeedWindow)
+		if (mFuelNeedWindow)
 		{
 			FuelBuyWindowHelper fuelBuyWindowHelper = mFuelBuyWindow.GetComponent<FuelBuyWindowHelper>();
-			if ((bool)fuelBuyWindowHelper)
+			if (fuelBuyWindowHelper)
 			{
 				// Free refill progress runs from 0 to 1 over refuelTime seconds. At the default of
 				// 80, 24 seconds is 30%. OnGUI runs for several events a frame; the time is added
@@ -1654,7 +1654,7 @@ public class GuiMain : MonoBehaviour
 					// The 30% check compares a truncated integer. bFIntersitialShowed keeps the
 					// interstitial to a single request per refill, even though 30 lasts for
 					// several frames.
-					if (percent == 30 && !bFIntersitialShowed && (bool)gMain)
+					if (percent == 30 && !bFIntersitialShowed && gMain)
 					{
 						bFIntersitialShowed = true;
 						gMain.ShowAdmobIntersitial("fuel_refill");
@@ -1713,10 +1713,10 @@ public class GuiMain : MonoBehaviour
 		{
 			text = "Be careful, do not loose elements from the cargo! It could shrink your reward. For the highest reward deliver all the cargoes without losses. If all the elements are lost, you must restart the level. You can restart the level anytime by pressing the restart button at the top-right of your screen.";
 		}
-		if ((bool)mTutorialWindow)
+		if (mTutorialWindow)
 		{
 			TutorialHelper tutorialHelper = mTutorialWindow.GetComponent<TutorialHelper>();
-			if ((bool)tutorialHelper)
+			if (tutorialHelper)
 			{
 				tutorialHelper.Title.text = "[57F055]TUTORIAL[-]";
 				tutorialHelper.Message.text = text;
@@ -1816,12 +1816,12 @@ public class GuiMain : MonoBehaviour
 	{
 		bGarageMessageWinOpened = false;
 		GarageMenuHelper garageMenuHelper = gMain.MH.GarageMenu.GetComponent<GarageMenuHelper>();
-		if ((bool)garageMenuHelper)
+		if (garageMenuHelper)
 		{
 			garageMenuHelper.MessageWindow.SetActive(false);
 		}
 		gMain.bOptionsOpened = false;
-		if ((bool)gMain.MH.GarageCam)
+		if (gMain.MH.GarageCam)
 		{
 			gMain.MH.GarageCam.GetComponent<Camera>().enabled = true;
 		}
@@ -1834,7 +1834,7 @@ public class GuiMain : MonoBehaviour
 	private void GarageBuy()
 	{
 		GarageMenuHelper garageMenuHelper = gMain.MH.GarageMenu.GetComponent<GarageMenuHelper>();
-		if ((bool)garageMenuHelper)
+		if (garageMenuHelper)
 		{
 			string value = $"Traktor{currentCar + 1}";
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
@@ -1851,7 +1851,7 @@ public class GuiMain : MonoBehaviour
 			}
 			bGarageMessageWinOpened = true;
 			garageMenuHelper.MessageWindow.SetActive(true);
-			if ((bool)gMain.MH.GarageCam)
+			if (gMain.MH.GarageCam)
 			{
 				gMain.MH.GarageCam.GetComponent<Camera>().enabled = false;
 			}
@@ -1862,11 +1862,11 @@ public class GuiMain : MonoBehaviour
 	{
 		GarageMenuHelper garageMenuHelper = gMain.MH.GarageMenu.GetComponent<GarageMenuHelper>();
 		bGarageMessageWinOpened = false;
-		if ((bool)garageMenuHelper)
+		if (garageMenuHelper)
 		{
 			garageMenuHelper.MessageWindow.SetActive(false);
 		}
-		if ((bool)gMain.MH.GarageCam)
+		if (gMain.MH.GarageCam)
 		{
 			gMain.MH.GarageCam.GetComponent<Camera>().enabled = true;
 		}
@@ -1878,18 +1878,18 @@ public class GuiMain : MonoBehaviour
 
 	private void GarageLast()
 	{
-		if ((bool)gMain)
+		if (gMain)
 		{
 			gMain.bIntersitialShowed = true;
 			gMain.ShowAdmobIntersitial("garage_buytractor_later");
 		}
 		GarageMenuHelper garageMenuHelper = gMain.MH.GarageMenu.GetComponent<GarageMenuHelper>();
 		bGarageMessageWinOpened = false;
-		if ((bool)garageMenuHelper)
+		if (garageMenuHelper)
 		{
 			garageMenuHelper.MessageWindow.SetActive(false);
 		}
-		if ((bool)gMain.MH.GarageCam)
+		if (gMain.MH.GarageCam)
 		{
 			gMain.MH.GarageCam.GetComponent<Camera>().enabled = true;
 		}
@@ -2127,46 +2127,46 @@ public class GuiMain : MonoBehaviour
 	{
 		gMain.InitLevel();
 		GameObject gameObject = GameObject.Find("Main Camera");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			LevelPanelHelper component = gameObject.GetComponent<LevelPanelHelper>();
 			mPauseWindow = component.PauseWindow;
-			if ((bool)mPauseWindow)
+			if (mPauseWindow)
 			{
 				mPauseWindow.SetActive(false);
 			}
 			mRestartWindow = component.RestartWindow;
-			if ((bool)mRestartWindow)
+			if (mRestartWindow)
 			{
 				mRestartWindow.SetActive(false);
 			}
 			mAssignmentWindow = component.AssigmentWindow;
-			if ((bool)mAssignmentWindow)
+			if (mAssignmentWindow)
 			{
 				mAssignmentWindow.SetActive(false);
 			}
 			mTutorialWindow = component.TutorialWindow;
-			if ((bool)mTutorialWindow)
+			if (mTutorialWindow)
 			{
 				mTutorialWindow.SetActive(false);
 			}
 			mFuelNeedWindow = component.FuelNeedWindow;
-			if ((bool)mFuelNeedWindow)
+			if (mFuelNeedWindow)
 			{
 				mFuelNeedWindow.SetActive(false);
 			}
 			mFuelBuyWindow = component.FuelBuyWindow;
-			if ((bool)mFuelBuyWindow)
+			if (mFuelBuyWindow)
 			{
 				mFuelBuyWindow.SetActive(false);
 			}
 			mFinishWindow = component.FinishWindow;
-			if ((bool)mFinishWindow)
+			if (mFinishWindow)
 			{
 				mFinishWindow.SetActive(false);
 			}
 			mRestartLevelCargoLost = component.RestartLevelCargoLost;
-			if ((bool)mRestartLevelCargoLost)
+			if (mRestartLevelCargoLost)
 			{
 				mRestartLevelCargoLost.SetActive(false);
 			}
@@ -2177,7 +2177,7 @@ public class GuiMain : MonoBehaviour
 		GameObject terrainObject = GameObject.Find("tractor_terrain1");
 		if (gMain.HqTerrain)
 		{
-			if ((bool)terrainObject)
+			if (terrainObject)
 			{
 				Shader shader = Shader.Find("Mobile/Diffuse Detail");
 				Texture texture = (Texture)Resources.Load("terrain/detailtexture/tractor_detail2");

@@ -10,7 +10,7 @@ public class MainMenuPanelHelper : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject player = GameObject.Find("Player");
-		if( (bool)player ){
+		if( player ){
 			gMain  = (GameMain) player.GetComponent("GameMain");
 		}
 	}
@@ -21,7 +21,7 @@ public class MainMenuPanelHelper : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		if( (bool)gMain ){
+		if( gMain ){
 			if( gMain.bUnlimitedFuel ){
 				UnlimitedFuelButton.SetActive(false);
 			}
@@ -61,7 +61,7 @@ public class MainMenuPanelHelper : MonoBehaviour {
 	/// Declining shows an interstitial ad and returns to the main panel.
 	/// </summary>
 	void LaterButtonPressed(){
-		if( (bool)gMain ){
+		if( gMain ){
 			gMain.bIntersitialShowed = true;
 			gMain.ShowAdmobIntersitial("LaterButtonPressed");
 		}
@@ -74,7 +74,7 @@ public class MainMenuPanelHelper : MonoBehaviour {
 	
 	void BuyUnlimitedFuel(){
 		
-		if( (bool)gMain ){
+		if( gMain ){
 			Dictionary<string, string> DATA = new Dictionary<string, string>();
 			DATA.Add("coinNum", (gMain.CoinNum).ToString());
 			FlurryAndroid.logEvent("unlimited_fuel_purchase_click", DATA, false);

@@ -42,7 +42,7 @@ public class ModeSelectorHelper : MonoBehaviour {
 	public GameObject UnlimitedFuelButton;
 	
 	void OnGUI() {
-		if( (bool)gMain ){
+		if( gMain ){
 			if( gMain.bUnlimitedFuel ){
 				UnlimitedFuelButton.SetActive(false);
 			}
@@ -80,11 +80,11 @@ public class ModeSelectorHelper : MonoBehaviour {
 			
 			BackButtonCollider.enabled = false;
 			NextButtonCollider.enabled = false;
-			if( (bool)unlimitedFuelButtonCollider ){
+			if( unlimitedFuelButtonCollider ){
 				UnlimitedFuelButton.GetComponent<UIImageButton>().isEnabled = false;
 			}
 			
-			if( (bool)buycoinsButtonCollider ){
+			if( buycoinsButtonCollider ){
 				buycoinsButtonCollider.GetComponent<UIImageButton>().isEnabled = false;
 			}
 		}
@@ -98,11 +98,11 @@ public class ModeSelectorHelper : MonoBehaviour {
 			
 			BackButtonCollider.enabled = true;
 			NextButtonCollider.enabled = true;
-			if( (bool)unlimitedFuelButtonCollider ){
+			if( unlimitedFuelButtonCollider ){
 				UnlimitedFuelButton.GetComponent<UIImageButton>().isEnabled = true;
 			}
 			
-			if( (bool)buycoinsButtonCollider ){
+			if( buycoinsButtonCollider ){
 				buycoinsButtonCollider.GetComponent<UIImageButton>().isEnabled = true;
 			}
 		}
@@ -177,7 +177,7 @@ public class ModeSelectorHelper : MonoBehaviour {
 		}
 		
 		ResetContent();
-		if( (bool)gMain ){
+		if( gMain ){
 		gMain.SendMessage("Button_Back");
 		}
 	}
@@ -188,7 +188,7 @@ public class ModeSelectorHelper : MonoBehaviour {
 		}
 		ResetContent();
 
-		if( (bool)gMain ){
+		if( gMain ){
 		gMain.SendMessage("ModeSelectorNextButton");
 		}
 	}
@@ -199,7 +199,7 @@ public class ModeSelectorHelper : MonoBehaviour {
 	void LateUpdate() {
 		if( gMain == null ){
 			GameObject player = GameObject.Find("Player");
-			if( (bool)player ){
+			if( player ){
 				gMain = (GameMain) player.GetComponent("GameMain");
 			}
 		}

@@ -24,7 +24,7 @@ public class OptionsHelper : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The background sprite is hidden when the box is checked and shown when unchecked.
-		if( (bool)Accel ){
+		if( Accel ){
 			if( Accel.isChecked ){
 				AccelBackGround.enabled = false;
 			}else{
@@ -32,7 +32,7 @@ public class OptionsHelper : MonoBehaviour {
 			}
 		}
 		
-		if( (bool)HQ ){
+		if( HQ ){
 			if( HQ.isChecked ){
 				hqBackGround.enabled = false;
 			}else{
@@ -42,7 +42,7 @@ public class OptionsHelper : MonoBehaviour {
 
 		// The sensitivity slider only makes sense with accelerometer steering, so it is shown only
 		// while Accel is checked.
-		if( (bool)Accel ){
+		if( Accel ){
 			EnableSensitivity( Accel.isChecked );
 		}
 	}
@@ -59,40 +59,40 @@ public class OptionsHelper : MonoBehaviour {
 	/// Slider getters return 0 when the slider is unassigned; setters then do nothing.
 	/// </summary>
 	public float GetMusicValue(){
-		if( (bool)MusicSlider ){
+		if( MusicSlider ){
 			return( MusicSlider.sliderValue );
 		}
 		return 0.0f ;
 	}
 
 	public float GetAccelValue(){
-		if( (bool)SensySlider ){
+		if( SensySlider ){
 			return( SensySlider.sliderValue );
 		}
 		return 0.0f ;	
 	}
 	
 	public float GetSfxValue(){
-		if( (bool)SfxSlider ){
+		if( SfxSlider ){
 			return( SfxSlider.sliderValue );
 		}
 		return 0.0f ;
 	}
 
 	public void SetMusicValue(float value){
-		if( (bool)MusicSlider ){
+		if( MusicSlider ){
 			 MusicSlider.sliderValue = value;
 		}
 	}
 
 	public void SetAccelValue(float value){
-		if( (bool)SensySlider ){
+		if( SensySlider ){
 			 SensySlider.sliderValue = value;
 		}	
 	}
 	
 	public void SetSfxValue(float value){
-		if( (bool)SfxSlider ){
+		if( SfxSlider ){
 			 SfxSlider.sliderValue = value;
 		}
 	}
