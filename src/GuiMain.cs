@@ -609,10 +609,10 @@ public class GuiMain : MonoBehaviour
 			if (mAssignmentWindow)
 			{
 				mAssignmentWindow.SetActive(true);
-				GameObject gameObject = GameObject.Find("ButtonOk");
-				if (gameObject)
+				GameObject button = GameObject.Find("ButtonOk");
+				if (button)
 				{
-					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+					UIButtonMessage[] components = button.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
 					{
 						uIButtonMessage.target = base.gameObject;
@@ -631,19 +631,19 @@ public class GuiMain : MonoBehaviour
 			if (mRestartWindow)
 			{
 				mRestartWindow.SetActive(true);
-				GameObject gameObject = GameObject.Find("ButtonBack");
-				if (gameObject)
+				GameObject button = GameObject.Find("ButtonBack");
+				if (button)
 				{
-					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+					UIButtonMessage[] components = button.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
 					{
 						uIButtonMessage.target = base.gameObject;
 					}
 				}
-				gameObject = GameObject.Find("ButtonRestart");
-				if (gameObject)
+				button = GameObject.Find("ButtonRestart");
+				if (button)
 				{
-					UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+					UIButtonMessage[] components = button.GetComponents<UIButtonMessage>();
 					foreach (UIButtonMessage uIButtonMessage in components)
 					{
 						uIButtonMessage.target = base.gameObject;
@@ -664,19 +664,19 @@ public class GuiMain : MonoBehaviour
 		if (mPauseWindow)
 		{
 			mPauseWindow.SetActive(true);
-			GameObject gameObject = GameObject.Find("ButtonCancel");
-			if (gameObject)
+			GameObject button = GameObject.Find("ButtonCancel");
+			if (button)
 			{
-				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+				UIButtonMessage[] components = button.GetComponents<UIButtonMessage>();
 				foreach (UIButtonMessage uIButtonMessage in components)
 				{
 					uIButtonMessage.target = base.gameObject;
 				}
 			}
-			gameObject = GameObject.Find("ButtonMainMenu");
-			if (gameObject)
+			button = GameObject.Find("ButtonMainMenu");
+			if (button)
 			{
-				UIButtonMessage[] components = gameObject.GetComponents<UIButtonMessage>();
+				UIButtonMessage[] components = button.GetComponents<UIButtonMessage>();
 				foreach (UIButtonMessage uIButtonMessage in components)
 				{
 					uIButtonMessage.target = base.gameObject;
